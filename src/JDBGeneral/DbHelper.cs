@@ -19,13 +19,19 @@ namespace JDBGeneral
         public static readonly string _DataBasePhoto = ConfigurationManager.AppSettings["DataBasePhoto"];
         public static readonly string _MsgsendUrlWx = ConfigurationManager.AppSettings["MsgsendUrlWx"];
 
-        private static DbConnection OpenConnection(string name)
+        private static ConnectionStringSettings Settings(string name)
         {
             ConnectionStringSettings settings = ConfigurationManager.ConnectionStrings[name];
             if (settings == null)
             {
                 throw new ConfigurationErrorsException("connectionStrings 中缺少 " + name);
             }
+            return settings;
+        }
+
+        private static DbConnection OpenConnection(string name)
+        {
+            ConnectionStringSettings settings = Settings(name);
             DbConnection connection = DbProviderFactories.GetFactory(settings.ProviderName).CreateConnection();
             connection.ConnectionString = settings.ConnectionString;
             connection.Open();
@@ -37,7 +43,7 @@ namespace JDBGeneral
         /// </summary>
         public static DbParameter MakeInParam(string name, object value)
         {
-            DbParameter parameter = DbProviderFactories.GetFactory(ConfigurationManager.ConnectionStrings["Main"].ProviderName).CreateParameter();
+            DbParameter parameter = DbProviderFactories.GetFactory(Settings("Main").ProviderName).CreateParameter();
             parameter.ParameterName = name;
             parameter.Value = value ?? DBNull.Value;
             return parameter;
