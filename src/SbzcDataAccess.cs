@@ -89,6 +89,7 @@ namespace DbSql
             strSql.Append(",cjrq = " + eroStandComm.SetFieldValue.GetStringFieldValue(model.cjrq) );
             strSql.Append(",cjczyxm = " + eroStandComm.SetFieldValue.GetStringFieldValue(model.cjczyxm) );
             strSql.Append(",last_modified = " + eroStandComm.SetFieldValue.GetStringFieldValue(model.last_modified) );
+            strSql.Append(",zt = " + eroStandComm.SetFieldValue.GetStringFieldValue(model.zt) );
             strSql.Append(" where  zcid="+ eroStandComm.SetFieldValue.GetStringFieldValue(model.zcid) + "");
             return strSql.ToString();
         }
@@ -356,7 +357,7 @@ namespace DbSql
         public static SbzcRecord GetModel(string zcid)
         {
             SbzcRecord model;
-            using (DbDataReader reader = DbHelper.ExecuteReader("select * from " + JDBGeneral.DbHelper._DataBaseWhgj + ".dbo.dm_sbzc_b where  zcid='" + EscapeSql(zcid) + "'"))
+            using (DbDataReader reader = DbHelper.ExecuteReader("select * from " + JDBGeneral.DbHelper._DataBaseWhgj + ".dbo.dm_sbzc_b where zt = 0 and zcid='" + EscapeSql(zcid) + "'"))
             {
                 if (reader.Read())
                 {
@@ -378,7 +379,7 @@ namespace DbSql
         public static List<SbzcRecord> GetModelFilter(string yhid, string strWhere)
         {
             //1----获取对象
-            DataTable dt = DbHelper.Query("select zcid as [key],* from " + JDBGeneral.DbHelper._DataBaseWhgj + ".dbo.dm_sbzc_b where  yhid='" + EscapeSql(yhid) + "' " + strWhere).Tables[0];
+            DataTable dt = DbHelper.Query("select zcid as [key],* from " + JDBGeneral.DbHelper._DataBaseWhgj + ".dbo.dm_sbzc_b where zt = 0 and yhid='" + EscapeSql(yhid) + "' " + strWhere).Tables[0];
             dt.Dispose();
 
             //2----返回值
@@ -394,7 +395,7 @@ namespace DbSql
         /// <summary>
         public static bool Exists(string zcid)
         {
-            var obj = DbHelper.GetSingle("select count(1) from " + JDBGeneral.DbHelper._DataBaseWhgj + ".dbo.dm_sbzc_b where  zcid='" + EscapeSql(zcid) + "'");
+            var obj = DbHelper.GetSingle("select count(1) from " + JDBGeneral.DbHelper._DataBaseWhgj + ".dbo.dm_sbzc_b where zt = 0 and zcid='" + EscapeSql(zcid) + "'");
 
             if (obj == null)
             {
@@ -568,6 +569,7 @@ namespace DbSql
             SbzcRecord model = GetModel(zcid);
             if (model != null)
             {
+                model.zt = 1;
                 model.last_modified = DateTime.Now;
                 Update(model);
             }
@@ -583,6 +585,7 @@ namespace DbSql
             {
                 foreach (SbzcRecord model in List)
                 {
+                    model.zt = 1;
                     model.last_modified = DateTime.Now;
                     arrSql.Add(UpdateSql(model));
                 }

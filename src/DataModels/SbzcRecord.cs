@@ -30,5 +30,6 @@ namespace DataModels
         public DateTime cjrq { get; set; }
         public string cjczyxm { get; set; }
         public DateTime last_modified { get; set; }
+        public byte zt { get; set; }
     }
 }
