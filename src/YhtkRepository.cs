@@ -156,7 +156,7 @@ namespace DbSql
 		/// </summary>
 		public static bool Exists(string sjid)
 		{
-			var obj = DbHelper.GetSingle("select * from "+DbHelper._DataBaseWhgj+".dbo.dm_yhtk where 1 = 1 and zt = 0 and sjid='"+Quote(sjid)+"'");
+			var obj = DbHelper.GetSingle("select count(1) from "+DbHelper._DataBaseWhgj+".dbo.dm_yhtk where 1 = 1 and zt = 0 and sjid='"+Quote(sjid)+"'");
 			if (obj == null)
 			{
 				return false;
