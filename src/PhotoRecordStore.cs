@@ -194,6 +194,14 @@ namespace DbSql
                 {
                     model.last_modified = Convert.ToDateTime(dr["last_modified"]);
                 }
+                if (!(dr["ytjmac"] is DBNull))
+                {
+                    model.ytjmac = Convert.ToString(dr["ytjmac"]);
+                }
+                if (!(dr["zpid"] is DBNull))
+                {
+                    model.zpid = Convert.ToString(dr["zpid"]);
+                }
                 List.Add(model);
             }
             return List;
@@ -447,7 +455,7 @@ namespace DbSql
         public static string UpdateForReTest(int iRecordNumb, DataModels.PhotoRecord Model)
         {
             StringBuilder strSql = new StringBuilder();
-            strSql.Append("update " + DbHelper._DataBasePhoto + ".dbo.sj_po set po='" + SqlText(Model.po) + "',dwguid=" + SetFieldValue.GetStringFieldValue(Model.dwguid) + ",ytjmac=" + SetFieldValue.GetStringFieldValue(Model.dwguid) + " where bm='jcsj' and zdm='jjjc' and zj='" + iRecordNumb.ToString() + "'");
+            strSql.Append("update " + DbHelper._DataBasePhoto + ".dbo.sj_po set po='" + SqlText(Model.po) + "',dwguid=" + SetFieldValue.GetStringFieldValue(Model.dwguid) + ",ytjmac=" + SetFieldValue.GetStringFieldValue(Model.ytjmac) + " where bm='jcsj' and zdm='jjjc' and zj='" + iRecordNumb.ToString() + "'");
             return strSql.ToString();
         }
     }

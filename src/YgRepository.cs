@@ -208,7 +208,7 @@ namespace DbSql
 		/// </summary>
 		public static bool Exists(string ygid)
 		{
-			var obj = DbHelper.GetSingle("select ygid from "+DbHelper._DataBaseWhgj+".dbo.dm_yg where 1 = 1 and zt = 0 and ygid='"+Quote(ygid)+"'");
+			var obj = DbHelper.GetSingle("select count(1) from "+DbHelper._DataBaseWhgj+".dbo.dm_yg where 1 = 1 and zt = 0 and ygid='"+Quote(ygid)+"'");
 			if (obj == null)
 			{
 				return false;
