@@ -959,3 +959,19 @@ CREATE TABLE sj_wx_userInfo (
     telnumber varchar(50)
 )
 GO
+
+-- issue 6: employees (TblDicEmployee, YgRepository, YgDataAccess)
+-- database: Whgj (YgDataAccess). An employee of tblDicEmployee (Renvora) with its dm_yg record and its
+-- unit and department in tblDicCompany (Owuhai), the columns YgDataAccess reads. Where the databases
+-- differ, prefix the three tables with their database names.
+CREATE VIEW vw_dm_yg AS
+SELECT em.ID AS emid, em.EmployeeGuid AS emguid, em.EmployeeSn AS emsn, em.EmployeeName AS xm,
+    em.EmployeeICNo AS icno, em.EmployeeIDCard AS sfzh, em.EmployeeSex AS xb, em.EmployeeMobilePhone AS lxdh_sj,
+    em.EmployeeMemo AS bz, em.EmployeeValid AS xy, em.face_photo_has AS rlzp, em.face_data_has AS rlsj,
+    dw.CompanyName AS dwmc, bm.CompanyName AS bmmc, em.EmployeeTesterMAC AS ytjmac,
+    yg.ygid, yg.guid, yg.tzcd, yg.zt, yg.cjrq, yg.last_modified, yg.xyjc_xinqi, yg.yhid, em.CompanyGuid AS dwid
+FROM dbo.tblDicEmployee em
+INNER JOIN dbo.dm_yg yg ON yg.guid = em.EmployeeGuid
+LEFT JOIN dbo.tblDicCompany dw ON dw.CompanyGuid = em.CompanyGuid
+LEFT JOIN dbo.tblDicCompany bm ON bm.CompanyGuid = em.DepartmentGuid
+GO
