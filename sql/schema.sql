@@ -562,9 +562,16 @@ CREATE TABLE dm_xtsz_gqjc (
 )
 GO
 
--- database: Whgj (named without prefix by Dmdwdm.GetDataSetList and OperatorAccess)
+-- database: Whgj (named without prefix by Dmdwdm.GetDataSetList and OperatorAccess; vw_user)
 CREATE TABLE dm_xzdq (
     dqid varchar(50),
+    bm varchar(50),
+    dqmc nvarchar(200),
+    lb1 nvarchar(50),
+    lb2 nvarchar(50),
+    lb3 nvarchar(50),
+    pybm varchar(50),
+    sd bit,
     dqfhmc nvarchar(200),
     zt tinyint NOT NULL DEFAULT 0
 )
@@ -958,4 +965,40 @@ CREATE TABLE sj_wx_userInfo (
     openid varchar(50),
     telnumber varchar(50)
 )
+GO
+
+-- issue 4: users, unit hierarchy and personnel
+-- vw_user: a unit with its region and its place in the hierarchy, in the column order of User.LoadFromReader
+-- (dq_xzdqid is the region's id; position 15, dq_pybm, is not read)
+CREATE VIEW vw_user AS
+SELECT dw.dwid AS dw_dwid, dw.dqid AS dw_dqid, dw.dm AS dw_dm, dw.mc AS dw_mc, dw.lxdh AS dw_lxdh, dw.lxr AS dw_lxr,
+    dw.jcd AS dw_jcd, dw.sd AS dw_sd, dw.zt AS dw_zt,
+    dq.dqid AS dq_xzdqid, dq.bm AS dq_bm, dq.dqmc AS dq_dqmc, dq.lb1 AS dq_lb1, dq.lb2 AS dq_lb2, dq.lb3 AS dq_lb3,
+    dq.pybm AS dq_pybm, dq.sd AS dq_sd, dq.zt AS dq_zt, dq.dqfhmc AS dq_fhdqmc,
+    dw.dqid_xq, dw.gl, dw.gl_jb, dw.gl_jbmc, dw.xzdqid_xq, gs.lid, gs.lid_f
+FROM dm_dwdm dw
+    INNER JOIN dm_xzdq dq ON dq.dqid = dw.dqid
+    LEFT JOIN dm_gsdm gs ON gs.dwid = dw.dwid AND gs.zt = 0
+GO
+
+-- vw_dm_gsdm: the live rows of dm_gsdm
+CREATE VIEW vw_dm_gsdm AS
+SELECT * FROM dm_gsdm WHERE zt = 0
+GO
+
+-- st_dwdmtree: the subtree of dm_gsdm under @dwid, the given unit first; a child's lid_f is its parent's lid,
+-- a root's lid_f its own lid (or a lid no unit has), so a root's dwid_f is its own dwid
+CREATE PROCEDURE st_dwdmtree @dwid varchar(50)
+AS
+WITH tree (dwid, lid) AS (
+    SELECT dwid, lid FROM dm_gsdm WHERE zt = 0 AND dwid = @dwid
+    UNION ALL
+    SELECT g.dwid, g.lid FROM dm_gsdm g INNER JOIN tree t ON g.lid_f = t.lid WHERE g.zt = 0 AND g.dwid <> t.dwid
+)
+SELECT g.dwid, dw.dm AS dwdm, dw.mc AS dwmc, g.lid, g.lid_f, isnull(f.dwid, g.dwid) AS dwid_f, g.zlxh, g.lid AS zbm
+FROM tree t
+    INNER JOIN dm_gsdm g ON g.dwid = t.dwid AND g.zt = 0
+    INNER JOIN dm_dwdm dw ON dw.dwid = g.dwid
+    LEFT JOIN dm_gsdm f ON f.lid = g.lid_f AND f.zt = 0
+ORDER BY CASE WHEN g.dwid = @dwid THEN 0 ELSE 1 END, g.lid
 GO

@@ -161,6 +161,7 @@ namespace DbSql
         public int Add(DataModels.dm_dwdm model)
         {
             StringBuilder strSql = new StringBuilder();
+            strSql.Append(AddSqlForValue(model));
             return DbHelper.ExecuteSql(strSql.ToString());
         }
         /// <summary>
@@ -171,6 +172,7 @@ namespace DbSql
         public int Update(DataModels.dm_dwdm model)
         {
             StringBuilder strSql = new StringBuilder();
+            strSql.Append(UpdateSqlForValue(model));
             return DbHelper.ExecuteSql(strSql.ToString());
         }
         /// <summary>
