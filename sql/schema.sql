@@ -294,12 +294,12 @@ CREATE TABLE dm_qxgl_czy (
     tb_ysc bit,
     jsid varchar(50),
     xmmc nvarchar(200),
+    xm nvarchar(200),
+    xb nvarchar(50),
     mz nvarchar(50),
     lxdh varchar(50),
     dzyx varchar(200),
     qq varchar(50),
-    alterid varchar(50),
-    modifyid varchar(50),
     modifytype varchar(50)
 )
 GO
@@ -958,4 +958,31 @@ CREATE TABLE sj_wx_userInfo (
     openid varchar(50),
     telnumber varchar(50)
 )
+GO
+
+-- issue 5: st_dm_qxgl_czy (OperatorAccess.GetCzyCzqx): the operator, the modules, roles and
+-- operation-object permissions of its roles (as the query constant at OperatorAccess.cs:30)
+CREATE PROCEDURE st_dm_qxgl_czy
+    @czyid varchar(50)
+AS
+select * from dm_qxgl_czy where czyid = @czyid
+
+select distinct glmk.* from bz_glmk glmk
+    inner join dm_qxgl_js_glmk jsmk on glmk.mkid = jsmk.mkid
+    inner join dm_qxgl_czyjs czyjs on jsmk.jsid = czyjs.jsid
+    inner join dm_qxgl_js js on czyjs.jsid = js.jsid
+where czyjs.czyid = @czyid and js.zt = 0
+
+select js.* from dm_qxgl_js js
+    inner join dm_qxgl_czyjs czyjs on js.jsid = czyjs.jsid
+where czyjs.czyid = @czyid and js.zt = 0
+
+SELECT js.czyid, bz_qxgl_dxlb.dxlbid, bz_qxgl_dxlb.dxlbdm,
+    czdx.dxid, czdx.dxdm, czdx.dxmc, qx.xz, qx.xg, qx.sc, qx.cx, qx.dc, qx.dr, qx.sh, qx.bh, qx.blsh, qx.tj, qx.fx, qx.tb,
+    qx.qt1, qx.qt2, qx.qt3, qx.qt4, qx.qt5, qx.zx, qx.syzt
+FROM bz_qxgl_czdx czdx INNER JOIN bz_qxgl_dxlb ON czdx.dxlbid = bz_qxgl_dxlb.dxlbid
+    INNER JOIN dm_qxgl_js_czdx_qx qx ON czdx.dxid = qx.dxid
+    INNER JOIN dm_qxgl_js_czdx_lb ON bz_qxgl_dxlb.dxlbid = dm_qxgl_js_czdx_lb.dxlbid
+    INNER JOIN dm_qxgl_czyjs js ON qx.jsid = js.jsid AND dm_qxgl_js_czdx_lb.jsid = js.jsid
+WHERE js.czyid = @czyid and qx.zt = 0 and dm_qxgl_js_czdx_lb.zt = 0
 GO

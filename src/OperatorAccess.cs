@@ -59,6 +59,30 @@ namespace DbSql
 			sqlBuilder.Append(" values (");
 			sqlBuilder.Append(
 					SetFieldValue.GetStringFieldValue(model.czyid));             
+			sqlBuilder.Append("," + SetFieldValue.GetStringFieldValue(model.xmmc));
+			sqlBuilder.Append("," + SetFieldValue.GetStringFieldValue(model.jsid));
+			sqlBuilder.Append("," + SetFieldValue.GetStringFieldValue(model.dwid));
+			sqlBuilder.Append("," + SetFieldValue.GetStringFieldValue(model.dm));
+			sqlBuilder.Append("," + SetFieldValue.GetStringFieldValue(model.xm));
+			sqlBuilder.Append("," + SetFieldValue.GetStringFieldValue(model.xb));
+			sqlBuilder.Append("," + SetFieldValue.GetStringFieldValue(model.mz));
+			sqlBuilder.Append("," + SetFieldValue.GetStringFieldValue(model.jcd));
+			sqlBuilder.Append("," + SetFieldValue.GetStringFieldValue(model.lxdh));
+			sqlBuilder.Append("," + SetFieldValue.GetStringFieldValue(model.dzyx));
+			sqlBuilder.Append("," + SetFieldValue.GetStringFieldValue(model.qq));
+			sqlBuilder.Append("," + SetFieldValue.GetStringFieldValue(model.mm));
+			sqlBuilder.Append("," + SetFieldValue.GetStringFieldValue(model.bz));
+			sqlBuilder.Append("," + SetFieldValue.GetStringFieldValue(model.sd));
+			sqlBuilder.Append("," + SetFieldValue.GetStringFieldValue(model.zt));
+			sqlBuilder.Append("," + SetFieldValue.GetStringFieldValue(model.cjrq));
+			sqlBuilder.Append("," + SetFieldValue.GetStringFieldValue(model.sqczyid));
+			sqlBuilder.Append("," + SetFieldValue.GetStringFieldValue(model.sqczy));
+			sqlBuilder.Append("," + SetFieldValue.GetStringFieldValue(model.gxrq));
+			sqlBuilder.Append("," + SetFieldValue.GetStringFieldValue(model.gxczyid));
+			sqlBuilder.Append("," + SetFieldValue.GetStringFieldValue(model.czyjbmc));
+			sqlBuilder.Append("," + SetFieldValue.GetStringFieldValue(model.czyjb));
+			sqlBuilder.Append("," + SetFieldValue.GetStringFieldValue(model.bbh));
+			sqlBuilder.Append("," + SetFieldValue.GetStringFieldValue(model.modifytype));
 			sqlBuilder.Append(")");
 			return sqlBuilder.ToString();
 		}
@@ -71,7 +95,30 @@ namespace DbSql
 			sqlBuilder.Append("update dm_qxgl_czy set ");
 
 			sqlBuilder.Append("dm=" + SetFieldValue.GetStringFieldValue(model.dm));            
-
+			sqlBuilder.Append(",xmmc=" + SetFieldValue.GetStringFieldValue(model.xmmc));
+			sqlBuilder.Append(",jsid=" + SetFieldValue.GetStringFieldValue(model.jsid));
+			sqlBuilder.Append(",dwid=" + SetFieldValue.GetStringFieldValue(model.dwid));
+			sqlBuilder.Append(",xm=" + SetFieldValue.GetStringFieldValue(model.xm));
+			sqlBuilder.Append(",xb=" + SetFieldValue.GetStringFieldValue(model.xb));
+			sqlBuilder.Append(",mz=" + SetFieldValue.GetStringFieldValue(model.mz));
+			sqlBuilder.Append(",jcd=" + SetFieldValue.GetStringFieldValue(model.jcd));
+			sqlBuilder.Append(",lxdh=" + SetFieldValue.GetStringFieldValue(model.lxdh));
+			sqlBuilder.Append(",dzyx=" + SetFieldValue.GetStringFieldValue(model.dzyx));
+			sqlBuilder.Append(",qq=" + SetFieldValue.GetStringFieldValue(model.qq));
+			sqlBuilder.Append(",mm=" + SetFieldValue.GetStringFieldValue(model.mm));
+			sqlBuilder.Append(",bz=" + SetFieldValue.GetStringFieldValue(model.bz));
+			sqlBuilder.Append(",sd=" + SetFieldValue.GetStringFieldValue(model.sd));
+			sqlBuilder.Append(",zt=" + SetFieldValue.GetStringFieldValue(model.zt));
+			sqlBuilder.Append(",cjrq=" + SetFieldValue.GetStringFieldValue(model.cjrq));
+			sqlBuilder.Append(",sqczyid=" + SetFieldValue.GetStringFieldValue(model.sqczyid));
+			sqlBuilder.Append(",sqczy=" + SetFieldValue.GetStringFieldValue(model.sqczy));
+			sqlBuilder.Append(",gxrq=" + SetFieldValue.GetStringFieldValue(model.gxrq));
+			sqlBuilder.Append(",gxczyid=" + SetFieldValue.GetStringFieldValue(model.gxczyid));
+			sqlBuilder.Append(",czyjbmc=" + SetFieldValue.GetStringFieldValue(model.czyjbmc));
+			sqlBuilder.Append(",czyjb=" + SetFieldValue.GetStringFieldValue(model.czyjb));
+			sqlBuilder.Append(",bbh=" + SetFieldValue.GetStringFieldValue(model.bbh));
+			sqlBuilder.Append(",modifytype=" + SetFieldValue.GetStringFieldValue(model.modifytype));
+			sqlBuilder.Append(" where czyid=" + SetFieldValue.GetStringFieldValue(model.czyid));
 			return sqlBuilder.ToString();
 		}
 		#endregion
@@ -95,7 +142,7 @@ namespace DbSql
 
 			IList<OperatorRecord> lst = new List<OperatorRecord>();
 			StringBuilder strSql = new StringBuilder();
-			strSql.Append(" select czy.czyid,czy.xmmc,czy.jsid,czy.dwid,czy.dm,czy.xm,czy.xb,czy.mz,czy.jcd,czy.lxdh,czy.dzyx,czy.qq,czy.mm,czy.bz,czy.sd,czy.zt,czy.alterid,czy.sqczyid,czy.sqczy,czy.modifyid,czy.gxczyid,czy.czyjbmc,czyjb, dwdm.dqid,js.jsmc,dwdm.dm as dwdm,dwdm.mc as dwmc,'not need' as fhmc");
+			strSql.Append(" select czy.czyid,czy.ryid,czy.dwid,czy.bjdm,czy.dm,czy.jcd,czy.mm,czy.bz,czy.sd,czy.ty,czy.zt,czy.bbh,czy.czfs,czy.czysf,czy.czyjbmc,czy.czyjb,czy.cjrq,czy.sqczyid,czy.sqczy,czy.gxrq,czy.gxczyid,czy.scrq,czy.scczyid,czy.scczyxm,czy.sctx,czy.sy_xz,czy.cjjqid,czy.jqid,czy.shsf,czy.shsf_jb,czy.shsf_mc,czy.last_modified,czy.tb_ysc");
 			strSql.Append(" from "+DbHelper._DataBaseWhgj+ ".dbo.dm_qxgl_czy czy,"+DbHelper._DataBaseWhgj+ ".dbo.dm_qxgl_js js,"+DbHelper._DataBaseWhgj+ ".dbo.dm_dwdm dwdm");                                        
 			strSql.Append(" where (czy.jsid=js.jsid)and(czy.dwid=dwdm.dwid)");
 			if (!String.IsNullOrEmpty(strWhere))

@@ -29,7 +29,7 @@ namespace DbSql
         /// 系统操作员列表查询语句模板。
         /// </summary>
         private static readonly string strSelectDataSetList =
-            "select czyid,rydm.ryid,dwdm.dwid,czy.dm,xm,xb,czyjbmc,dwdm.mc as dwmc,czy.sd,czy.shsf,czy.shsf_mc from  " + JDBGeneral.DbHelper._DataBaseWhgj
+            "select czyid,rydm.ryid,dwdm.dwid,czy.dm,rydm.xm,rydm.xb,czyjbmc,dwdm.mc as dwmc,czy.sd,czy.shsf,czy.shsf_mc from  " + JDBGeneral.DbHelper._DataBaseWhgj
             + ".dbo.dm_dwdm dwdm, " + JDBGeneral.DbHelper._DataBaseWhgj
             + ".dbo.dm_dw_rydm rydm , " + JDBGeneral.DbHelper._DataBaseWhgj
             + ".dbo.dm_qxgl_czy czy where dwdm.dwid = czy.dwid and rydm.ryid = czy.ryid  and dwdm.zt='0' and czy.zt='0' and rydm.zt='0' ";

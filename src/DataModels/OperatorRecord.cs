@@ -40,5 +40,14 @@ namespace DataModels
         public string shsf_mc { get; set; }
         public DateTime last_modified { get; set; }
         public bool tb_ysc { get; set; }
+        public string xmmc { get; set; }
+        public string jsid { get; set; }
+        public string xm { get; set; }
+        public string xb { get; set; }
+        public string mz { get; set; }
+        public string lxdh { get; set; }
+        public string dzyx { get; set; }
+        public string qq { get; set; }
+        public string modifytype { get; set; }
     }
 }
