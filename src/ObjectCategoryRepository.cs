@@ -128,7 +128,7 @@ namespace DbSql
         public DataModels.ObjectCategory GetModel(string dxlbid)
         {
             ObjectCategory model;
-            DbDataReader reader = DbHelper.ExecuteReader(strSelectOne + " and dxlbid='" + EscapeSql(dxlbid) + "'");
+            DbDataReader reader = DbHelper.ExecuteReader("select * from " + DbHelper._DataBaseWhgj + ".dbo.bz_qxgl_dxlb where dxlbid='" + EscapeSql(dxlbid) + "'");
 
             if (reader.Read())
             {
@@ -282,7 +282,32 @@ namespace DbSql
         #region 提交
         public int InsertUpdate(DataModels.ObjectCategory[] Models, string dwid, string jqid)
         {
-            return 0;
+            var strInsertUpdate = new StringBuilder();
+            int idl = 0;
+            foreach (var modelitm in Models)
+            {
+                strInsertUpdate.Append(" IF EXISTS(SELECT * FROM " + DbHelper._DataBaseWhgj + ".dbo.bz_qxgl_dxlb WHERE dxlbid = '" + EscapeSql(modelitm.dxlbid) + "')");
+                strInsertUpdate.Append(" BEGIN ");
+                strInsertUpdate.Append(UpdateSqlForValue(modelitm));
+                strInsertUpdate.Append(" END ");
+                strInsertUpdate.Append(" ELSE ");
+                strInsertUpdate.Append(" BEGIN ");
+                strInsertUpdate.Append(AddSqlForValue(modelitm));
+                strInsertUpdate.Append(" END ");
+                strInsertUpdate.Append("   ;");
+                idl++;
+                if (idl > 50)
+                {
+                    DbHelper.ExecuteSql(strInsertUpdate.ToString());
+                    idl = 0;
+                    strInsertUpdate.Remove(0, strInsertUpdate.Length);
+                }
+            }
+            if (idl > 0)
+            {
+                DbHelper.ExecuteSql(strInsertUpdate.ToString());
+            }
+            return Models.Length;
         }
         #endregion
     }

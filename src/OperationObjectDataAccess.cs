@@ -154,11 +154,11 @@ namespace DbSql
         #region 删除数据
 
 		/// <summary>
-        /// 删除数据(不执行删除,返回0)
+        /// 删除一条数据
 		/// </summary>
 		public int Delete(string sjid)
 		{
-			return 0;
+			return DbHelper.ExecuteSql("delete " + DbHelper._DataBaseWhgj + ".dbo.bz_qxgl_czdx where (sjid=@sjid)", DbHelper.MakeInParam("@sjid", sjid));
 		}
 
         #endregion
@@ -198,7 +198,7 @@ namespace DbSql
         public DataModels.OperationObjectModel GetModel(string sjid)
 		{
 			DataModels.OperationObjectModel model;
-			System.Data.Common.DbDataReader reader = DbHelper.ExecuteReader("select dm.jsid,lbbz.dxlbmc,bz.dxdm,bz.dxmc,cast(isnull(dm.xz,0) as bit)as xz,cast(isnull(dm.xg,0) as bit) as xg,cast(isnull(dm.sc,0) as bit) as sc, cast(isnull(dm.cx,0) as bit) as cx,cast(isnull(dm.dc,0) as bit) as dc,cast(isnull(dm.dr,0) as bit) as dr,cast(isnull(dm.tj,0) as bit) as tj,cast(isnull(dm.fx,0) as bit) as fx,cast(isnull(dm.tb,0) as bit) as tb, cast(isnull(dm.zx,0) as bit) as zx, cast(isnull(dm.sh,0) as bit) as sh, cast(isnull(dm.bh,0) as bit) as bh, cast(isnull(dm.blsh,0) as bit) as blsh from "+DbHelper._DataBaseWhgj+".dbo.bz_qxgl_czdx bz inner join  "+DbHelper._DataBaseWhgj+".dbo.bz_qxgl_dxlb lbbz on bz.dxlbid=lbbz.dxlbid left join  "+DbHelper._DataBaseWhgj+".dbo.dm_qxgl_js_czdx_qx dm on bz.dxid=dm.dxid where bz.syzt=1 and bz.zt=0 and sjid='" + EscapeSqlText(sjid) + "'");
+			System.Data.Common.DbDataReader reader = DbHelper.ExecuteReader("select * from "+DbHelper._DataBaseWhgj+".dbo.bz_qxgl_czdx where sjid='" + EscapeSqlText(sjid) + "'");
 
             if (reader.Read())
 			{
@@ -516,11 +516,36 @@ namespace DbSql
         #endregion
         #endregion 实体类变化
 
-        #region 批量数据的增加修改(注释)
+        #region 批量数据的增加修改
         public int InsertUpdate(DataModels.OperationObjectModel[] Models,string dwid,string jqid)
-		{
-			return 0;
-		}
+        {
+            var strInsertUpdate = new StringBuilder();
+            int idl = 0;
+            foreach (var modelitm in Models)
+            {
+                strInsertUpdate.Append(" IF EXISTS(SELECT * FROM " + DbHelper._DataBaseWhgj + ".dbo.bz_qxgl_czdx WHERE sjid = '" + modelitm.sjid + "')");
+                strInsertUpdate.Append(" BEGIN ");
+                strInsertUpdate.Append(UpdateSqlForValue(modelitm));
+                strInsertUpdate.Append(" END ");
+                strInsertUpdate.Append(" ELSE ");
+                strInsertUpdate.Append(" BEGIN ");
+                strInsertUpdate.Append(AddSqlForValue(modelitm));
+                strInsertUpdate.Append(" END ");
+                strInsertUpdate.Append("   ;");
+                idl++;
+                if (idl > 50)
+                {
+                    DbHelper.ExecuteSql(strInsertUpdate.ToString());
+                    idl = 0;
+                    strInsertUpdate.Remove(0, strInsertUpdate.Length);
+                }
+            }
+            if (idl > 0)
+            {
+                DbHelper.ExecuteSql(strInsertUpdate.ToString());
+            }
+            return Models.Length;
+        }
         #endregion
     }
 }

@@ -140,18 +140,29 @@ namespace DbSql
 
 
         /// <summary>
-        /// 得到一个对象实体(不执行查询,返回null)
+        /// 得到一个对象实体
         /// </summary>
         public DataModels.OperationTypeModel GetModel(string lxid)
         {
-
-            return null;
+            DataModels.OperationTypeModel model;
+            DbDataReader reader = DbHelper.ExecuteReader("select * from " + DbHelper._DataBaseWhgj + ".dbo.bz_qxgl_czlx where lxid=@lxid", DbHelper.MakeInParam("@lxid", lxid));
+            if (reader.Read())
+            {
+                model = GetModel(reader);
+            }
+            else
+            {
+                model = null;
+            }
+            reader.Close();
+            reader.Dispose();
+            return model;
         }
 
 
-        #region 得到一个数据集(目前未使用)
+        #region 得到一个数据集
         /// <summary>
-        /// 不执行查询,返回null,总条数为0
+        /// 分页获取数据列表:返回前shownumber条,allNumber为总条数
         /// </summary>
         /// <param name="strWhere"></param>
         /// <param name="intZt"></param>
@@ -160,8 +171,19 @@ namespace DbSql
         /// <param name="allNumber"></param>
         public DataSet GetDataSetList(string strWhere, int intZt, string strOrder, int shownumber, out int allNumber)
         {
-            allNumber = 0;
-            return null;
+            StringBuilder strSql = new StringBuilder();
+            strSql.Append(" from " + DbHelper._DataBaseWhgj + ".dbo.bz_qxgl_czlx where (1=1) ");
+            if (!string.IsNullOrEmpty(strWhere))
+            {
+                strSql.Append(strWhere);
+            }
+            if (intZt != -1)
+            {
+                strSql.Append(" and (yyzt=@zt)");
+            }
+            allNumber = Convert.ToInt32(DbHelper.GetSingle("select count(*)" + strSql.ToString(), DbHelper.MakeInParam("@zt", intZt)));
+            strSql.Append(" order by " + (string.IsNullOrEmpty(strOrder) ? "sx" : strOrder));
+            return DbHelper.Query("select top " + shownumber + " *" + strSql.ToString(), DbHelper.MakeInParam("@zt", intZt));
         }
         #endregion
 
@@ -242,10 +264,35 @@ namespace DbSql
         #endregion
         #endregion 实体类变化
 
-        #region 批量数据的增加修改(注释)
+        #region 批量数据的增加修改
         public int InsertUpdate(DataModels.OperationTypeModel[] Models, string dwid, string jqid)
         {
-            return 0;
+            var strInsertUpdate = new StringBuilder();
+            int idl = 0;
+            foreach (var modelitm in Models)
+            {
+                strInsertUpdate.Append(" IF EXISTS(SELECT * FROM " + DbHelper._DataBaseWhgj + ".dbo.bz_qxgl_czlx WHERE lxid = '" + EscapeSqlText(modelitm.lxid) + "')");
+                strInsertUpdate.Append(" BEGIN ");
+                strInsertUpdate.Append(UpdateSqlForValue(modelitm));
+                strInsertUpdate.Append(" END ");
+                strInsertUpdate.Append(" ELSE ");
+                strInsertUpdate.Append(" BEGIN ");
+                strInsertUpdate.Append(AddSqlForValue(modelitm));
+                strInsertUpdate.Append(" END ");
+                strInsertUpdate.Append("   ;");
+                idl++;
+                if (idl > 50)
+                {
+                    DbHelper.ExecuteSql(strInsertUpdate.ToString());
+                    idl = 0;
+                    strInsertUpdate.Remove(0, strInsertUpdate.Length);
+                }
+            }
+            if (idl > 0)
+            {
+                DbHelper.ExecuteSql(strInsertUpdate.ToString());
+            }
+            return Models.Length;
         }
 
         #endregion

@@ -21,7 +21,8 @@ namespace DbSql
 
         //sql语句拼接前面
 
-        private static readonly string strSelectDataSetList = @" ";
+        private static readonly string strSelectDataSetList = "select jsmk.jsid,jsmk.mkid,glmk.cxmc,glmk.syzt from " + DbHelper._DataBaseWhgj + ".dbo.dm_qxgl_js_glmk jsmk inner join " +
+                                                        DbHelper._DataBaseWhgj + ".dbo.bz_glmk glmk on jsmk.mkid=glmk.mkid where (1=1) ";
 
         #endregion
 
@@ -56,7 +57,7 @@ namespace DbSql
             strSql.Append("mkid=" + SetFieldValue.GetStringFieldValue(model.mkid));
             strSql.Append(",bbh=" + SetFieldValue.GetStringFieldValue(model.bbh));
             strSql.Append(",last_modified=" + SetFieldValue.GetStringFieldValue(model.last_modified));
-            strSql.Append(" where jsid=" + SetFieldValue.GetStringFieldValue(model.jsid));
+            strSql.Append(" where jsid=" + SetFieldValue.GetStringFieldValue(model.jsid) + " and mkid=" + SetFieldValue.GetStringFieldValue(model.mkid));
             return strSql.ToString();
         }
 
@@ -128,11 +129,23 @@ namespace DbSql
         /// </summary>
         public dm_qxgl_js_glmk GetModel(string jsid)
         {
-            return null;
-            
+            dm_qxgl_js_glmk model;
+            using (DbDataReader dr = DbHelper.ExecuteReader("select * from  " + DbHelper._DataBaseWhgj + ".dbo.dm_qxgl_js_glmk where jsid=@jsid", DbHelper.MakeInParam("@jsid", jsid)))
+            {
+                if (dr.Read())
+                {
+                    model = GetModel(dr);
+                }
+                else
+                {
+                    model = null;
+                }
+                dr.Close();
+            }
+            return model;
         }
         /// <summary>
-        /// 查询功能模块权限,intZt等于1表示查询已经分配的权限,等于日0表示查询没有分配的权限
+        /// 查询角色已分配的功能模块权限(strWhere 如 and jsmk.jsid='..'),intZt为功能模块的使用状态
         /// </summary>
         /// <param name="strWhere">查询条件</param>
         /// <param name="intZt">状态0或者1或者-1.</param>
@@ -239,7 +252,7 @@ namespace DbSql
             int idl = 0;
             foreach (var modelitm in Models)
             {
-                strInsertUpdate.Append(" IF EXISTS(SELECT jsid FROM " + JDBGeneral.DbHelper._DataBaseWhgj + ".dbo.dm_qxgl_js_glmk WHERE jsid = '" + SqlEscape(modelitm.jsid) + "')");
+                strInsertUpdate.Append(" IF EXISTS(SELECT jsid FROM " + JDBGeneral.DbHelper._DataBaseWhgj + ".dbo.dm_qxgl_js_glmk WHERE jsid = '" + SqlEscape(modelitm.jsid) + "' and mkid = '" + modelitm.mkid + "')");
                 strInsertUpdate.Append(" BEGIN ");
                 strInsertUpdate.Append(UpdateSqlForValue(modelitm));
                 strInsertUpdate.Append(" END ");

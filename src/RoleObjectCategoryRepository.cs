@@ -16,7 +16,7 @@ namespace DbSql
     {
         #region  BasicMethod
 
-        private readonly string strSelectOne = "";
+        private readonly string strSelectOne = "select * from " + DbHelper._DataBaseWhgj + ".dbo.dm_qxgl_js_czdx_lb where jsid=@jsid";
 
         private readonly string strSelectDataSetList = "";
 
@@ -54,7 +54,7 @@ namespace DbSql
             strSql1.Append(",zt=" + SetFieldValue.GetStringFieldValue(model.zt));
             strSql1.Append(",bbh=" + SetFieldValue.GetStringFieldValue(model.bbh));
             strSql1.Append(",last_modified=" + SetFieldValue.GetStringFieldValue(model.last_modified));
-            strSql1.Append(" where jsid=" + SetFieldValue.GetStringFieldValue(model.jsid));
+            strSql1.Append(" where jsid=" + SetFieldValue.GetStringFieldValue(model.jsid) + " and dxlbid=" + SetFieldValue.GetStringFieldValue(model.dxlbid));
             return strSql1.ToString();
         }
         #endregion
@@ -116,7 +116,7 @@ namespace DbSql
         public DataModels.RoleObjectCategory GetModel(string jsid)
         {
             RoleObjectCategory model;
-            DbDataReader reader = DbHelper.ExecuteReader(strSelectOne);
+            DbDataReader reader = DbHelper.ExecuteReader(strSelectOne, DbHelper.MakeInParam("@jsid", jsid));
             if (reader.Read())
             {
                 model = this.GetModel(reader);
@@ -132,10 +132,19 @@ namespace DbSql
 
         public DataSet GetDataSetList(string strWhere, int intZt, string strOrder, int shownumber, out int allNumber)
         {
-
-            allNumber = 0;
-
-            return null;
+            StringBuilder strSql = new StringBuilder();
+            strSql.Append(" from " + DbHelper._DataBaseWhgj + ".dbo.dm_qxgl_js_czdx_lb where (1=1) ");
+            if (!string.IsNullOrEmpty(strWhere))
+            {
+                strSql.Append(strWhere);
+            }
+            if (intZt != -1)
+            {
+                strSql.Append(" and (zt=@zt)");
+            }
+            allNumber = Convert.ToInt32(DbHelper.GetSingle("select count(*)" + strSql.ToString(), DbHelper.MakeInParam("@zt", intZt)));
+            strSql.Append(" order by " + (string.IsNullOrEmpty(strOrder) ? "jsid,dxlbid" : strOrder));
+            return DbHelper.Query("select top " + shownumber + " *" + strSql.ToString(), DbHelper.MakeInParam("@zt", intZt));
         }
       
         /// <summary>
@@ -218,7 +227,32 @@ namespace DbSql
         #region 提交
         public int InsertUpdate(DataModels.RoleObjectCategory[] Models, string dwid, string jqid)
         {
-            return 0;
+            var strInsertUpdate = new StringBuilder();
+            int idl = 0;
+            foreach (var modelitm in Models)
+            {
+                strInsertUpdate.Append(" IF EXISTS(SELECT * FROM " + DbHelper._DataBaseWhgj + ".dbo.dm_qxgl_js_czdx_lb WHERE jsid = '" + EscapeSql(modelitm.jsid) + "' and dxlbid = '" + EscapeSql(modelitm.dxlbid) + "')");
+                strInsertUpdate.Append(" BEGIN ");
+                strInsertUpdate.Append(UpdateSqlForValue(modelitm));
+                strInsertUpdate.Append(" END ");
+                strInsertUpdate.Append(" ELSE ");
+                strInsertUpdate.Append(" BEGIN ");
+                strInsertUpdate.Append(AddSqlForValue(modelitm));
+                strInsertUpdate.Append(" END ");
+                strInsertUpdate.Append("   ;");
+                idl++;
+                if (idl > 50)
+                {
+                    DbHelper.ExecuteSql(strInsertUpdate.ToString());
+                    idl = 0;
+                    strInsertUpdate.Remove(0, strInsertUpdate.Length);
+                }
+            }
+            if (idl > 0)
+            {
+                DbHelper.ExecuteSql(strInsertUpdate.ToString());
+            }
+            return Models.Length;
         }
         #endregion
     }

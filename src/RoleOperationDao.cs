@@ -88,7 +88,7 @@ namespace DbSql
             strSql.Append(",syzt=" + SetFieldValue.GetStringFieldValue(model.syzt));
             strSql.Append(",zt=" + SetFieldValue.GetStringFieldValue(model.zt));
             strSql.Append(",last_modified=" + SetFieldValue.GetStringFieldValue(model.last_modified));
-            strSql.Append(" where jsid=" + SetFieldValue.GetStringFieldValue(model.jsid));
+            strSql.Append(" where jsid=" + SetFieldValue.GetStringFieldValue(model.jsid) + " and dxid=" + SetFieldValue.GetStringFieldValue(model.dxid));
             return strSql.ToString();
         }
 
@@ -181,8 +181,19 @@ namespace DbSql
         /// </summary>
         public DataSet GetDataSetList(string strWhere, int intZt, string strOrder, int shownumber, out int allNumber)
         {
-            allNumber = 0;
-            return null;
+            StringBuilder strSql = new StringBuilder();
+            strSql.Append(" from " + DbHelper._DataBaseWhgj + ".dbo.dm_qxgl_js_czdx_qx where (1=1) ");
+            if (!string.IsNullOrEmpty(strWhere))
+            {
+                strSql.Append(strWhere);
+            }
+            if (intZt != -1)
+            {
+                strSql.Append(" and (zt=@zt)");
+            }
+            allNumber = Convert.ToInt32(DbHelper.GetSingle("select count(*)" + strSql.ToString(), DbHelper.MakeInParam("@zt", intZt)));
+            strSql.Append(" order by " + (string.IsNullOrEmpty(strOrder) ? "jsid,dxid" : strOrder));
+            return DbHelper.Query("select top " + shownumber + " *" + strSql.ToString(), DbHelper.MakeInParam("@zt", intZt));
         }
 
         /// <summary>
@@ -355,12 +366,36 @@ namespace DbSql
         }
 
         /// <summary>
-        /// 批量数据提交：本表不执行任何操作，返回0
+        /// 块批量数据提交:批量数据插入或者更新(按角色和操作对象)
         /// </summary>
         public int InsertUpdate(dm_qxgl_js_czdx_qx[] Models,string dwid,string jqid)
         {
-            int ikj = 0;
-            return ikj;
+            var strInsertUpdate = new StringBuilder();
+            int idl = 0;
+            foreach (var modelitm in Models)
+            {
+                strInsertUpdate.Append(" IF EXISTS(SELECT * FROM " + DbHelper._DataBaseWhgj + ".dbo.dm_qxgl_js_czdx_qx WHERE jsid = '" + SqlEscape(modelitm.jsid) + "' and dxid = '" + SqlEscape(modelitm.dxid) + "')");
+                strInsertUpdate.Append(" BEGIN ");
+                strInsertUpdate.Append(UpdateSqlForValue(modelitm));
+                strInsertUpdate.Append(" END ");
+                strInsertUpdate.Append(" ELSE ");
+                strInsertUpdate.Append(" BEGIN ");
+                strInsertUpdate.Append(AddSqlForValue(modelitm));
+                strInsertUpdate.Append(" END ");
+                strInsertUpdate.Append("   ;");
+                idl++;
+                if (idl > 50)
+                {
+                    DbHelper.ExecuteSql(strInsertUpdate.ToString());
+                    idl = 0;
+                    strInsertUpdate.Remove(0, strInsertUpdate.Length);
+                }
+            }
+            if (idl > 0)
+            {
+                DbHelper.ExecuteSql(strInsertUpdate.ToString());
+            }
+            return Models.Length;
         }
 
         #endregion  BasicMethod
