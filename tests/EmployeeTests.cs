@@ -59,13 +59,6 @@ namespace Tests
             return dt.Rows.Cast<DataRow>().Select(r => (string)r["ytguid"]).OrderBy(x => x).ToList();
         }
 
-        /// <summary>本库不写的租户列(yhid)，由别处写入</summary>
-        private static void SetTenant(string table, string keyColumn, string key, string yhid)
-        {
-            DbHelper.ExecuteSql("update " + table + " set yhid=@yhid where " + keyColumn + "=@key",
-                DbHelper.MakeInParam("@yhid", yhid), DbHelper.MakeInParam("@key", key));
-        }
-
         [Fact]
         public void EmployeesAreStoredUpdatedListedAndUpserted()
         {
@@ -101,7 +94,7 @@ namespace Tests
             Assert.NotNull(TblDicEmployee.GetModel(third.EmployeeGuid));
 
             string yhid = Support.NewId();
-            SetTenant(DbHelper._DataBaseRenvora + ".dbo.tblDicEmployee", "CompanyGuid", company, yhid);
+            Support.SetTenant(DbHelper._DataBaseRenvora + ".dbo.tblDicEmployee", "CompanyGuid", company, yhid);
             Assert.Equal(3, TblDicEmployee.GetModelFilter(yhid, "").Count);
             Assert.Equal(third.EmployeeGuid, TblDicEmployee.GetModelFilter(yhid, " and EmployeeSn='" + third.EmployeeSn + "'").Single().EmployeeGuid);
         }
@@ -319,7 +312,7 @@ namespace Tests
             TzDataAccess.Update(tz);
             Assert.Equal("FF00", TzDataAccess.GetModel(tz.tzid).dtz);
             string yhid = Support.NewId();
-            SetTenant(DbHelper._DataBaseWhgj + ".dbo.dm_tz", "ryid", ryid, yhid);
+            Support.SetTenant(DbHelper._DataBaseWhgj + ".dbo.dm_tz", "ryid", ryid, yhid);
             Assert.Equal(tz.tzid, TzDataAccess.GetModelFilter(yhid, " and xh=1").Single().tzid);
 
             TzDataAccess.Delete(tz.tzid);
@@ -348,7 +341,7 @@ namespace Tests
             Assert.Equal("CCCC", PhotoRecordStore.GetModel("jcsj", zj, "jjjc").po);
 
             string yhid = Support.NewId();
-            SetTenant(DbHelper._DataBasePhoto + ".dbo.sj_po", "zj", zj, yhid);
+            Support.SetTenant(DbHelper._DataBasePhoto + ".dbo.sj_po", "zj", zj, yhid);
             PhotoRecord listed = PhotoRecordStore.GetModelFilter(yhid, "").Single();
             Assert.Equal("M1", listed.ytjmac);
             Assert.Equal("Z1", listed.zpid);

@@ -29,12 +29,6 @@ namespace Tests
             };
         }
 
-        // 答题、点检记录由设备上传，不带用户编号(yhid)，由库外给定；这里按员工号补上
-        private static void AssignTenant(string table, string employeeSn, string yhid)
-        {
-            DbHelper.ExecuteSql("update " + table + " set yhid='" + yhid + "' where EmployeeSn='" + employeeSn + "'");
-        }
-
         [Fact]
         public void QuestionsAreStoredListedUpdatedAndSoftDeleted()
         {
@@ -162,8 +156,8 @@ namespace Tests
             TblQuestionAnswer.Add(answer);
             TblQuestionAnswerDetails.Add(NewAnswerDetail(answer, "1", "B"));
             TblQuestionAnswerDetails.Add(new List<tblQuestionAnswerDetails> { NewAnswerDetail(answer, "2", "A") });
-            AssignTenant(answers, sn, yhid);
-            AssignTenant(details, sn, yhid);
+            Support.SetTenant(answers, "EmployeeSn", sn, yhid);
+            Support.SetTenant(details, "EmployeeSn", sn, yhid);
 
             tblQuestionAnswer read = Assert.Single(TblQuestionAnswer.GetModelFilter(yhid, ""));
             Assert.Equal(new DateTime(2024, 6, 1, 8, 30, 0), read.AnswerDatetime);
@@ -197,8 +191,8 @@ namespace Tests
             DbHelper.ExecuteSql(TblQuestionAnswerDetails.InsertUpdateSqlForValue(rows[0]));
             rows[1].UserAnswer = "D";
             DbHelper.ExecuteSql(TblQuestionAnswerDetails.InsertUpdateSqlForValue(new List<tblQuestionAnswerDetails> { rows[1], NewAnswerDetail(another, "1", "B") }));
-            AssignTenant(answers, sn, yhid);
-            AssignTenant(details, sn, yhid);
+            Support.SetTenant(answers, "EmployeeSn", sn, yhid);
+            Support.SetTenant(details, "EmployeeSn", sn, yhid);
 
             Assert.Equal(3, TblQuestionAnswer.GetModel(read.ID).RightQty);
             Assert.Equal(2, TblQuestionAnswer.GetModelFilter(yhid, "").Count);
@@ -246,8 +240,8 @@ namespace Tests
             TblCarInspectAnswer.Add(answer);
             TblCarInspectAnswerDetails.Add(NewInspectDetail(answer, "1", true));
             TblCarInspectAnswerDetails.Add(new List<tblCarInspectAnswerDetails> { NewInspectDetail(answer, "2", false) });
-            AssignTenant(answers, sn, yhid);
-            AssignTenant(details, sn, yhid);
+            Support.SetTenant(answers, "EmployeeSn", sn, yhid);
+            Support.SetTenant(details, "EmployeeSn", sn, yhid);
 
             tblCarInspectAnswer read = Assert.Single(TblCarInspectAnswer.GetModelFilter(yhid, ""));
             Assert.True(read.is_has_rear);
@@ -284,8 +278,8 @@ namespace Tests
             DbHelper.ExecuteSql(TblCarInspectAnswerDetails.InsertUpdateSqlForValue(fault));
             fault.Score = 5;
             DbHelper.ExecuteSql(TblCarInspectAnswerDetails.InsertUpdateSqlForValue(new List<tblCarInspectAnswerDetails> { fault, NewInspectDetail(another, "1", true) }));
-            AssignTenant(answers, sn, yhid);
-            AssignTenant(details, sn, yhid);
+            Support.SetTenant(answers, "EmployeeSn", sn, yhid);
+            Support.SetTenant(details, "EmployeeSn", sn, yhid);
 
             Assert.Equal(3, TblCarInspectAnswer.GetModel(read.ID).CompleteCheckQty);
             Assert.Single(TblCarInspectAnswer.GetModelFilter(yhid, " and car_no='蒙B1111'"));

@@ -38,15 +38,6 @@ namespace Tests
             };
         }
 
-        /// <summary>
-        /// 这些表的yhid本库不写入：按用户筛选前由测试直接写上
-        /// </summary>
-        private static void SetYhid(string table, string keyColumn, string key, string yhid)
-        {
-            DbHelper.ExecuteSql("update " + table + " set yhid=@yhid where " + keyColumn + "=@key",
-                DbHelper.MakeInParam("@yhid", yhid), DbHelper.MakeInParam("@key", key));
-        }
-
         [Fact]
         public void TestersAreStoredFoundBySnAndGuidAndUpdated()
         {
@@ -73,8 +64,8 @@ namespace Tests
             TblDicAlcoholTester.Update(new List<tblDicAlcoholTester> { first, second });
             Assert.Equal("乙", TblDicAlcoholTester.GetModel(second.AlcoholTesterSn, true).AlcoholTesterMemo);
 
-            SetYhid(DbHelper._DataBaseOwuhai + ".dbo.tblDicAlcoholTester", "AlcoholTesterGuid", first.AlcoholTesterGuid, yhid);
-            SetYhid(DbHelper._DataBaseOwuhai + ".dbo.tblDicAlcoholTester", "AlcoholTesterGuid", second.AlcoholTesterGuid, yhid);
+            Support.SetTenant(DbHelper._DataBaseOwuhai + ".dbo.tblDicAlcoholTester", "AlcoholTesterGuid", first.AlcoholTesterGuid, yhid);
+            Support.SetTenant(DbHelper._DataBaseOwuhai + ".dbo.tblDicAlcoholTester", "AlcoholTesterGuid", second.AlcoholTesterGuid, yhid);
             Assert.Equal(2, TblDicAlcoholTester.GetModelFilter(yhid, "").Count);
             Assert.Equal("甲", TblDicAlcoholTester.GetModelFilter(yhid, " and AlcoholTesterSn='" + first.AlcoholTesterSn + "'")[0].AlcoholTesterMemo);
         }
@@ -177,7 +168,7 @@ namespace Tests
             first.cjczyxm = "张三";
             YtjYgDataAccess.Update(first);
             DbHelper.ExecuteSql(YtjYgDataAccess.InsertUpdateSqlForValue(second));
-            SetYhid(DbHelper._DataBaseWhgj + ".dbo.dm_ytjyg", "ygid", ygid, yhid);
+            Support.SetTenant(DbHelper._DataBaseWhgj + ".dbo.dm_ytjyg", "ygid", ygid, yhid);
             Assert.Equal("张三", YtjYgDataAccess.GetModel(first.sjid).cjczyxm);
             Assert.Equal(2, YtjYgDataAccess.GetModelFilter(yhid, "").Count);
 
@@ -230,7 +221,7 @@ namespace Tests
 
             kept.aperson = "李四";
             VehygDataAccess.Update(kept);
-            SetYhid(DbHelper._DataBaseWhgj + ".dbo.dm_vehyg", "ygid", ygid, yhid);
+            Support.SetTenant(DbHelper._DataBaseWhgj + ".dbo.dm_vehyg", "ygid", ygid, yhid);
             Assert.Equal("李四", VehygDataAccess.GetModelFilter(yhid, " and sjid='" + kept.sjid + "'")[0].aperson);
 
             VehygDataAccess.Delete(dropped.sjid);
@@ -253,7 +244,7 @@ namespace Tests
             read.uperson = "王五";
             VehicleCheckDao.Update(read);
             DbHelper.ExecuteSql(VehicleCheckDao.InsertUpdateSqlForValue(second));
-            SetYhid(DbHelper._DataBaseWhgj + ".dbo.dm_vehczja", "vehid", vehid, yhid);
+            Support.SetTenant(DbHelper._DataBaseWhgj + ".dbo.dm_vehczja", "vehid", vehid, yhid);
             Assert.Equal("王五", VehicleCheckDao.GetModel(first.sjid).uperson);
             Assert.Equal(2, VehicleCheckDao.GetModelFilter(yhid, "").Count);
 

@@ -259,8 +259,8 @@ namespace Tests
             tblDicCompany first = Company(Support.NewId()), second = Company(Support.NewId());
             TblDicCompany.Add(first);
             TblDicCompany.Add(second);
-            DbHelper.ExecuteSql("update " + DbHelper._DataBaseOwuhai + ".dbo.tblDicCompany set yhid=@yhid where CompanyGuid in (@a,@b)",
-                DbHelper.MakeInParam("@yhid", yhid), DbHelper.MakeInParam("@a", first.CompanyGuid), DbHelper.MakeInParam("@b", second.CompanyGuid));
+            Support.SetTenant(DbHelper._DataBaseOwuhai + ".dbo.tblDicCompany", "CompanyGuid", first.CompanyGuid, yhid);
+            Support.SetTenant(DbHelper._DataBaseOwuhai + ".dbo.tblDicCompany", "CompanyGuid", second.CompanyGuid, yhid);
             Assert.True(TblDicCompany.Exists(first.CompanySn));
             Assert.False(TblDicCompany.Exists(Support.NewId()));
 
