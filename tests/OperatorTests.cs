@@ -148,8 +148,8 @@ namespace Tests
             DbHelper.ExecuteSql(OperatorAccess2.InsertUpdateczyjs(new[] { Link(czy, role) }));
 
             OperatorView view = OperatorAccess.GetCzyByCzydm(czy.dm);
-            Assert.Equal(czy.czyid, view.czyid);
-            Assert.Equal("54321", view.mm);
+            Assert.Equal(czy.czyid, view.Czy["czyid"]);
+            Assert.Equal("54321", view.Czy["mm"]);
             Assert.Equal(mkid, Assert.Single(view.Glmk.Select())["mkid"]);
             Assert.Equal(role.jsid, Assert.Single(view.Js.Select())["jsid"]);
             DataRow permission = Assert.Single(view.Czdx.Select());
