@@ -661,6 +661,7 @@ namespace DbSql
                 out_stream.Close();
                 StreamReader reader = new StreamReader(request.GetResponse().GetResponseStream());
                 string result = reader.ReadToEnd();
+                reader.Close();
                 JObject _jo = (JObject)JObject.Parse(result);
                 string types = _jo["statusCode"].ToString();
                 if (types == "200")
@@ -669,9 +670,9 @@ namespace DbSql
                     if (_jarr.Count > 0)
                     {
                         JObject _jo_t = (JObject)JObject.Parse(_jarr[0].ToString());
-                        if (arrSendDatum["wxsend"].ToString() == "true")
+                        if (string.Equals(arrSendDatum["wxsend"].ToString(), "true", StringComparison.OrdinalIgnoreCase))
                         {
-                            if (_jo_t["wxpush"].ToString() == "true")
+                            if (string.Equals(_jo_t["wxpush"].ToString(), "true", StringComparison.OrdinalIgnoreCase))
                             {
                                 _issuccwx = true;
                             }
@@ -685,9 +686,9 @@ namespace DbSql
                         {
                             _issuccwx = true;
                         }
-                        if (arrSendDatum["gmssend"].ToString() == "true")
+                        if (string.Equals(arrSendDatum["gmssend"].ToString(), "true", StringComparison.OrdinalIgnoreCase))
                         {
-                            if (_jo_t["gmspush"].ToString() == "true")
+                            if (string.Equals(_jo_t["gmspush"].ToString(), "true", StringComparison.OrdinalIgnoreCase))
                             {
                                 _issuccdx = true;
                             }
@@ -955,6 +956,10 @@ namespace DbSql
                     modelwx.gmssend = true;
                     _send_Jobj = JObject.Parse(JGeneral.JsonHelper.SerializeObject(modelwx));
                     _model.fscg = SendWxdx(_send_Jobj, out errmsg);
+                    if (!_model.fscg)
+                    {
+                        _model.bz = errmsg + _model.bz;
+                    }
                     _send_datasource.Add(_model);
                 }
 
