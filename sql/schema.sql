@@ -959,3 +959,64 @@ CREATE TABLE sj_wx_userInfo (
     telnumber varchar(50)
 )
 GO
+
+-- issue 8: health alerts. The employee of a test record (tblTestData.EmployeeSn) is a tblDicEmployee row with its
+-- dm_yg record (dm_yg.guid = EmployeeGuid, the tenant in dm_yg.yhid); the employee's unit is CompanyGuid, a unit of
+-- tblDicCompany and of the hierarchy dm_gsdm (dwid). A manager is a person of dm_dw_rydm in unit dwid.
+
+-- UserSettingsStore.NeedSendMsg: the employee's tenant and name, and the tenant's message switches, read from its
+-- dm_xtsz settings pub_sendmsg_glwx / _gldx / _grwx / _grdx (on when the setting is in use, ty=0, with dqz '1') and
+-- pub_sendmsg_grlr (grlr_all when its dqz is 'all', as GetYhsysconfigForOther reads it).
+CREATE PROCEDURE st_dm_gr_msgdefine
+    @employeesn varchar(50)
+AS
+select yg.yhid, em.EmployeeName as ygxm,
+    glwx.sjid as glwx_sjid, glwx.dm as glwx_dm, glwx.mc as glwx_mc, cast(case when glwx.dqz = '1' then 1 else 0 end as bit) as glwx,
+    gldx.sjid as gldx_sjid, gldx.dm as gldx_dm, gldx.mc as gldx_mc, cast(case when gldx.dqz = '1' then 1 else 0 end as bit) as gldx,
+    grwx.sjid as grwx_sjid, grwx.dm as grwx_dm, grwx.mc as grwx_mc, cast(case when grwx.dqz = '1' then 1 else 0 end as bit) as grwx,
+    grdx.sjid as grdx_sjid, grdx.dm as grdx_dm, grdx.mc as grdx_mc, cast(case when grdx.dqz = '1' then 1 else 0 end as bit) as grdx,
+    grlr.sjid as grlr_sjid, grlr.dm as grlr_dm, grlr.mc as grlr_mc, cast(case when grlr.dqz = 'all' then 1 else 0 end as bit) as grlr_all
+from tblDicEmployee em
+    inner join dm_yg yg on yg.guid = em.EmployeeGuid and yg.zt = 0
+    left join dm_xtsz glwx on glwx.yhid = yg.yhid and glwx.dm = 'pub_sendmsg_glwx' and glwx.ty = 0 and glwx.zt = 0
+    left join dm_xtsz gldx on gldx.yhid = yg.yhid and gldx.dm = 'pub_sendmsg_gldx' and gldx.ty = 0 and gldx.zt = 0
+    left join dm_xtsz grwx on grwx.yhid = yg.yhid and grwx.dm = 'pub_sendmsg_grwx' and grwx.ty = 0 and grwx.zt = 0
+    left join dm_xtsz grdx on grdx.yhid = yg.yhid and grdx.dm = 'pub_sendmsg_grdx' and grdx.ty = 0 and grdx.zt = 0
+    left join dm_xtsz grlr on grlr.yhid = yg.yhid and grlr.dm = 'pub_sendmsg_grlr' and grlr.ty = 0 and grlr.zt = 0
+where em.EmployeeSn = @employeesn
+GO
+
+-- SjMsgSendDao.GetNeedsendmsgForgl: the managers to alert about employee @ygsn for message item @xxid: persons
+-- subscribed to @xxid in dm_gr_xxdy (by WeChat or SMS) whose unit's lid covers the employee's unit (its lid starts
+-- with theirs).
+CREATE PROCEDURE st_gr_needsendmsg
+    @ygsn varchar(50),
+    @xxid varchar(50)
+AS
+select yg.ygid as yg_id, em.EmployeeSn as yg_sn, em.EmployeeName as yg_xm, em.EmployeeGuid as yg_guid,
+    ygdw.lid as ygdw_lid, ygdw.lid_f as ygdw_lid_f, ygdw.zt as ygdw_zt, ygdw.dwid as ygdwid, gs.CompanyName as ygdwmc,
+    gly.ryid as gly_ryid, xxdy.wx as glxx_wx, xxdy.dx as glxx_dx, gly.xm as gly_xm, gly.lxdh as gly_lxdh, gly.dm as gly_dm,
+    gly.dwid as gly_dwid, glydw.lid as glydw_lid, glydw.lid_f as glydw_lid_f, yg.yhid
+from tblDicEmployee em
+    inner join dm_yg yg on yg.guid = em.EmployeeGuid and yg.zt = 0
+    inner join dm_gsdm ygdw on ygdw.dwid = em.CompanyGuid and ygdw.zt = 0
+    left join tblDicCompany gs on gs.CompanyGuid = em.CompanyGuid
+    inner join dm_gr_xxdy xxdy on xxdy.xxid = @xxid and (xxdy.wx = 1 or xxdy.dx = 1)
+    inner join dm_dw_rydm gly on gly.ryid = xxdy.ryid and gly.zt = 0
+    inner join dm_gsdm glydw on glydw.dwid = gly.dwid and glydw.zt = 0
+where em.EmployeeSn = @ygsn and ygdw.lid like glydw.lid + '%'
+GO
+
+-- YgDataAccess (read by SjMsgSendDao.BuildandsendGrmsg for the employee's phone): issue 6 writes this view; this copy
+-- lets issue 8's alert tests run until then. Keep one of the two when both have landed.
+CREATE VIEW vw_dm_yg AS
+select em.ID as emid, em.EmployeeGuid as emguid, em.EmployeeSn as emsn, em.EmployeeName as xm, em.EmployeeICNo as icno,
+    em.EmployeeIDCard as sfzh, em.EmployeeSex as xb, em.EmployeeMobilePhone as lxdh_sj, em.EmployeeMemo as bz,
+    em.EmployeeValid as xy, em.face_photo_has as rlzp, em.face_data_has as rlsj, gs.CompanyName as dwmc, bm.CompanyName as bmmc,
+    em.EmployeeTesterMAC as ytjmac, yg.ygid, yg.guid, yg.tzcd, yg.zt, yg.cjrq, yg.last_modified, yg.xyjc_xinqi, yg.yhid,
+    em.CompanyGuid as dwid
+from tblDicEmployee em
+    inner join dm_yg yg on yg.guid = em.EmployeeGuid
+    left join tblDicCompany gs on gs.CompanyGuid = em.CompanyGuid
+    left join tblDicCompany bm on bm.CompanyGuid = em.DepartmentGuid
+GO
