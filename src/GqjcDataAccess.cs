@@ -164,63 +164,63 @@ namespace DbSql
             {
                 GqjcSettingRecord model = new GqjcSettingRecord();
 
-                if (row["sjid"] != null)
+                if (!(row["sjid"] is DBNull))
                 {
                     model.sjid = Convert.ToString(row["sjid"]);
                 }
-                if (row["yhid"] != null)
+                if (!(row["yhid"] is DBNull))
                 {
                     model.yhid = Convert.ToString(row["yhid"]);
                 }
-                if (row["dm"] != null)
+                if (!(row["dm"] is DBNull))
                 {
                     model.dm = Convert.ToString(row["dm"]);
                 }
-                if (row["mc"] != null)
+                if (!(row["mc"] is DBNull))
                 {
                     model.mc = Convert.ToString(row["mc"]);
                 }
-                if (row["idx"] != null)
+                if (!(row["idx"] is DBNull))
                 {
                     model.idx = Convert.ToByte(row["idx"]);
                 }
-                if (row["frm"] != null)
+                if (!(row["frm"] is DBNull))
                 {
                     model.frm = Convert.ToString(row["frm"]);
                 }
-                if (row["qy"] != null)
+                if (!(row["qy"] is DBNull))
                 {
                     model.qy = Convert.ToBoolean(row["qy"]);
                 }
-                if (row["zt"] != null)
+                if (!(row["zt"] is DBNull))
                 {
                     model.zt = Convert.ToByte(row["zt"]);
                 }
-                if (row["cjrq"] != null)
+                if (!(row["cjrq"] is DBNull))
                 {
                     model.cjrq = Convert.ToDateTime(row["cjrq"]);
                 }
-                if (row["cjczyxm"] != null)
+                if (!(row["cjczyxm"] is DBNull))
                 {
                     model.cjczyxm = Convert.ToString(row["cjczyxm"]);
                 }
-                if (row["tyrq"] != null)
+                if (!(row["tyrq"] is DBNull))
                 {
                     model.tyrq = Convert.ToDateTime(row["tyrq"]);
                 }
-                if (row["last_modified"] != null)
+                if (!(row["last_modified"] is DBNull))
                 {
                     model.last_modified = Convert.ToDateTime(row["last_modified"]);
                 }
-                if (row["except_stop"] != null)
+                if (!(row["except_stop"] is DBNull))
                 {
                     model.except_stop = Convert.ToBoolean(row["except_stop"]);
                 }
-                if (row["trytimes"] != null)
+                if (!(row["trytimes"] is DBNull))
                 {
                     model.trytimes = Convert.ToByte(row["trytimes"]);
                 }
-                if (row["gd"] != null)
+                if (!(row["gd"] is DBNull))
                 {
                     model.gd = Convert.ToBoolean(row["gd"]);
                 }
