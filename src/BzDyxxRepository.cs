@@ -266,7 +266,7 @@ namespace DbSql
         #region 是否存在该记录(普通)
         public static bool Exists(string xxid)
         {
-            object obj = DbHelper.GetSingle("select * from " + DbHelper._DataBaseWhgj + ".dbo.bz_dyxx where 1 = 1 and zt = 0 and xxid='" + EscapeSqlString(xxid) + "'");
+            object obj = DbHelper.GetSingle("select count(1) from " + DbHelper._DataBaseWhgj + ".dbo.bz_dyxx where 1 = 1 and zt = 0 and xxid='" + EscapeSqlString(xxid) + "'");
             if (obj == null)
             {
                 return false;

@@ -314,7 +314,7 @@ namespace DbSql
         /// </summary>
         public static bool Exists(string yhid, string sjid)
         {
-            object obj = DbHelper.GetSingle("select * from " + DbHelper._DataBaseWhgj + ".dbo.dm_xtsz where 1 = 1 and zt = 0 and yhid='" + EscapeSql(yhid) + "' and sjid='" + EscapeSql(sjid) + "'");
+            object obj = DbHelper.GetSingle("select count(1) from " + DbHelper._DataBaseWhgj + ".dbo.dm_xtsz where 1 = 1 and zt = 0 and yhid='" + EscapeSql(yhid) + "' and sjid='" + EscapeSql(sjid) + "'");
             if (obj == null)
             {
                 return false;
