@@ -144,7 +144,7 @@ namespace Tests
         /// </summary>
         private static List<tblTestData> TestsOf(string mac)
         {
-            DbHelper.ExecuteSql("update " + DbHelper._DataBaseRenvora + ".dbo.tblTestData set yhid=@mac where TestMAC=@mac", DbHelper.MakeInParam("@mac", mac));
+            Support.SetTenant(DbHelper._DataBaseRenvora + ".dbo.tblTestData", "TestMAC", mac, mac);
             return TblTestData.GetModelFilter(mac, " order by TestRecNumber");
         }
 
@@ -394,8 +394,7 @@ namespace Tests
             Assert.Equal(new[] { "01001", "01007", "01011" }, BzDyxxRepository.GetDyxxForlb(xxlb).Select(x => x.xxdm).OrderBy(x => x));
             Assert.Equal("血压", BzDyxxRepository.GetModel(pressure.xxid).xxjx);
             Assert.Equal("检测出饮酒", BzDyxxRepository.GetModel(drink.xxid).xxmc);
-            // 标准表没有写yhid的调用：测试写上后按它列出
-            DbHelper.ExecuteSql("update " + DbHelper._DataBaseWhgj + ".dbo.bz_dyxx set yhid=@lb where xxlb=@lb", DbHelper.MakeInParam("@lb", xxlb));
+            Support.SetTenant(DbHelper._DataBaseWhgj + ".dbo.bz_dyxx", "xxlb", xxlb, xxlb);
             Assert.Equal(3, BzDyxxRepository.GetModelFilter(xxlb, "").Count);
 
             BzDyxxRepository.Delete(pressure.xxid);
