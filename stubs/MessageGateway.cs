@@ -1,4 +1,4 @@
-// Stand-in for the WeChat/SMS message gateway (appSettings MsgsendUrlWx), used by the tests and the example:
+// Stand-in for the WeChat/SMS message gateway (appSettings MsgsendUrlWx), used by the tests:
 // SjMsgSendDao.SendWxdx POSTs a templet_wx as JSON and reads which channels were pushed.
 using System;
 using System.Collections.Generic;
