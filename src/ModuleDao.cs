@@ -139,7 +139,7 @@ namespace DbSql
         /// </summary>
         public bz_glmk GetModel(string mkid)
         {
-           using (DbDataReader dr = DbHelper.ExecuteReader("select * from " + DbHelper._DataBaseWhgj + ".dbo.bz_glmk where mkid='" + SqlEscape(mkid) + "' "))
+           using (DbDataReader dr = DbHelper.ExecuteReader("select * from " + DbHelper._DataBaseWhgj + ".dbo.bz_glmk where mkid=@mkid", DbHelper.MakeInParam("@mkid", mkid)))
             {
                 bz_glmk model;
                 if (dr.Read())

@@ -128,7 +128,7 @@ namespace DbSql
         public DataModels.ObjectCategory GetModel(string dxlbid)
         {
             ObjectCategory model;
-            DbDataReader reader = DbHelper.ExecuteReader("select * from " + DbHelper._DataBaseWhgj + ".dbo.bz_qxgl_dxlb where dxlbid='" + EscapeSql(dxlbid) + "'");
+            DbDataReader reader = DbHelper.ExecuteReader("select * from " + DbHelper._DataBaseWhgj + ".dbo.bz_qxgl_dxlb where dxlbid=@dxlbid", DbHelper.MakeInParam("@dxlbid", dxlbid));
 
             if (reader.Read())
             {

@@ -198,7 +198,7 @@ namespace DbSql
         public DataModels.OperationObjectModel GetModel(string sjid)
 		{
 			DataModels.OperationObjectModel model;
-			System.Data.Common.DbDataReader reader = DbHelper.ExecuteReader("select * from "+DbHelper._DataBaseWhgj+".dbo.bz_qxgl_czdx where sjid='" + EscapeSqlText(sjid) + "'");
+			System.Data.Common.DbDataReader reader = DbHelper.ExecuteReader("select * from "+DbHelper._DataBaseWhgj+".dbo.bz_qxgl_czdx where sjid=@sjid", DbHelper.MakeInParam("@sjid", sjid));
 
             if (reader.Read())
 			{
