@@ -23,11 +23,6 @@ namespace Stubs
             return new SqlServerStandInConnection();
         }
 
-        public override DbCommand CreateCommand()
-        {
-            return new SqlServerStandInCommand();
-        }
-
         public override DbParameter CreateParameter()
         {
             return new SqlServerStandInParameter();
@@ -493,19 +488,9 @@ namespace Stubs
             var runner = new BatchRunner(connection.Inner, transaction == null ? null : transaction.Inner, connection.DatabaseState) { Timeout = CommandTimeout };
             var scope = new Scope();
             foreach (DbParameter p in parameters)
-                if (p.Direction == ParameterDirection.Input || p.Direction == ParameterDirection.InputOutput)
-                    scope.Values[p.ParameterName.TrimStart('@').ToLowerInvariant()] = SqlTypes.ToSqlite(p.Value);
-            if (CommandType == CommandType.StoredProcedure)
-            {
-                var exec = new ExecStmt { Procedure = CommandText.Split('.').Last().Trim('[', ']', ' ') };
-                foreach (string name in scope.Values.Keys)
-                    exec.Args.Add(new ExecArg { Name = name, Value = new List<Token> { new Token(TokenKind.Variable, "@" + name) } });
-                runner.Run(exec, scope);
-            }
-            else if (CommandType == CommandType.Text)
-                runner.Run(TSqlTranslator.Parse(TSqlTranslator.Tokenize(CommandText)), scope);
-            else
-                throw new NotSupportedException("CommandType " + CommandType);
+                scope.Values[p.ParameterName.TrimStart('@').ToLowerInvariant()] = SqlTypes.ToSqlite(p.Value);
+            if (CommandType != CommandType.Text) throw new NotSupportedException("CommandType " + CommandType);
+            runner.Run(TSqlTranslator.Parse(TSqlTranslator.Tokenize(CommandText)), scope);
             return runner;
         }
     }
