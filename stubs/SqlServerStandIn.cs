@@ -495,18 +495,15 @@ namespace Stubs
         }
     }
 
-    /// <summary>Variables of a batch or procedure call (lower case names, without @).</summary>
+    /// <summary>Variables of a batch (its parameters) or of a procedure call (its arguments): lower case names, without @.</summary>
     internal sealed class Scope
     {
         public readonly Dictionary<string, object> Values = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
-        public readonly Dictionary<string, string> Types = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
     }
 
     /// <summary>Runs parsed T-SQL statements on SQLite and keeps their result sets as SQL Server would type them.</summary>
     internal sealed class BatchRunner
     {
-        private sealed class ReturnSignal : Exception { }
-
         private static readonly Regex DateTimeText = new Regex(@"^\d{4}-\d{2}-\d{2} \d{2}:\d{2}:\d{2}(\.\d{1,7})?$");
 
         private readonly SqliteConnection connection;
@@ -549,26 +546,8 @@ namespace Stubs
                 Run(((BlockStmt)stmt).Body, scope);
             else if (stmt is ExecStmt)
                 Exec((ExecStmt)stmt, scope);
-            else if (stmt is DeclareStmt)
-            {
-                foreach (VariableDecl v in ((DeclareStmt)stmt).Variables)
-                {
-                    scope.Types[v.Name] = v.TypeName;
-                    scope.Values[v.Name] = v.Value == null ? DBNull.Value : SqlTypes.Coerce(Value(v.Value, scope), v.TypeName);
-                }
-            }
-            else if (stmt is SetStmt)
-            {
-                var s = (SetStmt)stmt;
-                if (!scope.Values.ContainsKey(s.Name)) throw new InvalidOperationException("Must declare the scalar variable \"@" + s.Name + "\".");
-                string type;
-                scope.Types.TryGetValue(s.Name, out type);
-                scope.Values[s.Name] = SqlTypes.Coerce(Value(s.Value, scope), type);
-            }
             else if (stmt is ProcedureDef)
                 state.Remember(stmt, null);
-            else if (stmt is ReturnStmt)
-                throw new ReturnSignal();
         }
 
         private void Simple(List<Token> tokens, Scope scope)
@@ -590,37 +569,20 @@ namespace Stubs
             }
         }
 
-        /// <summary>exec proc 'a', @b, @name = 'c': binds the arguments to the procedure's @parameters and runs its body.</summary>
+        /// <summary>exec proc 'a', @b: binds the arguments, in order, to the procedure's @parameters and runs its body.</summary>
         private void Exec(ExecStmt exec, Scope scope)
         {
             ProcedureDef proc = state.FindProcedure(exec.Procedure);
+            if (exec.Args.Count != proc.Parameters.Count)
+                throw new InvalidOperationException("Procedure " + proc.Name + " expects " + proc.Parameters.Count + " arguments, got " + exec.Args.Count + ".");
             var inner = new Scope();
-            int position = 0;
-            foreach (ExecArg arg in exec.Args)
-            {
-                VariableDecl p = arg.Name == null
-                    ? (position < proc.Parameters.Count ? proc.Parameters[position++] : null)
-                    : proc.Parameters.FirstOrDefault(x => x.Name == arg.Name);
-                if (p == null) throw new InvalidOperationException("Procedure " + proc.Name + " has no parameter for argument " + TSqlTranslator.Render(arg.Value) + ".");
-                inner.Values[p.Name] = SqlTypes.Coerce(arg.Value.Count == 1 && arg.Value[0].Is("default") ? Value(p.Value, inner) : Value(arg.Value, scope), p.TypeName);
-            }
-            foreach (VariableDecl p in proc.Parameters)
-            {
-                inner.Types[p.Name] = p.TypeName;
-                if (inner.Values.ContainsKey(p.Name)) continue;
-                if (p.Value == null) throw new InvalidOperationException("Procedure " + proc.Name + " expects parameter @" + p.Name + ", which was not supplied.");
-                inner.Values[p.Name] = SqlTypes.Coerce(Value(p.Value, inner), p.TypeName);
-            }
-            try
-            {
-                Run(proc.Body, inner);
-            }
-            catch (ReturnSignal) { }
+            for (int i = 0; i < exec.Args.Count; i++)
+                inner.Values[proc.Parameters[i].Name] = SqlTypes.Coerce(Value(exec.Args[i], scope), proc.Parameters[i].TypeName);
+            Run(proc.Body, inner);
         }
 
         private object Value(List<Token> expression, Scope scope)
         {
-            if (expression == null) return DBNull.Value;
             if (expression.Count == 1 && expression[0].Kind == TokenKind.Variable)
             {
                 object value;

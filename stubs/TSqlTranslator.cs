@@ -70,39 +70,17 @@ namespace Stubs
         public List<Stmt> Body = new List<Stmt>();
     }
 
-    internal sealed class ExecArg
-    {
-        public string Name;             // @name = value, else null
-        public List<Token> Value;
-    }
-
     internal sealed class ExecStmt : Stmt
     {
         public string Procedure;
-        public List<ExecArg> Args = new List<ExecArg>();
+        public List<List<Token>> Args = new List<List<Token>>();     // in the order of the procedure's parameters
     }
 
     internal sealed class VariableDecl
     {
         public string Name;             // lower case, without @
         public string TypeName;
-        public List<Token> Value;       // initial value or parameter default, may be null
     }
-
-    internal sealed class DeclareStmt : Stmt
-    {
-        public List<VariableDecl> Variables = new List<VariableDecl>();
-    }
-
-    internal sealed class SetStmt : Stmt
-    {
-        public string Name;
-        public List<Token> Value;
-    }
-
-    internal sealed class ReturnStmt : Stmt { }
-
-    internal sealed class NoopStmt : Stmt { }
 
     internal sealed class ProcedureDef : Stmt
     {
@@ -139,15 +117,14 @@ namespace Stubs
     }
 
     /// <summary>
-    /// Reads the T-SQL the library sends (batches of statements, IF/ELSE, BEGIN..END, EXEC, DECLARE/SET)
-    /// and turns each plain statement into one SQLite statement. String literals are never rewritten.
+    /// Reads the T-SQL the library sends (batches of statements, IF/ELSE, BEGIN..END, EXEC) and the schema's
+    /// CREATE PROCEDURE, and turns each plain statement into one SQLite statement. String literals are never rewritten.
     /// </summary>
     internal static class TSqlTranslator
     {
         private static readonly HashSet<string> StatementStarts = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
         {
-            "select", "insert", "update", "delete", "exec", "execute", "if", "begin", "declare", "set",
-            "create", "drop", "alter", "print", "return", "use"
+            "select", "insert", "update", "delete", "exec", "if", "begin", "create"
         };
 
         private static readonly HashSet<string> StringFunctions = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
@@ -316,7 +293,7 @@ namespace Stubs
         #endregion
 
         #region batch parsing
-        /// <summary>Parses a batch into statements: IF/ELSE, BEGIN..END, EXEC, DECLARE, SET and plain statements,
+        /// <summary>Parses a batch into statements: IF/ELSE, BEGIN..END, EXEC, CREATE PROCEDURE and plain statements,
         /// separated by ';' or simply by the keyword that starts the next statement.</summary>
         public static List<Stmt> Parse(List<Token> tokens)
         {
@@ -357,37 +334,20 @@ namespace Stubs
             }
             if (t.Is("begin"))
             {
-                if (i + 1 < tokens.Count && (tokens[i + 1].Is("tran") || tokens[i + 1].Is("transaction")))
-                    throw new NotSupportedException("BEGIN TRANSACTION inside a batch is not supported; use the connection's transaction.");
                 i++;
                 var block = new BlockStmt();
                 block.Body = ParseList(tokens, ref i, true);
                 return block;
             }
-            if (t.Is("create") || t.Is("alter"))
+            if (t.Is("create") && i + 1 < tokens.Count && tokens[i + 1].Is("procedure"))
             {
-                int j = i + 1;
-                if (j + 1 < tokens.Count && tokens[j].Is("or") && tokens[j + 1].Is("alter")) j += 2;
-                if (j < tokens.Count && (tokens[j].Is("proc") || tokens[j].Is("procedure")))
-                {
-                    // CREATE PROCEDURE is the whole rest of its batch, as in SQL Server.
-                    ProcedureDef proc = ParseProcedure(tokens, j + 1);
-                    i = tokens.Count;
-                    return proc;
-                }
+                // CREATE PROCEDURE is the whole rest of its batch, as in SQL Server.
+                ProcedureDef proc = ParseProcedure(tokens, i + 2);
+                i = tokens.Count;
+                return proc;
             }
             List<Token> body = CollectStatement(tokens, ref i);
-            Token first = body[0];
-            if (first.Is("exec") || first.Is("execute")) return ParseExec(body);
-            if (first.Is("declare")) return ParseDeclare(body);
-            if (first.Is("return")) return new ReturnStmt();
-            if (first.Is("print") || first.Is("use")) return new NoopStmt();
-            if (first.Is("set"))
-            {
-                if (body.Count > 2 && body[1].Kind == TokenKind.Variable && body[2].IsSymbol("="))
-                    return new SetStmt { Name = VariableName(body[1]), Value = body.GetRange(3, body.Count - 3) };
-                return new NoopStmt();      // SET NOCOUNT ON, SET ANSI_NULLS ON ..
-            }
+            if (body[0].Is("exec")) return ParseExec(body);
             return new SimpleStmt { Tokens = body };
         }
 
@@ -422,8 +382,7 @@ namespace Stubs
                         if (!partOfThis) break;
                         selectMayFollow = false;
                     }
-                    else if (StatementStarts.Contains(t.Text) && t.Kind == TokenKind.Word
-                             && !(t.Is("set") && first.Is("update")))
+                    else if (StatementStarts.Contains(t.Text) && t.Kind == TokenKind.Word)
                         break;
                 }
                 i++;
@@ -464,46 +423,20 @@ namespace Stubs
             foreach (List<Token> part in SplitTopLevel(body, i, body.Count))
             {
                 if (part.Count == 0) throw new InvalidOperationException("Empty argument in: " + Render(body));
-                var arg = new ExecArg { Value = part };
-                if (part.Count > 2 && part[0].Kind == TokenKind.Variable && part[1].IsSymbol("="))
-                {
-                    arg.Name = VariableName(part[0]);
-                    arg.Value = part.GetRange(2, part.Count - 2);
-                }
-                stmt.Args.Add(arg);
+                stmt.Args.Add(part);
             }
             return stmt;
         }
 
-        private static DeclareStmt ParseDeclare(List<Token> body)
-        {
-            var stmt = new DeclareStmt();
-            foreach (List<Token> part in SplitTopLevel(body, 1, body.Count))
-                stmt.Variables.Add(ParseVariable(part));
-            return stmt;
-        }
-
-        /// <summary>@name [as] type[(n[,m])] [= value] [output|readonly]</summary>
+        /// <summary>@name type[(n[,m])], a procedure's parameter</summary>
         private static VariableDecl ParseVariable(List<Token> part)
         {
             if (part.Count < 2 || part[0].Kind != TokenKind.Variable)
-                throw new NotSupportedException("Cannot read variable declaration: " + Render(part));
-            int i = 1;
-            if (part[i].Is("as")) i++;
-            var decl = new VariableDecl { Name = VariableName(part[0]), TypeName = part[i].Name };
-            i++;
-            if (i < part.Count && part[i].IsSymbol("("))
-                i = MatchingParen(part, i) + 1;
-            if (i < part.Count && part[i].IsSymbol("="))
-            {
-                int end = part.Count;
-                while (end > i + 1 && (part[end - 1].Is("output") || part[end - 1].Is("out") || part[end - 1].Is("readonly"))) end--;
-                decl.Value = part.GetRange(i + 1, end - i - 1);
-            }
-            return decl;
+                throw new NotSupportedException("Cannot read parameter declaration: " + Render(part));
+            return new VariableDecl { Name = VariableName(part[0]), TypeName = part[1].Name };
         }
 
-        /// <summary>CREATE PROCEDURE name [(] @p type [= default], .. [)] AS body</summary>
+        /// <summary>CREATE PROCEDURE name @p type, .. AS body</summary>
         private static ProcedureDef ParseProcedure(List<Token> tokens, int i)
         {
             var name = new List<Token>();
@@ -519,9 +452,7 @@ namespace Stubs
                 asAt++;
             }
             if (asAt >= tokens.Count) throw new InvalidOperationException("CREATE PROCEDURE " + proc.Name + " without AS.");
-            int from = i, to = asAt;
-            if (to > from && tokens[from].IsSymbol("(") && MatchingParen(tokens, from) == to - 1) { from++; to--; }
-            foreach (List<Token> part in SplitTopLevel(tokens, from, to))
+            foreach (List<Token> part in SplitTopLevel(tokens, i, asAt))
                 if (part.Count > 0) proc.Parameters.Add(ParseVariable(part));
             proc.Body = Parse(tokens.GetRange(asAt + 1, tokens.Count - asAt - 1));
             return proc;
