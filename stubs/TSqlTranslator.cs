@@ -496,8 +496,6 @@ namespace Stubs
             else if (first.Is("with") && list.Count > 1 && !list[1].Is("recursive"))
                 list.Insert(1, new Token(TokenKind.Word, "recursive"));   // T-SQL CTEs may refer to themselves
 
-            if (first.Is("create") && list.Count > 1 && (list[1].Is("index") || list[1].Is("unique") || list[1].Is("clustered") || list[1].Is("nonclustered")))
-                list = CreateIndex(list);
             if (first.Is("create") && list.Count > 2 && list[1].Is("view"))
             {
                 result.CreatedView = list[2].Name;
@@ -786,42 +784,20 @@ namespace Stubs
         #endregion
 
         #region schema DDL
-        /// <summary>CREATE TABLE: int IDENTITY(1,1) → INTEGER PRIMARY KEY AUTOINCREMENT (any other primary key
-        /// becomes UNIQUE), (max) lengths dropped, text columns compare without case as SQL Server's default
-        /// collation does, and CLUSTERED / WITH (..) / ON [PRIMARY] dropped.</summary>
+        /// <summary>CREATE TABLE: int IDENTITY(1,1) → INTEGER PRIMARY KEY AUTOINCREMENT, (max) lengths dropped, and
+        /// text columns compare without case as SQL Server's default collation does.</summary>
         private static string CreateTable(List<Token> list)
         {
             int open = list.FindIndex(t => t.IsSymbol("("));
             if (open < 0) throw new NotSupportedException("CREATE TABLE without columns: " + Render(list));
             int close = MatchingParen(list, open);
-            List<List<Token>> parts = SplitTopLevel(list, open + 1, close).Select(Clean).ToList();
-            bool identity = parts.Any(p => p.Any(t => t.Is("identity")));
             var defs = new List<string>();
-            foreach (List<Token> part in parts)
-            {
-                if (part.Count == 0) continue;
-                if (part[0].Is("constraint") || part[0].Is("primary") || part[0].Is("unique") || part[0].Is("foreign") || part[0].Is("check"))
-                {
-                    int pk = part.FindIndex(t => t.Is("primary"));
-                    if (identity && pk >= 0)
-                    {
-                        // the IDENTITY column is SQLite's primary key; drop a key on it, keep others as UNIQUE
-                        int cols = part.FindIndex(pk, t => t.IsSymbol("("));
-                        List<List<Token>> keyCols = SplitTopLevel(part, cols + 1, MatchingParen(part, cols));
-                        bool onIdentity = keyCols.Count == 1 && parts.Any(p => p.Count > 0 && p[0].Name.Equals(keyCols[0][0].Name, StringComparison.OrdinalIgnoreCase) && p.Any(t => t.Is("identity")));
-                        if (onIdentity) continue;
-                        part[pk] = new Token(TokenKind.Word, "unique");
-                        part.RemoveAt(pk + 1);      // KEY
-                    }
-                    defs.Add(Render(part));
-                    continue;
-                }
-                defs.Add(Column(part, identity));
-            }
+            foreach (List<Token> part in SplitTopLevel(list, open + 1, close))
+                if (part.Count > 0) defs.Add(Column(part));
             return Render(list.GetRange(0, open)) + " (\n  " + string.Join(",\n  ", defs) + "\n)";
         }
 
-        private static string Column(List<Token> part, bool tableHasIdentity)
+        private static string Column(List<Token> part)
         {
             string name = part[0].Text;
             int i = 1;
@@ -840,71 +816,10 @@ namespace Stubs
             {
                 int len = identityAt + 1 < rest.Count && rest[identityAt + 1].IsSymbol("(") ? MatchingParen(rest, identityAt + 1) - identityAt + 1 : 1;
                 rest.RemoveRange(identityAt, len);
-                RemoveKey(rest);
                 return name + " INTEGER PRIMARY KEY AUTOINCREMENT " + Render(rest);
             }
-            if (tableHasIdentity)
-            {
-                int pk = rest.FindIndex(t => t.Is("primary"));
-                if (pk >= 0)
-                {
-                    rest[pk] = new Token(TokenKind.Word, "unique");
-                    rest.RemoveAt(pk + 1);
-                }
-            }
-            string collate = "";
-            int collateAt = rest.FindIndex(t => t.Is("collate"));
-            if (collateAt >= 0)
-            {
-                if (rest[collateAt + 1].Name.IndexOf("_CS", StringComparison.OrdinalIgnoreCase) >= 0
-                    || rest[collateAt + 1].Name.IndexOf("_BIN", StringComparison.OrdinalIgnoreCase) >= 0)
-                    collate = " COLLATE BINARY";
-                rest.RemoveRange(collateAt, 2);
-            }
-            if (collate == "" && SqlTypes.ClrType(type) == typeof(string))
-                collate = " COLLATE NOCASE";
+            string collate = SqlTypes.ClrType(type) == typeof(string) ? " COLLATE NOCASE" : "";
             return (name + " " + type + typeArgs + collate + " " + Render(rest)).TrimEnd();
-        }
-
-        private static void RemoveKey(List<Token> rest)
-        {
-            int pk = rest.FindIndex(t => t.Is("primary"));
-            if (pk >= 0) rest.RemoveRange(pk, 2);
-            int constraint = rest.FindIndex(t => t.Is("constraint"));
-            if (constraint >= 0 && (constraint + 2 >= rest.Count || rest[constraint + 2].Is("not") || rest[constraint + 2].Is("null")))
-                rest.RemoveRange(constraint, 2);        // a name left without its PRIMARY KEY
-        }
-
-        /// <summary>Drops CLUSTERED, NONCLUSTERED, ROWGUIDCOL, WITH (..) and ON [PRIMARY].</summary>
-        private static List<Token> Clean(List<Token> part)
-        {
-            var output = new List<Token>();
-            for (int i = 0; i < part.Count; i++)
-            {
-                Token t = part[i];
-                if (t.Is("clustered") || t.Is("nonclustered") || t.Is("rowguidcol")) continue;
-                if (t.Is("with") && i + 1 < part.Count && part[i + 1].IsSymbol("("))
-                {
-                    i = MatchingParen(part, i + 1);
-                    continue;
-                }
-                if (t.Is("on") && i + 1 < part.Count && part[i + 1].IsIdentifier && part[i + 1].Name.Equals("primary", StringComparison.OrdinalIgnoreCase))
-                {
-                    i++;
-                    continue;
-                }
-                output.Add(t);
-            }
-            return output;
-        }
-
-        /// <summary>CREATE [UNIQUE] [NONCLUSTERED] INDEX x ON t (cols) [INCLUDE ..] [WITH ..] [ON ..]</summary>
-        private static List<Token> CreateIndex(List<Token> list)
-        {
-            var output = Clean(list);
-            int open = output.FindIndex(t => t.IsSymbol("("));
-            if (open < 0) return output;
-            return output.GetRange(0, MatchingParen(output, open) + 1);
         }
         #endregion
     }
