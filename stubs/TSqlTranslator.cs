@@ -38,7 +38,7 @@ namespace Stubs
             get { return Kind == TokenKind.Word || Kind == TokenKind.Quoted; }
         }
 
-        /// <summary>Identifier without [..] or ".." quoting.</summary>
+        /// <summary>Identifier without [..] quoting.</summary>
         public string Name
         {
             get { return Kind == TokenKind.Quoted ? Text.Substring(1, Text.Length - 2) : Text; }
@@ -127,11 +127,6 @@ namespace Stubs
             "select", "insert", "update", "delete", "exec", "if", "begin", "create"
         };
 
-        private static readonly HashSet<string> StringFunctions = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
-        {
-            "right", "left", "substring", "ltrim", "rtrim", "upper", "lower", "replace"
-        };
-
         private const string NowExpression = "strftime('%Y-%m-%d %H:%M:%f','now','localtime')";
 
         #region tokens
@@ -150,20 +145,8 @@ namespace Stubs
                     space = true;
                     continue;
                 }
-                if (c == '/' && i + 1 < n && sql[i + 1] == '*')
-                {
-                    int end = sql.IndexOf("*/", i + 2, StringComparison.Ordinal);
-                    i = end < 0 ? n : end + 2;
-                    space = true;
-                    continue;
-                }
                 int start = i;
                 TokenKind kind;
-                if ((c == 'N' || c == 'n') && i + 1 < n && sql[i + 1] == '\'')
-                {
-                    start = ++i;                // N'text': SQLite text is Unicode already
-                    c = '\'';
-                }
                 if (c == '\'')
                 {
                     i = Closing(sql, i, '\'');
@@ -174,15 +157,10 @@ namespace Stubs
                     i = Closing(sql, i, ']');
                     kind = TokenKind.Quoted;
                 }
-                else if (c == '"')
-                {
-                    i = Closing(sql, i, '"');
-                    kind = TokenKind.Quoted;
-                }
                 else if (c == '@')
                 {
                     i++;
-                    while (i < n && (IsWordChar(sql[i]) || sql[i] == '@')) i++;
+                    while (i < n && IsWordChar(sql[i])) i++;
                     kind = TokenKind.Variable;
                 }
                 else if (char.IsDigit(c) || (c == '.' && i + 1 < n && char.IsDigit(sql[i + 1])))
@@ -208,7 +186,7 @@ namespace Stubs
                 else
                 {
                     string two = i + 1 < n ? sql.Substring(i, 2) : "";
-                    i += (two == "<>" || two == "!=" || two == "<=" || two == ">=" || two == "||" || two == "!<" || two == "!>") ? 2 : 1;
+                    i += (two == "<>" || two == "!=" || two == "<=" || two == ">=") ? 2 : 1;
                     kind = TokenKind.Symbol;
                 }
                 list.Add(new Token(kind, sql.Substring(start, i - start), space));
@@ -235,7 +213,7 @@ namespace Stubs
 
         private static bool IsWordChar(char c)
         {
-            return char.IsLetterOrDigit(c) || c == '_' || c == '#' || c == '$';
+            return char.IsLetterOrDigit(c) || c == '_';
         }
 
         public static string Render(IList<Token> tokens)
@@ -356,7 +334,7 @@ namespace Stubs
         {
             int start = i;
             Token first = tokens[i++];
-            bool selectMayFollow = first.Is("insert") || first.Is("with") || first.Is("create") || first.Is("alter");
+            bool selectMayFollow = first.Is("with") || first.Is("create");
             int depth = 0, caseDepth = 0;
             while (i < tokens.Count)
             {
@@ -374,11 +352,10 @@ namespace Stubs
                         return done;
                     }
                     if (t.Is("end") || t.Is("else")) break;
-                    if (t.Is("values")) selectMayFollow = false;
                     if (t.Is("select"))
                     {
                         Token prev = tokens[i - 1];
-                        bool partOfThis = prev.Is("union") || prev.Is("all") || prev.Is("except") || prev.Is("intersect") || selectMayFollow;
+                        bool partOfThis = prev.Is("union") || prev.Is("all") || selectMayFollow;
                         if (!partOfThis) break;
                         selectMayFollow = false;
                     }
@@ -474,8 +451,6 @@ namespace Stubs
             foreach (Token t in list)
                 if (t.IsIdentifier) result.Names.Add(t.Name);
             Token first = list[0];
-            if (first.Is("select") && list.Count > 2 && list[1].Kind == TokenKind.Variable && list[2].IsSymbol("="))
-                throw new NotSupportedException("SELECT @variable = .. is not supported: " + Render(source));
 
             if (first.Is("create") && list.Count > 1 && list[1].Is("table"))
             {
@@ -515,7 +490,7 @@ namespace Stubs
             return result;
         }
 
-        /// <summary>&lt;db&gt;.dbo.x, dbo.x, &lt;db&gt;..x and ".dbo. x" all name x in the one SQLite database.</summary>
+        /// <summary>&lt;db&gt;.dbo.x, dbo.x and ".dbo. x" all name x in the one SQLite database.</summary>
         private static void CollapseNames(List<Token> list)
         {
             for (int i = 0; i < list.Count; i++)
@@ -528,11 +503,6 @@ namespace Stubs
                     to = i + 1;
                     if (i >= 2 && list[i - 1].IsSymbol(".") && list[i - 2].IsIdentifier) from = i - 2;
                 }
-                else if (list[i].IsIdentifier && i + 2 < list.Count && list[i + 1].IsSymbol(".") && list[i + 2].IsSymbol("."))
-                {
-                    from = i;
-                    to = i + 2;
-                }
                 if (from < 0) continue;
                 bool space = list[from].SpaceBefore;
                 list.RemoveRange(from, to - from + 1);
@@ -541,8 +511,7 @@ namespace Stubs
             }
         }
 
-        /// <summary>'text' + x: '+' becomes '||' along a chain of '+' that has a string literal
-        /// (or a string function such as right()) as one of its operands.</summary>
+        /// <summary>'text' + x: '+' becomes '||' along a chain of '+' that has a string literal as one of its operands.</summary>
         private static void Concatenation(List<Token> list)
         {
             var plus = new List<int>();
@@ -553,10 +522,8 @@ namespace Stubs
             var stringy = new Dictionary<int, bool>();
             foreach (int p in plus)
             {
-                int ls = OperandStart(list, p - 1);
-                int re = OperandEnd(list, p + 1);
-                rightEnd[p] = re;
-                stringy[p] = IsStringOperand(list, ls, p - 1) || IsStringOperand(list, p + 1, re);
+                rightEnd[p] = OperandEnd(list, p + 1);
+                stringy[p] = list[p - 1].Kind == TokenKind.String || (p + 1 < list.Count && list[p + 1].Kind == TokenKind.String);
             }
             var done = new HashSet<int>();
             foreach (int p in plus)
@@ -581,24 +548,6 @@ namespace Stubs
             return t.Kind != TokenKind.Symbol || t.IsSymbol(")");
         }
 
-        private static int OperandStart(List<Token> list, int end)
-        {
-            int i = end;
-            if (list[i].IsSymbol(")"))
-            {
-                int depth = 0;
-                for (; i >= 0; i--)
-                {
-                    if (list[i].IsSymbol(")")) depth++;
-                    else if (list[i].IsSymbol("(") && --depth == 0) break;
-                }
-                if (i > 0 && list[i - 1].Kind == TokenKind.Word) i--;      // function call
-                return i;
-            }
-            while (i >= 2 && list[i - 1].IsSymbol(".") && list[i - 2].IsIdentifier) i -= 2;
-            return i;
-        }
-
         private static int OperandEnd(List<Token> list, int start)
         {
             int i = start;
@@ -609,24 +558,7 @@ namespace Stubs
             return i;
         }
 
-        /// <summary>A string literal, a string function, isnull(x, 'text') or cast(x as varchar(..)).</summary>
-        private static bool IsStringOperand(List<Token> list, int start, int end)
-        {
-            if (start < 0 || end >= list.Count || start > end) return false;
-            if (start == end) return list[start].Kind == TokenKind.String;
-            if (list[start].Kind != TokenKind.Word || !list[start + 1].IsSymbol("(") || MatchingParen(list, start + 1) != end) return false;
-            if (StringFunctions.Contains(list[start].Text)) return true;
-            if (list[start].Is("isnull") || list[start].Is("coalesce"))
-                return SplitTopLevel(list, start + 2, end).Any(arg => arg.Count == 1 && arg[0].Kind == TokenKind.String);
-            if (list[start].Is("cast"))
-            {
-                int asAt = list.FindLastIndex(end, end - start, t => t.Is("as"));
-                return asAt > start && SqlTypes.ClrType(list[asAt + 1].Name) == typeof(string);
-            }
-            return false;
-        }
-
-        /// <summary>isnull, getdate(), len(), right(), left().</summary>
+        /// <summary>isnull, getdate(), len(), right().</summary>
         private static List<Token> Rewrite(List<Token> list)
         {
             var output = new List<Token>();
@@ -639,16 +571,15 @@ namespace Stubs
                     output.Add(new Token(TokenKind.Word, "ifnull", t.SpaceBefore));
                     continue;
                 }
-                if ((call && t.Is("getdate") && i + 2 < list.Count && list[i + 2].IsSymbol(")")) || t.Is("current_timestamp"))
+                if (call && t.Is("getdate") && i + 2 < list.Count && list[i + 2].IsSymbol(")"))
                 {
-                    // in parentheses, so that it also serves as a column DEFAULT
-                    List<Token> now = Tokenize("(" + NowExpression + ")");
+                    List<Token> now = Tokenize(NowExpression);
                     now[0].SpaceBefore = t.SpaceBefore;
                     output.AddRange(now);
-                    if (call) i += 2;
+                    i += 2;
                     continue;
                 }
-                if (call && (t.Is("len") || t.Is("right") || t.Is("left")))
+                if (call && (t.Is("len") || t.Is("right")))
                 {
                     int close = MatchingParen(list, i + 1);
                     List<List<Token>> args = SplitTopLevel(list, i + 2, close).Select(Rewrite).ToList();
@@ -658,8 +589,6 @@ namespace Stubs
                         text = "length(rtrim(" + x + "))";
                     else if (t.Is("right") && args.Count == 2)
                         text = "(case when (" + Render(args[1]) + ") <= 0 then substr(" + x + ",1,0) else substr(" + x + ",-(" + Render(args[1]) + ")) end)";
-                    else if (t.Is("left") && args.Count == 2)
-                        text = "substr(" + x + ",1," + Render(args[1]) + ")";
                     else
                         throw new NotSupportedException("Wrong number of arguments for " + t.Text + "(): " + Render(list));
                     List<Token> replaced = Tokenize(text);
@@ -673,7 +602,7 @@ namespace Stubs
             return output;
         }
 
-        /// <summary>select [distinct] top N .. → select [distinct] .. limit N, at the end of that select
+        /// <summary>select top N .. → select .. limit N, at the end of that select
         /// (the closing parenthesis of a subquery or the end of the statement).</summary>
         private static void Top(List<Token> list)
         {
@@ -681,25 +610,11 @@ namespace Stubs
             {
                 if (!list[i].Is("select")) continue;
                 int at = i + 1;
-                if (at < list.Count && (list[at].Is("distinct") || list[at].Is("all"))) at++;
                 if (at >= list.Count || !list[at].Is("top")) continue;
-                int after;
-                string count;
-                if (at + 1 < list.Count && list[at + 1].Kind == TokenKind.Number)
-                {
-                    count = list[at + 1].Text;
-                    after = at + 2;
-                }
-                else if (at + 3 < list.Count && list[at + 1].IsSymbol("(") && list[at + 3].IsSymbol(")"))
-                {
-                    count = Render(new[] { list[at + 2] });
-                    after = at + 4;
-                }
-                else
+                if (at + 1 >= list.Count || list[at + 1].Kind != TokenKind.Number)
                     throw new NotSupportedException("TOP without a number: " + Render(list));
-                if (after < list.Count && (list[after].Is("percent") || list[after].Is("with")))
-                    throw new NotSupportedException("TOP .. PERCENT / WITH TIES is not supported.");
-                list.RemoveRange(at, after - at);
+                string count = list[at + 1].Text;
+                list.RemoveRange(at, 2);
                 int depth = 0, end = at;
                 for (; end < list.Count; end++)
                 {
@@ -716,8 +631,6 @@ namespace Stubs
             for (int i = 0; i < list.Count; i++)
             {
                 if (list[i].Kind != TokenKind.Variable) continue;
-                if (list[i].Text.StartsWith("@@", StringComparison.Ordinal))
-                    throw new NotSupportedException(list[i].Text + " is not supported.");
                 string name = VariableName(list[i]);
                 names.Add(name);
                 list[i] = new Token(TokenKind.Variable, "@" + name, list[i].SpaceBefore);
@@ -736,7 +649,7 @@ namespace Stubs
                 else if (depth == 0 && list[i].Is("select")) { start = i + 1; break; }
             }
             if (start < 0) return hints;
-            if (start < list.Count && (list[start].Is("distinct") || list[start].Is("all"))) start++;
+            if (start < list.Count && list[start].Is("distinct")) start++;
             int end = start;
             depth = 0;
             for (; end < list.Count; end++)
@@ -744,7 +657,7 @@ namespace Stubs
                 if (list[end].IsSymbol("(")) depth++;
                 else if (list[end].IsSymbol(")")) depth--;
                 else if (depth == 0 && (list[end].Is("from") || list[end].Is("where") || list[end].Is("union")
-                         || list[end].Is("order") || list[end].Is("group") || list[end].Is("limit") || list[end].Is("into")))
+                         || list[end].Is("order") || list[end].Is("group") || list[end].Is("limit")))
                     break;
             }
             foreach (List<Token> item in SplitTopLevel(list, start, end))
