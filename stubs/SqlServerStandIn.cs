@@ -29,7 +29,7 @@ namespace Stubs
         }
     }
 
-    /// <summary>What a database file keeps in this process besides its tables: procedures and view column types.</summary>
+    /// <summary>What a database file keeps in this process besides its tables: its procedures.</summary>
     internal sealed class DatabaseState
     {
         private static readonly Dictionary<string, DatabaseState> States = new Dictionary<string, DatabaseState>(StringComparer.Ordinal);
@@ -37,7 +37,6 @@ namespace Stubs
 
         public bool Initialised;
         public readonly Dictionary<string, ProcedureDef> Procedures = new Dictionary<string, ProcedureDef>(StringComparer.OrdinalIgnoreCase);
-        public readonly Dictionary<string, Dictionary<string, Type>> ViewTypes = new Dictionary<string, Dictionary<string, Type>>(StringComparer.OrdinalIgnoreCase);
 
         /// <summary>Call under Sync.</summary>
         public static DatabaseState For(string file)
@@ -62,37 +61,9 @@ namespace Stubs
             }
         }
 
-        public void Remember(Stmt stmt, SqliteStatement translated)
+        public void Remember(ProcedureDef proc)
         {
-            lock (Sync)
-            {
-                var proc = stmt as ProcedureDef;
-                if (proc != null) Procedures[proc.Name] = proc;
-                if (translated != null && translated.CreatedView != null)
-                {
-                    var types = new Dictionary<string, Type>(StringComparer.OrdinalIgnoreCase);
-                    foreach (SelectItem item in translated.Hints.Items)
-                        if (item.Alias != null && item.Type != null) types[item.Alias] = item.Type;
-                    ViewTypes[translated.CreatedView] = types;
-                }
-            }
-        }
-
-        /// <summary>Column types declared by cast()/count() in the views a statement names.</summary>
-        public Dictionary<string, Type> ViewTypesFor(IEnumerable<string> names)
-        {
-            var result = new Dictionary<string, Type>(StringComparer.OrdinalIgnoreCase);
-            lock (Sync)
-            {
-                foreach (string name in names)
-                {
-                    Dictionary<string, Type> types;
-                    if (ViewTypes.TryGetValue(name, out types))
-                        foreach (var pair in types)
-                            if (!result.ContainsKey(pair.Key)) result.Add(pair.Key, pair.Value);
-                }
-            }
-            return result;
+            lock (Sync) Procedures[proc.Name] = proc;
         }
     }
 
@@ -100,8 +71,8 @@ namespace Stubs
     /// A connection to one SQLite file (through Mono.Data.Sqlite). Connection string:
     /// Data Source=&lt;file&gt;;Schema=&lt;sql/schema.sql&gt;;Fresh=True
     ///   Data Source  the file; a relative path is relative to the application's base directory.
-    ///   Schema       the T-SQL schema (batches split by GO lines), run on a new file; its procedures and
-    ///                views are remembered in this process for EXEC and result types. Same path rule.
+    ///   Schema       the T-SQL schema (batches split by GO lines), run on a new file; its procedures are
+    ///                remembered in this process for EXEC. Same path rule.
     ///   Fresh        True: the first Open of the file in this process deletes it, so each run starts empty.
     /// </summary>
     public sealed class SqlServerStandInConnection : DbConnection
@@ -233,7 +204,7 @@ namespace Stubs
             return conn;
         }
 
-        /// <summary>Runs the schema's GO batches on a new file; on an existing one only remembers procedures and views.</summary>
+        /// <summary>Runs the schema's GO batches on a new file; on an existing one only remembers its procedures.</summary>
         private static void LoadSchema(SqliteConnection conn, DatabaseState st, string schemaFile, bool create)
         {
             string text = File.ReadAllText(schemaFile);
@@ -251,12 +222,7 @@ namespace Stubs
                             if (create)
                                 runner.Run(stmt, new Scope());
                             else if (stmt is ProcedureDef)
-                                st.Remember(stmt, null);
-                            else if (stmt is SimpleStmt && ((SimpleStmt)stmt).Tokens[0].Is("create"))
-                            {
-                                SqliteStatement translated = TSqlTranslator.Translate(((SimpleStmt)stmt).Tokens);
-                                if (translated.CreatedView != null) st.Remember(stmt, translated);
-                            }
+                                st.Remember((ProcedureDef)stmt);
                         }
                         catch (Exception e)
                         {
@@ -547,7 +513,7 @@ namespace Stubs
             else if (stmt is ExecStmt)
                 Exec((ExecStmt)stmt, scope);
             else if (stmt is ProcedureDef)
-                state.Remember(stmt, null);
+                state.Remember((ProcedureDef)stmt);
         }
 
         private void Simple(List<Token> tokens, Scope scope)
@@ -564,7 +530,6 @@ namespace Stubs
                 {
                     int n = cmd.ExecuteNonQuery();
                     if (sql.Kind == SqlKind.Dml) RowsAffected = Math.Max(RowsAffected, 0) + n;
-                    if (sql.CreatedView != null) state.Remember(null, sql);
                 }
             }
         }
@@ -644,7 +609,6 @@ namespace Stubs
 
             SelectHints hints = sql.Hints ?? new SelectHints();
             bool positional = !hints.HasStar && hints.Items.Count == n;
-            Dictionary<string, Type> viewTypes = state.ViewTypesFor(sql.Names);
             var table = new DataTable { Locale = CultureInfo.InvariantCulture };
             var used = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
             int unnamed = 0;
@@ -655,7 +619,6 @@ namespace Stubs
                 if (positional && item.Unnamed) names[i] = "";
                 Type type = SqlTypes.ClrType(declared[i]);
                 if (type == null && item != null) type = item.Type;
-                if (type == null) viewTypes.TryGetValue(names[i], out type);
                 if (type == null) type = Infer(rows, i);
                 int scale = SqlTypes.Scale(declared[i]);
                 try

@@ -112,8 +112,6 @@ namespace Stubs
         public SqlKind Kind;
         public HashSet<string> Variables = new HashSet<string>();
         public SelectHints Hints;
-        public HashSet<string> Names = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
-        public string CreatedView;
     }
 
     /// <summary>
@@ -448,13 +446,10 @@ namespace Stubs
             var list = new List<Token>(source);
             var result = new SqliteStatement();
             CollapseNames(list);
-            foreach (Token t in list)
-                if (t.IsIdentifier) result.Names.Add(t.Name);
             Token first = list[0];
 
             if (first.Is("create") && list.Count > 1 && list[1].Is("table"))
             {
-                list = Rewrite(list);
                 result.Sql = CreateTable(list);
                 result.Kind = SqlKind.Other;
                 return result;
@@ -470,12 +465,6 @@ namespace Stubs
                 list.Insert(1, new Token(TokenKind.Word, "from"));
             else if (first.Is("with") && list.Count > 1 && !list[1].Is("recursive"))
                 list.Insert(1, new Token(TokenKind.Word, "recursive"));   // T-SQL CTEs may refer to themselves
-
-            if (first.Is("create") && list.Count > 2 && list[1].Is("view"))
-            {
-                result.CreatedView = list[2].Name;
-                result.Hints = SelectList(list);
-            }
 
             if (first.Is("select") || first.Is("with"))
             {
