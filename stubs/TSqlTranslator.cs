@@ -726,7 +726,8 @@ namespace Stubs
         #endregion
     }
 
-    /// <summary>SQL Server type names and the CLR types SQL Server's own provider gives back for them.</summary>
+    /// <summary>The SQL Server type names schema.sql declares and cast() names (with INTEGER, the type of an IDENTITY
+    /// column in SQLite) and the CLR types SQL Server's own provider gives back for them.</summary>
     internal static class SqlTypes
     {
         public static Type ClrType(string declared)
@@ -739,82 +740,46 @@ namespace Stubs
             {
                 case "bit": return typeof(bool);
                 case "tinyint": return typeof(byte);
-                case "smallint": return typeof(short);
                 case "int":
                 case "integer": return typeof(int);
-                case "bigint": return typeof(long);
-                case "datetime":
-                case "datetime2":
-                case "smalldatetime":
-                case "date": return typeof(DateTime);
-                case "decimal":
-                case "numeric":
-                case "money":
-                case "smallmoney": return typeof(decimal);
+                case "datetime": return typeof(DateTime);
+                case "decimal": return typeof(decimal);
                 case "float": return typeof(double);
-                case "real": return typeof(float);
-                case "char":
-                case "nchar":
                 case "varchar":
-                case "nvarchar":
-                case "text":
-                case "ntext":
-                case "xml":
-                case "sysname": return typeof(string);
-                case "binary":
-                case "varbinary":
-                case "image": return typeof(byte[]);
-                case "uniqueidentifier": return typeof(Guid);
+                case "nvarchar": return typeof(string);
                 default: return null;
             }
         }
 
-        /// <summary>Decimal places of decimal(p,s) / numeric(p,s) / money, or -1.</summary>
+        /// <summary>Decimal places of decimal(p,s), or -1.</summary>
         public static int Scale(string declared)
         {
             if (string.IsNullOrEmpty(declared)) return -1;
             string lower = declared.ToLowerInvariant().Trim();
-            if (lower.StartsWith("money") || lower.StartsWith("smallmoney")) return 4;
+            if (!lower.StartsWith("decimal")) return -1;
             int comma = lower.IndexOf(',');
             int close = lower.IndexOf(')');
-            if ((lower.StartsWith("decimal") || lower.StartsWith("numeric")))
-            {
-                int s;
-                if (comma > 0 && close > comma && int.TryParse(lower.Substring(comma + 1, close - comma - 1).Trim(), out s)) return s;
-                return 0;
-            }
-            return -1;
+            int s;
+            if (comma > 0 && close > comma && int.TryParse(lower.Substring(comma + 1, close - comma - 1).Trim(), out s)) return s;
+            return 0;
         }
 
-        /// <summary>A value as SQLite should store it: bool 1/0, DateTime as sortable text, numbers as long/double.</summary>
+        /// <summary>A parameter value as SQLite should store it: the callers pass text and int (stored as long).</summary>
         public static object ToSqlite(object value)
         {
             if (value == null || value is DBNull) return DBNull.Value;
-            if (value is bool) return (bool)value ? 1L : 0L;
-            if (value is DateTime) return ((DateTime)value).ToString("yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture);
-            if (value is decimal || value is float) return Convert.ToDouble(value, CultureInfo.InvariantCulture);
-            if (value is Enum) return Convert.ToInt64(value, CultureInfo.InvariantCulture);
-            if (value is byte || value is sbyte || value is short || value is ushort || value is int || value is uint || value is long)
-                return Convert.ToInt64(value, CultureInfo.InvariantCulture);
-            if (value is Guid) return ((Guid)value).ToString("D");
-            if (value is string || value is double || value is byte[]) return value;
-            return Convert.ToString(value, CultureInfo.InvariantCulture);
+            if (value is int) return Convert.ToInt64(value, CultureInfo.InvariantCulture);
+            if (value is string) return value;
+            throw new NotSupportedException("Parameter values of type " + value.GetType() + " are not supported.");
         }
 
-        /// <summary>A value converted as SQL Server converts it into a variable or parameter of the given type.</summary>
+        /// <summary>An argument converted as SQL Server converts it into a procedure's parameter (the schema's
+        /// procedures take text only).</summary>
         public static object Coerce(object value, string declared)
         {
-            Type type = ClrType(declared);
-            if (value == null || value is DBNull || type == null) return ToSqlite(value);
-            if (type == typeof(string)) return value is string ? value : Convert.ToString(ToSqlite(value), CultureInfo.InvariantCulture);
-            if (type == typeof(DateTime))
-                return value is string ? ToSqlite(DateTime.Parse((string)value, CultureInfo.InvariantCulture)) : ToSqlite(value);
-            if (type == typeof(bool)) return ToBool(value) ? 1L : 0L;
-            if (type == typeof(byte) || type == typeof(short) || type == typeof(int) || type == typeof(long))
-                return Convert.ToInt64(Convert.ToDecimal(ToSqlite(value), CultureInfo.InvariantCulture));
-            if (type == typeof(decimal) || type == typeof(double) || type == typeof(float))
-                return Convert.ToDouble(ToSqlite(value), CultureInfo.InvariantCulture);
-            return ToSqlite(value);
+            if (value == null || value is DBNull) return DBNull.Value;
+            if (ClrType(declared) != typeof(string)) throw new NotSupportedException("Procedure parameters of type " + declared + " are not supported.");
+            return Convert.ToString(value, CultureInfo.InvariantCulture);
         }
 
         public static bool ToBool(object value)
@@ -851,8 +816,6 @@ namespace Stubs
                 if (value is double) return ((double)value).ToString("R", CultureInfo.InvariantCulture);
                 return Convert.ToString(value, CultureInfo.InvariantCulture);
             }
-            if (type == typeof(Guid)) return value is byte[] ? new Guid((byte[])value) : Guid.Parse(Convert.ToString(value, CultureInfo.InvariantCulture));
-            if (type == typeof(byte[])) throw new InvalidCastException("Not binary data.");
             if (value is string) value = decimal.Parse((string)value, NumberStyles.Float, CultureInfo.InvariantCulture);
             return Convert.ChangeType(value, type, CultureInfo.InvariantCulture);
         }
