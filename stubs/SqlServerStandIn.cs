@@ -211,7 +211,7 @@ namespace Stubs
             using (SqliteTransaction tx = create ? conn.BeginTransaction() : null)
             {
                 var runner = new BatchRunner(conn, tx, st);
-                foreach (string batch in Regex.Split(text, @"^[ \t]*GO[ \t]*;?[ \t]*\r?$", RegexOptions.Multiline | RegexOptions.IgnoreCase))
+                foreach (string batch in Regex.Split(text, @"^[ \t]*GO[ \t]*\r?$", RegexOptions.Multiline | RegexOptions.IgnoreCase))
                 {
                     List<Token> tokens = TSqlTranslator.Tokenize(batch);
                     if (tokens.Count == 0) continue;

@@ -122,7 +122,7 @@ namespace Stubs
     {
         private static readonly HashSet<string> StatementStarts = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
         {
-            "select", "insert", "update", "delete", "exec", "if", "begin", "create"
+            "select", "insert", "update", "delete", "exec", "if", "begin"
         };
 
         private const string NowExpression = "strftime('%Y-%m-%d %H:%M:%f','now','localtime')";
