@@ -23,18 +23,13 @@ namespace Stubs
             return new SqlServerStandInConnection();
         }
 
-        public override DbCommand CreateCommand()
-        {
-            return new SqlServerStandInCommand();
-        }
-
         public override DbParameter CreateParameter()
         {
             return new SqlServerStandInParameter();
         }
     }
 
-    /// <summary>What a database file keeps in this process besides its tables: procedures and view column types.</summary>
+    /// <summary>What a database file keeps in this process besides its tables: its procedures.</summary>
     internal sealed class DatabaseState
     {
         private static readonly Dictionary<string, DatabaseState> States = new Dictionary<string, DatabaseState>(StringComparer.Ordinal);
@@ -42,7 +37,6 @@ namespace Stubs
 
         public bool Initialised;
         public readonly Dictionary<string, ProcedureDef> Procedures = new Dictionary<string, ProcedureDef>(StringComparer.OrdinalIgnoreCase);
-        public readonly Dictionary<string, Dictionary<string, Type>> ViewTypes = new Dictionary<string, Dictionary<string, Type>>(StringComparer.OrdinalIgnoreCase);
 
         /// <summary>Call under Sync.</summary>
         public static DatabaseState For(string file)
@@ -67,37 +61,9 @@ namespace Stubs
             }
         }
 
-        public void Remember(Stmt stmt, SqliteStatement translated)
+        public void Remember(ProcedureDef proc)
         {
-            lock (Sync)
-            {
-                var proc = stmt as ProcedureDef;
-                if (proc != null) Procedures[proc.Name] = proc;
-                if (translated != null && translated.CreatedView != null)
-                {
-                    var types = new Dictionary<string, Type>(StringComparer.OrdinalIgnoreCase);
-                    foreach (SelectItem item in translated.Hints.Items)
-                        if (item.Alias != null && item.Type != null) types[item.Alias] = item.Type;
-                    ViewTypes[translated.CreatedView] = types;
-                }
-            }
-        }
-
-        /// <summary>Column types declared by cast()/count() in the views a statement names.</summary>
-        public Dictionary<string, Type> ViewTypesFor(IEnumerable<string> names)
-        {
-            var result = new Dictionary<string, Type>(StringComparer.OrdinalIgnoreCase);
-            lock (Sync)
-            {
-                foreach (string name in names)
-                {
-                    Dictionary<string, Type> types;
-                    if (ViewTypes.TryGetValue(name, out types))
-                        foreach (var pair in types)
-                            if (!result.ContainsKey(pair.Key)) result.Add(pair.Key, pair.Value);
-                }
-            }
-            return result;
+            lock (Sync) Procedures[proc.Name] = proc;
         }
     }
 
@@ -105,8 +71,8 @@ namespace Stubs
     /// A connection to one SQLite file (through Mono.Data.Sqlite). Connection string:
     /// Data Source=&lt;file&gt;;Schema=&lt;sql/schema.sql&gt;;Fresh=True
     ///   Data Source  the file; a relative path is relative to the application's base directory.
-    ///   Schema       the T-SQL schema (batches split by GO lines), run on a new file; its procedures and
-    ///                views are remembered in this process for EXEC and result types. Same path rule.
+    ///   Schema       the T-SQL schema (batches split by GO lines), run on a new file; its procedures are
+    ///                remembered in this process for EXEC. Same path rule.
     ///   Fresh        True: the first Open of the file in this process deletes it, so each run starts empty.
     /// </summary>
     public sealed class SqlServerStandInConnection : DbConnection
@@ -238,14 +204,14 @@ namespace Stubs
             return conn;
         }
 
-        /// <summary>Runs the schema's GO batches on a new file; on an existing one only remembers procedures and views.</summary>
+        /// <summary>Runs the schema's GO batches on a new file; on an existing one only remembers its procedures.</summary>
         private static void LoadSchema(SqliteConnection conn, DatabaseState st, string schemaFile, bool create)
         {
             string text = File.ReadAllText(schemaFile);
             using (SqliteTransaction tx = create ? conn.BeginTransaction() : null)
             {
                 var runner = new BatchRunner(conn, tx, st);
-                foreach (string batch in Regex.Split(text, @"^[ \t]*GO[ \t]*;?[ \t]*\r?$", RegexOptions.Multiline | RegexOptions.IgnoreCase))
+                foreach (string batch in Regex.Split(text, @"^[ \t]*GO[ \t]*\r?$", RegexOptions.Multiline | RegexOptions.IgnoreCase))
                 {
                     List<Token> tokens = TSqlTranslator.Tokenize(batch);
                     if (tokens.Count == 0) continue;
@@ -256,12 +222,7 @@ namespace Stubs
                             if (create)
                                 runner.Run(stmt, new Scope());
                             else if (stmt is ProcedureDef)
-                                st.Remember(stmt, null);
-                            else if (stmt is SimpleStmt && ((SimpleStmt)stmt).Tokens[0].Is("create"))
-                            {
-                                SqliteStatement translated = TSqlTranslator.Translate(((SimpleStmt)stmt).Tokens);
-                                if (translated.CreatedView != null) st.Remember(stmt, translated);
-                            }
+                                st.Remember((ProcedureDef)stmt);
                         }
                         catch (Exception e)
                         {
@@ -493,35 +454,22 @@ namespace Stubs
             var runner = new BatchRunner(connection.Inner, transaction == null ? null : transaction.Inner, connection.DatabaseState) { Timeout = CommandTimeout };
             var scope = new Scope();
             foreach (DbParameter p in parameters)
-                if (p.Direction == ParameterDirection.Input || p.Direction == ParameterDirection.InputOutput)
-                    scope.Values[p.ParameterName.TrimStart('@').ToLowerInvariant()] = SqlTypes.ToSqlite(p.Value);
-            if (CommandType == CommandType.StoredProcedure)
-            {
-                var exec = new ExecStmt { Procedure = CommandText.Split('.').Last().Trim('[', ']', ' ') };
-                foreach (string name in scope.Values.Keys)
-                    exec.Args.Add(new ExecArg { Name = name, Value = new List<Token> { new Token(TokenKind.Variable, "@" + name) } });
-                runner.Run(exec, scope);
-            }
-            else if (CommandType == CommandType.Text)
-                runner.Run(TSqlTranslator.Parse(TSqlTranslator.Tokenize(CommandText)), scope);
-            else
-                throw new NotSupportedException("CommandType " + CommandType);
+                scope.Values[p.ParameterName.TrimStart('@').ToLowerInvariant()] = SqlTypes.ToSqlite(p.Value);
+            if (CommandType != CommandType.Text) throw new NotSupportedException("CommandType " + CommandType);
+            runner.Run(TSqlTranslator.Parse(TSqlTranslator.Tokenize(CommandText)), scope);
             return runner;
         }
     }
 
-    /// <summary>Variables of a batch or procedure call (lower case names, without @).</summary>
+    /// <summary>Variables of a batch (its parameters) or of a procedure call (its arguments): lower case names, without @.</summary>
     internal sealed class Scope
     {
         public readonly Dictionary<string, object> Values = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
-        public readonly Dictionary<string, string> Types = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
     }
 
     /// <summary>Runs parsed T-SQL statements on SQLite and keeps their result sets as SQL Server would type them.</summary>
     internal sealed class BatchRunner
     {
-        private sealed class ReturnSignal : Exception { }
-
         private static readonly Regex DateTimeText = new Regex(@"^\d{4}-\d{2}-\d{2} \d{2}:\d{2}:\d{2}(\.\d{1,7})?$");
 
         private readonly SqliteConnection connection;
@@ -564,26 +512,8 @@ namespace Stubs
                 Run(((BlockStmt)stmt).Body, scope);
             else if (stmt is ExecStmt)
                 Exec((ExecStmt)stmt, scope);
-            else if (stmt is DeclareStmt)
-            {
-                foreach (VariableDecl v in ((DeclareStmt)stmt).Variables)
-                {
-                    scope.Types[v.Name] = v.TypeName;
-                    scope.Values[v.Name] = v.Value == null ? DBNull.Value : SqlTypes.Coerce(Value(v.Value, scope), v.TypeName);
-                }
-            }
-            else if (stmt is SetStmt)
-            {
-                var s = (SetStmt)stmt;
-                if (!scope.Values.ContainsKey(s.Name)) throw new InvalidOperationException("Must declare the scalar variable \"@" + s.Name + "\".");
-                string type;
-                scope.Types.TryGetValue(s.Name, out type);
-                scope.Values[s.Name] = SqlTypes.Coerce(Value(s.Value, scope), type);
-            }
             else if (stmt is ProcedureDef)
-                state.Remember(stmt, null);
-            else if (stmt is ReturnStmt)
-                throw new ReturnSignal();
+                state.Remember((ProcedureDef)stmt);
         }
 
         private void Simple(List<Token> tokens, Scope scope)
@@ -600,42 +530,24 @@ namespace Stubs
                 {
                     int n = cmd.ExecuteNonQuery();
                     if (sql.Kind == SqlKind.Dml) RowsAffected = Math.Max(RowsAffected, 0) + n;
-                    if (sql.CreatedView != null) state.Remember(null, sql);
                 }
             }
         }
 
-        /// <summary>exec proc 'a', @b, @name = 'c': binds the arguments to the procedure's @parameters and runs its body.</summary>
+        /// <summary>exec proc 'a', @b: binds the arguments, in order, to the procedure's @parameters and runs its body.</summary>
         private void Exec(ExecStmt exec, Scope scope)
         {
             ProcedureDef proc = state.FindProcedure(exec.Procedure);
+            if (exec.Args.Count != proc.Parameters.Count)
+                throw new InvalidOperationException("Procedure " + proc.Name + " expects " + proc.Parameters.Count + " arguments, got " + exec.Args.Count + ".");
             var inner = new Scope();
-            int position = 0;
-            foreach (ExecArg arg in exec.Args)
-            {
-                VariableDecl p = arg.Name == null
-                    ? (position < proc.Parameters.Count ? proc.Parameters[position++] : null)
-                    : proc.Parameters.FirstOrDefault(x => x.Name == arg.Name);
-                if (p == null) throw new InvalidOperationException("Procedure " + proc.Name + " has no parameter for argument " + TSqlTranslator.Render(arg.Value) + ".");
-                inner.Values[p.Name] = SqlTypes.Coerce(arg.Value.Count == 1 && arg.Value[0].Is("default") ? Value(p.Value, inner) : Value(arg.Value, scope), p.TypeName);
-            }
-            foreach (VariableDecl p in proc.Parameters)
-            {
-                inner.Types[p.Name] = p.TypeName;
-                if (inner.Values.ContainsKey(p.Name)) continue;
-                if (p.Value == null) throw new InvalidOperationException("Procedure " + proc.Name + " expects parameter @" + p.Name + ", which was not supplied.");
-                inner.Values[p.Name] = SqlTypes.Coerce(Value(p.Value, inner), p.TypeName);
-            }
-            try
-            {
-                Run(proc.Body, inner);
-            }
-            catch (ReturnSignal) { }
+            for (int i = 0; i < exec.Args.Count; i++)
+                inner.Values[proc.Parameters[i].Name] = SqlTypes.Coerce(Value(exec.Args[i], scope), proc.Parameters[i].TypeName);
+            Run(proc.Body, inner);
         }
 
         private object Value(List<Token> expression, Scope scope)
         {
-            if (expression == null) return DBNull.Value;
             if (expression.Count == 1 && expression[0].Kind == TokenKind.Variable)
             {
                 object value;
@@ -697,7 +609,6 @@ namespace Stubs
 
             SelectHints hints = sql.Hints ?? new SelectHints();
             bool positional = !hints.HasStar && hints.Items.Count == n;
-            Dictionary<string, Type> viewTypes = state.ViewTypesFor(sql.Names);
             var table = new DataTable { Locale = CultureInfo.InvariantCulture };
             var used = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
             int unnamed = 0;
@@ -708,7 +619,6 @@ namespace Stubs
                 if (positional && item.Unnamed) names[i] = "";
                 Type type = SqlTypes.ClrType(declared[i]);
                 if (type == null && item != null) type = item.Type;
-                if (type == null) viewTypes.TryGetValue(names[i], out type);
                 if (type == null) type = Infer(rows, i);
                 int scale = SqlTypes.Scale(declared[i]);
                 try

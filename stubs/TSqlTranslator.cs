@@ -38,7 +38,7 @@ namespace Stubs
             get { return Kind == TokenKind.Word || Kind == TokenKind.Quoted; }
         }
 
-        /// <summary>Identifier without [..] or ".." quoting.</summary>
+        /// <summary>Identifier without [..] quoting.</summary>
         public string Name
         {
             get { return Kind == TokenKind.Quoted ? Text.Substring(1, Text.Length - 2) : Text; }
@@ -70,39 +70,17 @@ namespace Stubs
         public List<Stmt> Body = new List<Stmt>();
     }
 
-    internal sealed class ExecArg
-    {
-        public string Name;             // @name = value, else null
-        public List<Token> Value;
-    }
-
     internal sealed class ExecStmt : Stmt
     {
         public string Procedure;
-        public List<ExecArg> Args = new List<ExecArg>();
+        public List<List<Token>> Args = new List<List<Token>>();     // in the order of the procedure's parameters
     }
 
     internal sealed class VariableDecl
     {
         public string Name;             // lower case, without @
         public string TypeName;
-        public List<Token> Value;       // initial value or parameter default, may be null
     }
-
-    internal sealed class DeclareStmt : Stmt
-    {
-        public List<VariableDecl> Variables = new List<VariableDecl>();
-    }
-
-    internal sealed class SetStmt : Stmt
-    {
-        public string Name;
-        public List<Token> Value;
-    }
-
-    internal sealed class ReturnStmt : Stmt { }
-
-    internal sealed class NoopStmt : Stmt { }
 
     internal sealed class ProcedureDef : Stmt
     {
@@ -134,25 +112,17 @@ namespace Stubs
         public SqlKind Kind;
         public HashSet<string> Variables = new HashSet<string>();
         public SelectHints Hints;
-        public HashSet<string> Names = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
-        public string CreatedView;
     }
 
     /// <summary>
-    /// Reads the T-SQL the library sends (batches of statements, IF/ELSE, BEGIN..END, EXEC, DECLARE/SET)
-    /// and turns each plain statement into one SQLite statement. String literals are never rewritten.
+    /// Reads the T-SQL the library sends (batches of statements, IF/ELSE, BEGIN..END, EXEC) and the schema's
+    /// CREATE PROCEDURE, and turns each plain statement into one SQLite statement. String literals are never rewritten.
     /// </summary>
     internal static class TSqlTranslator
     {
         private static readonly HashSet<string> StatementStarts = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
         {
-            "select", "insert", "update", "delete", "exec", "execute", "if", "begin", "declare", "set",
-            "create", "drop", "alter", "print", "return", "use"
-        };
-
-        private static readonly HashSet<string> StringFunctions = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
-        {
-            "right", "left", "substring", "ltrim", "rtrim", "upper", "lower", "replace"
+            "select", "insert", "update", "delete", "exec", "if", "begin"
         };
 
         private const string NowExpression = "strftime('%Y-%m-%d %H:%M:%f','now','localtime')";
@@ -173,20 +143,8 @@ namespace Stubs
                     space = true;
                     continue;
                 }
-                if (c == '/' && i + 1 < n && sql[i + 1] == '*')
-                {
-                    int end = sql.IndexOf("*/", i + 2, StringComparison.Ordinal);
-                    i = end < 0 ? n : end + 2;
-                    space = true;
-                    continue;
-                }
                 int start = i;
                 TokenKind kind;
-                if ((c == 'N' || c == 'n') && i + 1 < n && sql[i + 1] == '\'')
-                {
-                    start = ++i;                // N'text': SQLite text is Unicode already
-                    c = '\'';
-                }
                 if (c == '\'')
                 {
                     i = Closing(sql, i, '\'');
@@ -197,15 +155,10 @@ namespace Stubs
                     i = Closing(sql, i, ']');
                     kind = TokenKind.Quoted;
                 }
-                else if (c == '"')
-                {
-                    i = Closing(sql, i, '"');
-                    kind = TokenKind.Quoted;
-                }
                 else if (c == '@')
                 {
                     i++;
-                    while (i < n && (IsWordChar(sql[i]) || sql[i] == '@')) i++;
+                    while (i < n && IsWordChar(sql[i])) i++;
                     kind = TokenKind.Variable;
                 }
                 else if (char.IsDigit(c) || (c == '.' && i + 1 < n && char.IsDigit(sql[i + 1])))
@@ -231,7 +184,7 @@ namespace Stubs
                 else
                 {
                     string two = i + 1 < n ? sql.Substring(i, 2) : "";
-                    i += (two == "<>" || two == "!=" || two == "<=" || two == ">=" || two == "||" || two == "!<" || two == "!>") ? 2 : 1;
+                    i += (two == "<>" || two == "!=" || two == "<=" || two == ">=") ? 2 : 1;
                     kind = TokenKind.Symbol;
                 }
                 list.Add(new Token(kind, sql.Substring(start, i - start), space));
@@ -258,7 +211,7 @@ namespace Stubs
 
         private static bool IsWordChar(char c)
         {
-            return char.IsLetterOrDigit(c) || c == '_' || c == '#' || c == '$';
+            return char.IsLetterOrDigit(c) || c == '_';
         }
 
         public static string Render(IList<Token> tokens)
@@ -316,7 +269,7 @@ namespace Stubs
         #endregion
 
         #region batch parsing
-        /// <summary>Parses a batch into statements: IF/ELSE, BEGIN..END, EXEC, DECLARE, SET and plain statements,
+        /// <summary>Parses a batch into statements: IF/ELSE, BEGIN..END, EXEC, CREATE PROCEDURE and plain statements,
         /// separated by ';' or simply by the keyword that starts the next statement.</summary>
         public static List<Stmt> Parse(List<Token> tokens)
         {
@@ -357,37 +310,20 @@ namespace Stubs
             }
             if (t.Is("begin"))
             {
-                if (i + 1 < tokens.Count && (tokens[i + 1].Is("tran") || tokens[i + 1].Is("transaction")))
-                    throw new NotSupportedException("BEGIN TRANSACTION inside a batch is not supported; use the connection's transaction.");
                 i++;
                 var block = new BlockStmt();
                 block.Body = ParseList(tokens, ref i, true);
                 return block;
             }
-            if (t.Is("create") || t.Is("alter"))
+            if (t.Is("create") && i + 1 < tokens.Count && tokens[i + 1].Is("procedure"))
             {
-                int j = i + 1;
-                if (j + 1 < tokens.Count && tokens[j].Is("or") && tokens[j + 1].Is("alter")) j += 2;
-                if (j < tokens.Count && (tokens[j].Is("proc") || tokens[j].Is("procedure")))
-                {
-                    // CREATE PROCEDURE is the whole rest of its batch, as in SQL Server.
-                    ProcedureDef proc = ParseProcedure(tokens, j + 1);
-                    i = tokens.Count;
-                    return proc;
-                }
+                // CREATE PROCEDURE is the whole rest of its batch, as in SQL Server.
+                ProcedureDef proc = ParseProcedure(tokens, i + 2);
+                i = tokens.Count;
+                return proc;
             }
             List<Token> body = CollectStatement(tokens, ref i);
-            Token first = body[0];
-            if (first.Is("exec") || first.Is("execute")) return ParseExec(body);
-            if (first.Is("declare")) return ParseDeclare(body);
-            if (first.Is("return")) return new ReturnStmt();
-            if (first.Is("print") || first.Is("use")) return new NoopStmt();
-            if (first.Is("set"))
-            {
-                if (body.Count > 2 && body[1].Kind == TokenKind.Variable && body[2].IsSymbol("="))
-                    return new SetStmt { Name = VariableName(body[1]), Value = body.GetRange(3, body.Count - 3) };
-                return new NoopStmt();      // SET NOCOUNT ON, SET ANSI_NULLS ON ..
-            }
+            if (body[0].Is("exec")) return ParseExec(body);
             return new SimpleStmt { Tokens = body };
         }
 
@@ -396,7 +332,7 @@ namespace Stubs
         {
             int start = i;
             Token first = tokens[i++];
-            bool selectMayFollow = first.Is("insert") || first.Is("with") || first.Is("create") || first.Is("alter");
+            bool selectMayFollow = first.Is("with") || first.Is("create");
             int depth = 0, caseDepth = 0;
             while (i < tokens.Count)
             {
@@ -414,16 +350,14 @@ namespace Stubs
                         return done;
                     }
                     if (t.Is("end") || t.Is("else")) break;
-                    if (t.Is("values")) selectMayFollow = false;
                     if (t.Is("select"))
                     {
                         Token prev = tokens[i - 1];
-                        bool partOfThis = prev.Is("union") || prev.Is("all") || prev.Is("except") || prev.Is("intersect") || selectMayFollow;
+                        bool partOfThis = prev.Is("union") || prev.Is("all") || selectMayFollow;
                         if (!partOfThis) break;
                         selectMayFollow = false;
                     }
-                    else if (StatementStarts.Contains(t.Text) && t.Kind == TokenKind.Word
-                             && !(t.Is("set") && first.Is("update")))
+                    else if (StatementStarts.Contains(t.Text) && t.Kind == TokenKind.Word)
                         break;
                 }
                 i++;
@@ -464,46 +398,20 @@ namespace Stubs
             foreach (List<Token> part in SplitTopLevel(body, i, body.Count))
             {
                 if (part.Count == 0) throw new InvalidOperationException("Empty argument in: " + Render(body));
-                var arg = new ExecArg { Value = part };
-                if (part.Count > 2 && part[0].Kind == TokenKind.Variable && part[1].IsSymbol("="))
-                {
-                    arg.Name = VariableName(part[0]);
-                    arg.Value = part.GetRange(2, part.Count - 2);
-                }
-                stmt.Args.Add(arg);
+                stmt.Args.Add(part);
             }
             return stmt;
         }
 
-        private static DeclareStmt ParseDeclare(List<Token> body)
-        {
-            var stmt = new DeclareStmt();
-            foreach (List<Token> part in SplitTopLevel(body, 1, body.Count))
-                stmt.Variables.Add(ParseVariable(part));
-            return stmt;
-        }
-
-        /// <summary>@name [as] type[(n[,m])] [= value] [output|readonly]</summary>
+        /// <summary>@name type[(n[,m])], a procedure's parameter</summary>
         private static VariableDecl ParseVariable(List<Token> part)
         {
             if (part.Count < 2 || part[0].Kind != TokenKind.Variable)
-                throw new NotSupportedException("Cannot read variable declaration: " + Render(part));
-            int i = 1;
-            if (part[i].Is("as")) i++;
-            var decl = new VariableDecl { Name = VariableName(part[0]), TypeName = part[i].Name };
-            i++;
-            if (i < part.Count && part[i].IsSymbol("("))
-                i = MatchingParen(part, i) + 1;
-            if (i < part.Count && part[i].IsSymbol("="))
-            {
-                int end = part.Count;
-                while (end > i + 1 && (part[end - 1].Is("output") || part[end - 1].Is("out") || part[end - 1].Is("readonly"))) end--;
-                decl.Value = part.GetRange(i + 1, end - i - 1);
-            }
-            return decl;
+                throw new NotSupportedException("Cannot read parameter declaration: " + Render(part));
+            return new VariableDecl { Name = VariableName(part[0]), TypeName = part[1].Name };
         }
 
-        /// <summary>CREATE PROCEDURE name [(] @p type [= default], .. [)] AS body</summary>
+        /// <summary>CREATE PROCEDURE name @p type, .. AS body</summary>
         private static ProcedureDef ParseProcedure(List<Token> tokens, int i)
         {
             var name = new List<Token>();
@@ -519,9 +427,7 @@ namespace Stubs
                 asAt++;
             }
             if (asAt >= tokens.Count) throw new InvalidOperationException("CREATE PROCEDURE " + proc.Name + " without AS.");
-            int from = i, to = asAt;
-            if (to > from && tokens[from].IsSymbol("(") && MatchingParen(tokens, from) == to - 1) { from++; to--; }
-            foreach (List<Token> part in SplitTopLevel(tokens, from, to))
+            foreach (List<Token> part in SplitTopLevel(tokens, i, asAt))
                 if (part.Count > 0) proc.Parameters.Add(ParseVariable(part));
             proc.Body = Parse(tokens.GetRange(asAt + 1, tokens.Count - asAt - 1));
             return proc;
@@ -540,15 +446,10 @@ namespace Stubs
             var list = new List<Token>(source);
             var result = new SqliteStatement();
             CollapseNames(list);
-            foreach (Token t in list)
-                if (t.IsIdentifier) result.Names.Add(t.Name);
             Token first = list[0];
-            if (first.Is("select") && list.Count > 2 && list[1].Kind == TokenKind.Variable && list[2].IsSymbol("="))
-                throw new NotSupportedException("SELECT @variable = .. is not supported: " + Render(source));
 
             if (first.Is("create") && list.Count > 1 && list[1].Is("table"))
             {
-                list = Rewrite(list);
                 result.Sql = CreateTable(list);
                 result.Kind = SqlKind.Other;
                 return result;
@@ -565,14 +466,6 @@ namespace Stubs
             else if (first.Is("with") && list.Count > 1 && !list[1].Is("recursive"))
                 list.Insert(1, new Token(TokenKind.Word, "recursive"));   // T-SQL CTEs may refer to themselves
 
-            if (first.Is("create") && list.Count > 1 && (list[1].Is("index") || list[1].Is("unique") || list[1].Is("clustered") || list[1].Is("nonclustered")))
-                list = CreateIndex(list);
-            if (first.Is("create") && list.Count > 2 && list[1].Is("view"))
-            {
-                result.CreatedView = list[2].Name;
-                result.Hints = SelectList(list);
-            }
-
             if (first.Is("select") || first.Is("with"))
             {
                 result.Kind = SqlKind.Query;
@@ -586,7 +479,7 @@ namespace Stubs
             return result;
         }
 
-        /// <summary>&lt;db&gt;.dbo.x, dbo.x, &lt;db&gt;..x and ".dbo. x" all name x in the one SQLite database.</summary>
+        /// <summary>&lt;db&gt;.dbo.x, dbo.x and ".dbo. x" all name x in the one SQLite database.</summary>
         private static void CollapseNames(List<Token> list)
         {
             for (int i = 0; i < list.Count; i++)
@@ -599,11 +492,6 @@ namespace Stubs
                     to = i + 1;
                     if (i >= 2 && list[i - 1].IsSymbol(".") && list[i - 2].IsIdentifier) from = i - 2;
                 }
-                else if (list[i].IsIdentifier && i + 2 < list.Count && list[i + 1].IsSymbol(".") && list[i + 2].IsSymbol("."))
-                {
-                    from = i;
-                    to = i + 2;
-                }
                 if (from < 0) continue;
                 bool space = list[from].SpaceBefore;
                 list.RemoveRange(from, to - from + 1);
@@ -612,8 +500,7 @@ namespace Stubs
             }
         }
 
-        /// <summary>'text' + x: '+' becomes '||' along a chain of '+' that has a string literal
-        /// (or a string function such as right()) as one of its operands.</summary>
+        /// <summary>'text' + x: '+' becomes '||' along a chain of '+' that has a string literal as one of its operands.</summary>
         private static void Concatenation(List<Token> list)
         {
             var plus = new List<int>();
@@ -624,10 +511,8 @@ namespace Stubs
             var stringy = new Dictionary<int, bool>();
             foreach (int p in plus)
             {
-                int ls = OperandStart(list, p - 1);
-                int re = OperandEnd(list, p + 1);
-                rightEnd[p] = re;
-                stringy[p] = IsStringOperand(list, ls, p - 1) || IsStringOperand(list, p + 1, re);
+                rightEnd[p] = OperandEnd(list, p + 1);
+                stringy[p] = list[p - 1].Kind == TokenKind.String || (p + 1 < list.Count && list[p + 1].Kind == TokenKind.String);
             }
             var done = new HashSet<int>();
             foreach (int p in plus)
@@ -652,24 +537,6 @@ namespace Stubs
             return t.Kind != TokenKind.Symbol || t.IsSymbol(")");
         }
 
-        private static int OperandStart(List<Token> list, int end)
-        {
-            int i = end;
-            if (list[i].IsSymbol(")"))
-            {
-                int depth = 0;
-                for (; i >= 0; i--)
-                {
-                    if (list[i].IsSymbol(")")) depth++;
-                    else if (list[i].IsSymbol("(") && --depth == 0) break;
-                }
-                if (i > 0 && list[i - 1].Kind == TokenKind.Word) i--;      // function call
-                return i;
-            }
-            while (i >= 2 && list[i - 1].IsSymbol(".") && list[i - 2].IsIdentifier) i -= 2;
-            return i;
-        }
-
         private static int OperandEnd(List<Token> list, int start)
         {
             int i = start;
@@ -680,24 +547,7 @@ namespace Stubs
             return i;
         }
 
-        /// <summary>A string literal, a string function, isnull(x, 'text') or cast(x as varchar(..)).</summary>
-        private static bool IsStringOperand(List<Token> list, int start, int end)
-        {
-            if (start < 0 || end >= list.Count || start > end) return false;
-            if (start == end) return list[start].Kind == TokenKind.String;
-            if (list[start].Kind != TokenKind.Word || !list[start + 1].IsSymbol("(") || MatchingParen(list, start + 1) != end) return false;
-            if (StringFunctions.Contains(list[start].Text)) return true;
-            if (list[start].Is("isnull") || list[start].Is("coalesce"))
-                return SplitTopLevel(list, start + 2, end).Any(arg => arg.Count == 1 && arg[0].Kind == TokenKind.String);
-            if (list[start].Is("cast"))
-            {
-                int asAt = list.FindLastIndex(end, end - start, t => t.Is("as"));
-                return asAt > start && SqlTypes.ClrType(list[asAt + 1].Name) == typeof(string);
-            }
-            return false;
-        }
-
-        /// <summary>isnull, getdate(), len(), right(), left().</summary>
+        /// <summary>isnull, getdate(), len(), right().</summary>
         private static List<Token> Rewrite(List<Token> list)
         {
             var output = new List<Token>();
@@ -710,16 +560,15 @@ namespace Stubs
                     output.Add(new Token(TokenKind.Word, "ifnull", t.SpaceBefore));
                     continue;
                 }
-                if ((call && t.Is("getdate") && i + 2 < list.Count && list[i + 2].IsSymbol(")")) || t.Is("current_timestamp"))
+                if (call && t.Is("getdate") && i + 2 < list.Count && list[i + 2].IsSymbol(")"))
                 {
-                    // in parentheses, so that it also serves as a column DEFAULT
-                    List<Token> now = Tokenize("(" + NowExpression + ")");
+                    List<Token> now = Tokenize(NowExpression);
                     now[0].SpaceBefore = t.SpaceBefore;
                     output.AddRange(now);
-                    if (call) i += 2;
+                    i += 2;
                     continue;
                 }
-                if (call && (t.Is("len") || t.Is("right") || t.Is("left")))
+                if (call && (t.Is("len") || t.Is("right")))
                 {
                     int close = MatchingParen(list, i + 1);
                     List<List<Token>> args = SplitTopLevel(list, i + 2, close).Select(Rewrite).ToList();
@@ -729,8 +578,6 @@ namespace Stubs
                         text = "length(rtrim(" + x + "))";
                     else if (t.Is("right") && args.Count == 2)
                         text = "(case when (" + Render(args[1]) + ") <= 0 then substr(" + x + ",1,0) else substr(" + x + ",-(" + Render(args[1]) + ")) end)";
-                    else if (t.Is("left") && args.Count == 2)
-                        text = "substr(" + x + ",1," + Render(args[1]) + ")";
                     else
                         throw new NotSupportedException("Wrong number of arguments for " + t.Text + "(): " + Render(list));
                     List<Token> replaced = Tokenize(text);
@@ -744,7 +591,7 @@ namespace Stubs
             return output;
         }
 
-        /// <summary>select [distinct] top N .. → select [distinct] .. limit N, at the end of that select
+        /// <summary>select top N .. → select .. limit N, at the end of that select
         /// (the closing parenthesis of a subquery or the end of the statement).</summary>
         private static void Top(List<Token> list)
         {
@@ -752,25 +599,11 @@ namespace Stubs
             {
                 if (!list[i].Is("select")) continue;
                 int at = i + 1;
-                if (at < list.Count && (list[at].Is("distinct") || list[at].Is("all"))) at++;
                 if (at >= list.Count || !list[at].Is("top")) continue;
-                int after;
-                string count;
-                if (at + 1 < list.Count && list[at + 1].Kind == TokenKind.Number)
-                {
-                    count = list[at + 1].Text;
-                    after = at + 2;
-                }
-                else if (at + 3 < list.Count && list[at + 1].IsSymbol("(") && list[at + 3].IsSymbol(")"))
-                {
-                    count = Render(new[] { list[at + 2] });
-                    after = at + 4;
-                }
-                else
+                if (at + 1 >= list.Count || list[at + 1].Kind != TokenKind.Number)
                     throw new NotSupportedException("TOP without a number: " + Render(list));
-                if (after < list.Count && (list[after].Is("percent") || list[after].Is("with")))
-                    throw new NotSupportedException("TOP .. PERCENT / WITH TIES is not supported.");
-                list.RemoveRange(at, after - at);
+                string count = list[at + 1].Text;
+                list.RemoveRange(at, 2);
                 int depth = 0, end = at;
                 for (; end < list.Count; end++)
                 {
@@ -787,8 +620,6 @@ namespace Stubs
             for (int i = 0; i < list.Count; i++)
             {
                 if (list[i].Kind != TokenKind.Variable) continue;
-                if (list[i].Text.StartsWith("@@", StringComparison.Ordinal))
-                    throw new NotSupportedException(list[i].Text + " is not supported.");
                 string name = VariableName(list[i]);
                 names.Add(name);
                 list[i] = new Token(TokenKind.Variable, "@" + name, list[i].SpaceBefore);
@@ -807,7 +638,7 @@ namespace Stubs
                 else if (depth == 0 && list[i].Is("select")) { start = i + 1; break; }
             }
             if (start < 0) return hints;
-            if (start < list.Count && (list[start].Is("distinct") || list[start].Is("all"))) start++;
+            if (start < list.Count && list[start].Is("distinct")) start++;
             int end = start;
             depth = 0;
             for (; end < list.Count; end++)
@@ -815,7 +646,7 @@ namespace Stubs
                 if (list[end].IsSymbol("(")) depth++;
                 else if (list[end].IsSymbol(")")) depth--;
                 else if (depth == 0 && (list[end].Is("from") || list[end].Is("where") || list[end].Is("union")
-                         || list[end].Is("order") || list[end].Is("group") || list[end].Is("limit") || list[end].Is("into")))
+                         || list[end].Is("order") || list[end].Is("group") || list[end].Is("limit")))
                     break;
             }
             foreach (List<Token> item in SplitTopLevel(list, start, end))
@@ -855,42 +686,20 @@ namespace Stubs
         #endregion
 
         #region schema DDL
-        /// <summary>CREATE TABLE: int IDENTITY(1,1) → INTEGER PRIMARY KEY AUTOINCREMENT (any other primary key
-        /// becomes UNIQUE), (max) lengths dropped, text columns compare without case as SQL Server's default
-        /// collation does, and CLUSTERED / WITH (..) / ON [PRIMARY] dropped.</summary>
+        /// <summary>CREATE TABLE: int IDENTITY(1,1) → INTEGER PRIMARY KEY AUTOINCREMENT, (max) lengths dropped, and
+        /// text columns compare without case as SQL Server's default collation does.</summary>
         private static string CreateTable(List<Token> list)
         {
             int open = list.FindIndex(t => t.IsSymbol("("));
             if (open < 0) throw new NotSupportedException("CREATE TABLE without columns: " + Render(list));
             int close = MatchingParen(list, open);
-            List<List<Token>> parts = SplitTopLevel(list, open + 1, close).Select(Clean).ToList();
-            bool identity = parts.Any(p => p.Any(t => t.Is("identity")));
             var defs = new List<string>();
-            foreach (List<Token> part in parts)
-            {
-                if (part.Count == 0) continue;
-                if (part[0].Is("constraint") || part[0].Is("primary") || part[0].Is("unique") || part[0].Is("foreign") || part[0].Is("check"))
-                {
-                    int pk = part.FindIndex(t => t.Is("primary"));
-                    if (identity && pk >= 0)
-                    {
-                        // the IDENTITY column is SQLite's primary key; drop a key on it, keep others as UNIQUE
-                        int cols = part.FindIndex(pk, t => t.IsSymbol("("));
-                        List<List<Token>> keyCols = SplitTopLevel(part, cols + 1, MatchingParen(part, cols));
-                        bool onIdentity = keyCols.Count == 1 && parts.Any(p => p.Count > 0 && p[0].Name.Equals(keyCols[0][0].Name, StringComparison.OrdinalIgnoreCase) && p.Any(t => t.Is("identity")));
-                        if (onIdentity) continue;
-                        part[pk] = new Token(TokenKind.Word, "unique");
-                        part.RemoveAt(pk + 1);      // KEY
-                    }
-                    defs.Add(Render(part));
-                    continue;
-                }
-                defs.Add(Column(part, identity));
-            }
+            foreach (List<Token> part in SplitTopLevel(list, open + 1, close))
+                if (part.Count > 0) defs.Add(Column(part));
             return Render(list.GetRange(0, open)) + " (\n  " + string.Join(",\n  ", defs) + "\n)";
         }
 
-        private static string Column(List<Token> part, bool tableHasIdentity)
+        private static string Column(List<Token> part)
         {
             string name = part[0].Text;
             int i = 1;
@@ -909,76 +718,16 @@ namespace Stubs
             {
                 int len = identityAt + 1 < rest.Count && rest[identityAt + 1].IsSymbol("(") ? MatchingParen(rest, identityAt + 1) - identityAt + 1 : 1;
                 rest.RemoveRange(identityAt, len);
-                RemoveKey(rest);
                 return name + " INTEGER PRIMARY KEY AUTOINCREMENT " + Render(rest);
             }
-            if (tableHasIdentity)
-            {
-                int pk = rest.FindIndex(t => t.Is("primary"));
-                if (pk >= 0)
-                {
-                    rest[pk] = new Token(TokenKind.Word, "unique");
-                    rest.RemoveAt(pk + 1);
-                }
-            }
-            string collate = "";
-            int collateAt = rest.FindIndex(t => t.Is("collate"));
-            if (collateAt >= 0)
-            {
-                if (rest[collateAt + 1].Name.IndexOf("_CS", StringComparison.OrdinalIgnoreCase) >= 0
-                    || rest[collateAt + 1].Name.IndexOf("_BIN", StringComparison.OrdinalIgnoreCase) >= 0)
-                    collate = " COLLATE BINARY";
-                rest.RemoveRange(collateAt, 2);
-            }
-            if (collate == "" && SqlTypes.ClrType(type) == typeof(string))
-                collate = " COLLATE NOCASE";
+            string collate = SqlTypes.ClrType(type) == typeof(string) ? " COLLATE NOCASE" : "";
             return (name + " " + type + typeArgs + collate + " " + Render(rest)).TrimEnd();
-        }
-
-        private static void RemoveKey(List<Token> rest)
-        {
-            int pk = rest.FindIndex(t => t.Is("primary"));
-            if (pk >= 0) rest.RemoveRange(pk, 2);
-            int constraint = rest.FindIndex(t => t.Is("constraint"));
-            if (constraint >= 0 && (constraint + 2 >= rest.Count || rest[constraint + 2].Is("not") || rest[constraint + 2].Is("null")))
-                rest.RemoveRange(constraint, 2);        // a name left without its PRIMARY KEY
-        }
-
-        /// <summary>Drops CLUSTERED, NONCLUSTERED, ROWGUIDCOL, WITH (..) and ON [PRIMARY].</summary>
-        private static List<Token> Clean(List<Token> part)
-        {
-            var output = new List<Token>();
-            for (int i = 0; i < part.Count; i++)
-            {
-                Token t = part[i];
-                if (t.Is("clustered") || t.Is("nonclustered") || t.Is("rowguidcol")) continue;
-                if (t.Is("with") && i + 1 < part.Count && part[i + 1].IsSymbol("("))
-                {
-                    i = MatchingParen(part, i + 1);
-                    continue;
-                }
-                if (t.Is("on") && i + 1 < part.Count && part[i + 1].IsIdentifier && part[i + 1].Name.Equals("primary", StringComparison.OrdinalIgnoreCase))
-                {
-                    i++;
-                    continue;
-                }
-                output.Add(t);
-            }
-            return output;
-        }
-
-        /// <summary>CREATE [UNIQUE] [NONCLUSTERED] INDEX x ON t (cols) [INCLUDE ..] [WITH ..] [ON ..]</summary>
-        private static List<Token> CreateIndex(List<Token> list)
-        {
-            var output = Clean(list);
-            int open = output.FindIndex(t => t.IsSymbol("("));
-            if (open < 0) return output;
-            return output.GetRange(0, MatchingParen(output, open) + 1);
         }
         #endregion
     }
 
-    /// <summary>SQL Server type names and the CLR types SQL Server's own provider gives back for them.</summary>
+    /// <summary>The SQL Server type names schema.sql declares and cast() names (with INTEGER, the type of an IDENTITY
+    /// column in SQLite) and the CLR types SQL Server's own provider gives back for them.</summary>
     internal static class SqlTypes
     {
         public static Type ClrType(string declared)
@@ -991,82 +740,46 @@ namespace Stubs
             {
                 case "bit": return typeof(bool);
                 case "tinyint": return typeof(byte);
-                case "smallint": return typeof(short);
                 case "int":
                 case "integer": return typeof(int);
-                case "bigint": return typeof(long);
-                case "datetime":
-                case "datetime2":
-                case "smalldatetime":
-                case "date": return typeof(DateTime);
-                case "decimal":
-                case "numeric":
-                case "money":
-                case "smallmoney": return typeof(decimal);
+                case "datetime": return typeof(DateTime);
+                case "decimal": return typeof(decimal);
                 case "float": return typeof(double);
-                case "real": return typeof(float);
-                case "char":
-                case "nchar":
                 case "varchar":
-                case "nvarchar":
-                case "text":
-                case "ntext":
-                case "xml":
-                case "sysname": return typeof(string);
-                case "binary":
-                case "varbinary":
-                case "image": return typeof(byte[]);
-                case "uniqueidentifier": return typeof(Guid);
+                case "nvarchar": return typeof(string);
                 default: return null;
             }
         }
 
-        /// <summary>Decimal places of decimal(p,s) / numeric(p,s) / money, or -1.</summary>
+        /// <summary>Decimal places of decimal(p,s), or -1.</summary>
         public static int Scale(string declared)
         {
             if (string.IsNullOrEmpty(declared)) return -1;
             string lower = declared.ToLowerInvariant().Trim();
-            if (lower.StartsWith("money") || lower.StartsWith("smallmoney")) return 4;
+            if (!lower.StartsWith("decimal")) return -1;
             int comma = lower.IndexOf(',');
             int close = lower.IndexOf(')');
-            if ((lower.StartsWith("decimal") || lower.StartsWith("numeric")))
-            {
-                int s;
-                if (comma > 0 && close > comma && int.TryParse(lower.Substring(comma + 1, close - comma - 1).Trim(), out s)) return s;
-                return 0;
-            }
-            return -1;
+            int s;
+            if (comma > 0 && close > comma && int.TryParse(lower.Substring(comma + 1, close - comma - 1).Trim(), out s)) return s;
+            return 0;
         }
 
-        /// <summary>A value as SQLite should store it: bool 1/0, DateTime as sortable text, numbers as long/double.</summary>
+        /// <summary>A parameter value as SQLite should store it: the callers pass text and int (stored as long).</summary>
         public static object ToSqlite(object value)
         {
             if (value == null || value is DBNull) return DBNull.Value;
-            if (value is bool) return (bool)value ? 1L : 0L;
-            if (value is DateTime) return ((DateTime)value).ToString("yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture);
-            if (value is decimal || value is float) return Convert.ToDouble(value, CultureInfo.InvariantCulture);
-            if (value is Enum) return Convert.ToInt64(value, CultureInfo.InvariantCulture);
-            if (value is byte || value is sbyte || value is short || value is ushort || value is int || value is uint || value is long)
-                return Convert.ToInt64(value, CultureInfo.InvariantCulture);
-            if (value is Guid) return ((Guid)value).ToString("D");
-            if (value is string || value is double || value is byte[]) return value;
-            return Convert.ToString(value, CultureInfo.InvariantCulture);
+            if (value is int) return Convert.ToInt64(value, CultureInfo.InvariantCulture);
+            if (value is string) return value;
+            throw new NotSupportedException("Parameter values of type " + value.GetType() + " are not supported.");
         }
 
-        /// <summary>A value converted as SQL Server converts it into a variable or parameter of the given type.</summary>
+        /// <summary>An argument converted as SQL Server converts it into a procedure's parameter (the schema's
+        /// procedures take text only).</summary>
         public static object Coerce(object value, string declared)
         {
-            Type type = ClrType(declared);
-            if (value == null || value is DBNull || type == null) return ToSqlite(value);
-            if (type == typeof(string)) return value is string ? value : Convert.ToString(ToSqlite(value), CultureInfo.InvariantCulture);
-            if (type == typeof(DateTime))
-                return value is string ? ToSqlite(DateTime.Parse((string)value, CultureInfo.InvariantCulture)) : ToSqlite(value);
-            if (type == typeof(bool)) return ToBool(value) ? 1L : 0L;
-            if (type == typeof(byte) || type == typeof(short) || type == typeof(int) || type == typeof(long))
-                return Convert.ToInt64(Convert.ToDecimal(ToSqlite(value), CultureInfo.InvariantCulture));
-            if (type == typeof(decimal) || type == typeof(double) || type == typeof(float))
-                return Convert.ToDouble(ToSqlite(value), CultureInfo.InvariantCulture);
-            return ToSqlite(value);
+            if (value == null || value is DBNull) return DBNull.Value;
+            if (ClrType(declared) != typeof(string)) throw new NotSupportedException("Procedure parameters of type " + declared + " are not supported.");
+            return Convert.ToString(value, CultureInfo.InvariantCulture);
         }
 
         public static bool ToBool(object value)
@@ -1103,8 +816,6 @@ namespace Stubs
                 if (value is double) return ((double)value).ToString("R", CultureInfo.InvariantCulture);
                 return Convert.ToString(value, CultureInfo.InvariantCulture);
             }
-            if (type == typeof(Guid)) return value is byte[] ? new Guid((byte[])value) : Guid.Parse(Convert.ToString(value, CultureInfo.InvariantCulture));
-            if (type == typeof(byte[])) throw new InvalidCastException("Not binary data.");
             if (value is string) value = decimal.Parse((string)value, NumberStyles.Float, CultureInfo.InvariantCulture);
             return Convert.ChangeType(value, type, CultureInfo.InvariantCulture);
         }
