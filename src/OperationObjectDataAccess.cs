@@ -296,15 +296,15 @@ namespace DbSql
                         strSql.Append(strWhere);
                     }
                 }
-                if (!string.IsNullOrEmpty(strWhere))
-                {
-                    strSql.Append(strWhere);
-                }
                 if (!string.IsNullOrEmpty(strJsid))
                 {
                     strSql.Append(" and dm.jsid = '" + EscapeSqlText(strJsid) + "' and bz.dxlbdm =  '" + EscapeSqlText(dxdm) + "'");
                     strSql.Append(" union all ");
                     strSql.Append(strSelect);
+                    if (!string.IsNullOrEmpty(strWhere))
+                    {
+                        strSql.Append(strWhere);
+                    }
                     strSql.Append(" and bz.dxlbdm =  '" + EscapeSqlText(dxdm) + "' and dm.dxid not in (select dxid from " + DbHelper._DataBaseWhgj + ".dbo.dm_qxgl_js_czdx_qx where jsid = '" + EscapeSqlText(strJsid) + "')");
                 }
                 else

@@ -345,9 +345,11 @@ namespace Tests
             PhotoRecord listed = PhotoRecordStore.GetModelFilter(yhid, "").Single();
             Assert.Equal("M1", listed.ytjmac);
             Assert.Equal("Z1", listed.zpid);
+            DbHelper.ExecuteSql(PhotoRecordStore.InsertUpdateSqlForValue(new List<PhotoRecord> { new PhotoRecord { bm = "jcsj", zj = zj, zdm = "jjjc", po = "DDDD", ytjmac = "M2" } }));
+            Assert.Equal("DDDD", PhotoRecordStore.GetModel("jcsj", zj, "jjjc", "M2").po);
 
             PhotoRecordStore.Delete("jcsj", zj, "jjjc", "M1");
-            Assert.False(PhotoRecordStore.Exists("jcsj", zj, "jjjc", null));
+            Assert.False(PhotoRecordStore.Exists("jcsj", zj, "jjjc", "M1"));
             Assert.Empty(PhotoRecordStore.GetModelFilter(yhid, ""));
         }
 

@@ -361,6 +361,7 @@ namespace Tests
             Assert.Equal(2, grid.Tables[0].Rows.Count);
             Assert.True((bool)Assert.Single(Rows(grid, "dxid='" + o1.dxid + "'"))["xz"]);
             Assert.False((bool)Assert.Single(Rows(grid, "dxid='" + o2.dxid + "'"))["xz"]);
+            Assert.Equal(o1.dxid, Assert.Single(Rows(OperationObjectDataAccess.GetDataSetList(" and bz.dxmc like '车辆%'", jsid, lb)))["dxid"]);
             DataSet plain = OperationObjectDataAccess.GetDataSetList("", "", lb);
             Assert.Equal(2, plain.Tables[0].Rows.Count);
             Assert.Empty(Rows(plain, "xz=true"));
