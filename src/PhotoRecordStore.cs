@@ -409,19 +409,8 @@ namespace DbSql
             StringBuilder strSql = new StringBuilder();
             foreach (DataModels.PhotoRecord model in List)
             {
-                strSql.Append("IF EXISTS(SELECT bm FROM " + DbHelper._DataBasePhoto + ".dbo.sj_po where 1=1 and zt=0 and bm='" + SqlText(model.bm) + "' and zj='" + SqlText(model.zj) + "' and zdm='" + SqlText(model.zdm) + "'");
-                if (!string.IsNullOrEmpty(model.ytjmac))
-                {
-                    strSql.Append(" and isnull(ytjmac,'')='" + SqlText(model.ytjmac) + "'");
-                }
-                strSql.Append(")");
-                strSql.Append(" BEGIN ");
-                strSql.Append(UpdateSqlForValue(model));
-                strSql.Append(" END");
-                strSql.Append(" ELSE");
-                strSql.Append(" BEGIN ");
-                strSql.Append(AddSqlForValue(model));
-                strSql.Append(" END;");
+                strSql.Append(InsertUpdateSqlForValue(model));
+                strSql.Append(";");
             }
             return strSql.ToString().Trim(';');
         }
