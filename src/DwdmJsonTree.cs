@@ -39,9 +39,9 @@ namespace DbSql
             {
                 foreach (var j in (JArray)JsonConvert.DeserializeObject(strJson))
                 {
-                    JObject objitem = (JObject)j;
-                    TreeNode listnode = new TreeNode();
-                    foreach (var item in objitem)
+                    JObject objitem = j as JObject;
+                    TreeNode listnode = new TreeNode(objitem == null ? j.ToString() : "");
+                    foreach (var item in objitem ?? new JObject())
                     {
                         if (item.Value.GetType() == typeof(JObject))
                         {
@@ -98,10 +98,10 @@ namespace DbSql
             {
                 foreach (var j in (JArray)JsonConvert.DeserializeObject(value))
                 {
-                    JObject objitem = (JObject)j;
-                    TreeNode listnode = new TreeNode();
+                    JObject objitem = j as JObject;
+                    TreeNode listnode = new TreeNode(objitem == null ? j.ToString() : "");
                     parantNode.ChildNodes.Add(listnode);
-                    foreach (var item in objitem)
+                    foreach (var item in objitem ?? new JObject())
                     {
                         if (item.Value.GetType() == typeof(JObject))
                         {

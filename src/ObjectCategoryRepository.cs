@@ -128,17 +128,18 @@ namespace DbSql
         public DataModels.ObjectCategory GetModel(string dxlbid)
         {
             ObjectCategory model;
-            DbDataReader reader = DbHelper.ExecuteReader("select * from " + DbHelper._DataBaseWhgj + ".dbo.bz_qxgl_dxlb where dxlbid=@dxlbid", DbHelper.MakeInParam("@dxlbid", dxlbid));
-
-            if (reader.Read())
+            using (DbDataReader reader = DbHelper.ExecuteReader("select * from " + DbHelper._DataBaseWhgj + ".dbo.bz_qxgl_dxlb where dxlbid=@dxlbid", DbHelper.MakeInParam("@dxlbid", dxlbid)))
             {
-                model = this.GetModel(reader);
+                if (reader.Read())
+                {
+                    model = this.GetModel(reader);
+                }
+                else
+                {
+                    model = null;
+                }
+                reader.Close();
             }
-            else
-            {
-                model = null;
-            }
-            reader.Close();
             return model;
         }
 

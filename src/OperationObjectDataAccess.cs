@@ -198,18 +198,19 @@ namespace DbSql
         public DataModels.OperationObjectModel GetModel(string sjid)
 		{
 			DataModels.OperationObjectModel model;
-			System.Data.Common.DbDataReader reader = DbHelper.ExecuteReader("select * from "+DbHelper._DataBaseWhgj+".dbo.bz_qxgl_czdx where sjid=@sjid", DbHelper.MakeInParam("@sjid", sjid));
-
-            if (reader.Read())
+			using (System.Data.Common.DbDataReader reader = DbHelper.ExecuteReader("select * from "+DbHelper._DataBaseWhgj+".dbo.bz_qxgl_czdx where sjid=@sjid", DbHelper.MakeInParam("@sjid", sjid)))
 			{
-				model = GetModel(reader);
+				if (reader.Read())
+				{
+					model = GetModel(reader);
+				}
+				else
+				{
+					model = null;
+				}
+				reader.Close();
+				reader.Dispose();
 			}
-			else
-			{
-				model = null;
-			}
-			reader.Close();
-			reader.Dispose();
 			return model;
 		}
 

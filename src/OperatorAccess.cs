@@ -153,13 +153,15 @@ namespace DbSql
 			{
 				strSql.Append(" order by " + strOrder);
 			}
-			DbDataReader dbr = DbHelper.ExecuteReader(strSql.ToString());
-			while (dbr.Read())
+			using (DbDataReader dbr = DbHelper.ExecuteReader(strSql.ToString()))
 			{
-				OperatorRecord model = LoadFromReader(dbr);
-				lst.Add(model);
+				while (dbr.Read())
+				{
+					OperatorRecord model = LoadFromReader(dbr);
+					lst.Add(model);
+				}
+				dbr.Close();
 			}
-			dbr.Close();
 			return lst;
 		}
 		#endregion

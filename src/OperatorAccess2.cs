@@ -242,8 +242,9 @@ namespace DbSql
             strSql.Append(";");
             strSql.Append(OperatorAccess2.UpdateSqlForValue(objCzy));
             strSql.Append(";");
+            strSql.Append("delete from " + JDBGeneral.DbHelper._DataBaseWhgj + ".dbo.dm_qxgl_czyjs where czyid=@czyid;");
             strSql.Append(OperatorAccess2.InsertUpdateczyjs(objCzyjs));
-            return DbHelper.ExecuteSql(strSql.ToString());
+            return DbHelper.ExecuteSql(strSql.ToString(), DbHelper.MakeInParam("@czyid", objCzy.czyid));
 
         }
 

@@ -215,14 +215,16 @@ namespace DbSql
             var strSql = new StringBuilder();
             strSql.Append("select * from  " + JDBGeneral.DbHelper._DataBaseWhgj + ".dbo.dm_qxgl_js_glmk");
             strSql.Append(" where (1=1) ").Append(strWhere);
-            var reader = DbHelper.ExecuteReader(strSql.ToString());
             List<dm_qxgl_js_glmk> reslist = new List<dm_qxgl_js_glmk>();
-            while (reader.Read())
+            using (var reader = DbHelper.ExecuteReader(strSql.ToString()))
             {
-                reslist.Add(this.GetModel(reader));
+                while (reader.Read())
+                {
+                    reslist.Add(this.GetModel(reader));
+                }
+                reader.Close();
+                reader.Dispose();
             }
-            reader.Close();
-            reader.Dispose();
             int reslen = reslist.Count;
             if (reslen == 0)
             {

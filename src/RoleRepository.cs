@@ -169,16 +169,18 @@ namespace DbSql
         public static DataModels.Role GetModel(string jsid)
         {
             Role model;
-            DbDataReader reader = DbHelper.ExecuteReader("select * from " + DbHelper._DataBaseWhgj + ".dbo.dm_qxgl_js where (zt='0') and jsid = '" + EscapeSql(jsid) + "' order by jsdm");
-            if (reader.Read())
+            using (DbDataReader reader = DbHelper.ExecuteReader("select * from " + DbHelper._DataBaseWhgj + ".dbo.dm_qxgl_js where (zt='0') and jsid = '" + EscapeSql(jsid) + "' order by jsdm"))
             {
-                model = GetModel(reader);
+                if (reader.Read())
+                {
+                    model = GetModel(reader);
+                }
+                else
+                {
+                    model = null;
+                }
+                reader.Close();
             }
-            else
-            {
-                model = null;
-            }
-            reader.Close();
             return model;
         }
 
@@ -339,15 +341,16 @@ namespace DbSql
         {
             StringBuilder strSql = new StringBuilder();
             strSql.Append("select * from  " + DbHelper._DataBaseWhgj + ".dbo.dm_qxgl_js where (1=1) ").Append(strWhere);
-            DbDataReader Sdr = DbHelper.ExecuteReader(strSql.ToString());
-
             System.Collections.Generic.List<DataModels.Role> modelList = new System.Collections.Generic.List<Role>();
-            while (Sdr.Read())
+            using (DbDataReader Sdr = DbHelper.ExecuteReader(strSql.ToString()))
             {
-                modelList.Add(GetModel(Sdr));
+                while (Sdr.Read())
+                {
+                    modelList.Add(GetModel(Sdr));
+                }
+                Sdr.Close();
+                Sdr.Dispose();
             }
-            Sdr.Close();
-            Sdr.Dispose();
 
             int cont = modelList.Count;
             if (cont == 0)
@@ -395,10 +398,9 @@ namespace DbSql
                     arrSql.Add("delete from  " + DbHelper._DataBaseWhgj + ".dbo.dm_qxgl_js_glmk where jsid = '" + EscapeSql(strJsid) + "';");
                     arrSql.Add("delete from  " + DbHelper._DataBaseWhgj + ".dbo.dm_qxgl_js_czdx_lb where jsid = '" + EscapeSql(strJsid) + "';");
                     arrSql.Add("delete from  " + DbHelper._DataBaseWhgj + ".dbo.dm_qxgl_js_czdx_qx where jsid = '" + EscapeSql(strJsid) + "';");
+                    //新增，与删除同在一个事务
+                    arrSql.AddRange(strList);
                     DbHelper.ExecuteSqlTran(arrSql);
-
-                    //新增
-                    DbHelper.ExecuteSqlTran(strList);
 
                 }
                 catch (Exception e)

@@ -21,16 +21,18 @@ namespace DbSql
                 strSql = strSql + " order by " + strOrder;
             }
 
-            DbDataReader reader = DbHelper.ExecuteReader(strSql);
-            // 循环填充实体类
-            while (reader.Read())
+            using (DbDataReader reader = DbHelper.ExecuteReader(strSql))
             {
-                vw_user user = LoadFromReader(reader);
+                // 循环填充实体类
+                while (reader.Read())
+                {
+                    vw_user user = LoadFromReader(reader);
 
-                lstUser.Add(user);
+                    lstUser.Add(user);
+                }
+                //关闭临时对象
+                reader.Close();
             }
-            //关闭临时对象
-            reader.Close();
 
             return lstUser;
         }
@@ -82,13 +84,15 @@ namespace DbSql
         /// <returns></returns>
         public static vw_user GetUser(string strYhid)
         {
-            DbDataReader reader = DbHelper.ExecuteReader(" select * from " + DbHelper._DataBaseWhgj + ".dbo.vw_user where dw_dwid='" + (strYhid ?? string.Empty).Replace("'", "''") + "'");
             vw_user user = null;
-            if (reader.Read())
+            using (DbDataReader reader = DbHelper.ExecuteReader(" select * from " + DbHelper._DataBaseWhgj + ".dbo.vw_user where dw_dwid='" + (strYhid ?? string.Empty).Replace("'", "''") + "'"))
             {
-                user = LoadFromReader(reader);
+                if (reader.Read())
+                {
+                    user = LoadFromReader(reader);
+                }
+                reader.Close();
             }
-            reader.Close();
             return user;
         }
         /// <summary>

@@ -188,6 +188,8 @@ namespace Tests
             Assert.True(OperatorAccess2.Update(person, czy, new[] { Link(czy, first), Link(czy, second) }) > 0);
             Assert.Equal(czy.dm, OperatorAccess2.GetModel(czy.czyid).dm);
             Assert.Equal(2, OperatorAccess.GetCzyCzqx(czy.czyid).Js.Rows.Count);
+            Assert.True(OperatorAccess2.Update(person, czy, new OperatorRoleRecord[0]) > 0);
+            Assert.Equal(0, OperatorAccess.GetCzyCzqx(czy.czyid).Js.Rows.Count);
 
             Assert.Equal(1, access.UpdatePassWord(czy.czyid, Hex("abc")));
             Assert.True(OperatorAccess.CheckPassWord(czy.czyid, "abc"));
@@ -249,6 +251,8 @@ namespace Tests
             repo.InsertUpdate(new ArrayList { string.Format(insert, "安全主管") }, "edit", jsid);
             Assert.Equal("安全主管", Assert.Single(repo.GetModels(" and jsid='" + jsid + "'")).jsmc);
             Assert.False(new RoleModuleDao().Exists(jsid));
+            Assert.ThrowsAny<Exception>(() => repo.InsertUpdate(new ArrayList { "insert into " + DbHelper._DataBaseWhgj + ".dbo.dm_qxgl_js(jsid) values('" + jsid + "','x')" }, "edit", jsid));
+            Assert.Equal("安全主管", RoleRepository.GetModel(jsid).jsmc);
 
             new RoleOperationDao().Add(new dm_qxgl_js_czdx_qx { jsid = role.jsid, dxid = Support.NewId(), xz = true });
             new RoleModuleDao().Add(new dm_qxgl_js_glmk { jsid = role.jsid, mkid = NewInt() });

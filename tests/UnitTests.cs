@@ -250,6 +250,10 @@ namespace Tests
             Assert.Equal("dm:01", tree.Nodes[0].ChildNodes[0].Text);
             Assert.Equal("dq", tree.Nodes[1].ChildNodes[1].Text);
             Assert.Equal("mc:乌海", tree.Nodes[1].ChildNodes[1].ChildNodes[0].Text);
+
+            DwdmJsonTree.BindTreeView(tree, "[\"01\",{\"bq\":[\"甲\",\"乙\"]}]");
+            Assert.Equal("01", tree.Nodes[0].Text);
+            Assert.Equal("乙", tree.Nodes[1].ChildNodes[0].ChildNodes[1].Text);
         }
 
         [Fact]
