@@ -73,7 +73,7 @@ namespace DbSql
 
         /// </summary>
 
-        private static string UpdateSqlForValue(DataModels.tblDicAlcoholTester model)
+        private static string UpdateSqlForValue(DataModels.tblDicAlcoholTester model, string strWhere = null)
         {
             System.Text.StringBuilder strSql = new System.Text.StringBuilder();
             strSql.Append("update " + DbHelper._DataBaseOwuhai + ".dbo.tblDicAlcoholTester set ");
@@ -95,7 +95,7 @@ namespace DbSql
             strSql.Append(",ClientApkDownloadDatetime = " + SetFieldValue.GetStringFieldValue(model.ClientApkDownloadDatetime));
             strSql.Append(",RomFreeSpace = " + SetFieldValue.GetStringFieldValue(model.RomFreeSpace));
             strSql.Append(",AppVersion = " + SetFieldValue.GetStringFieldValue(model.AppVersion));
-            strSql.Append(" where AlcoholTesterGuid=" + SetFieldValue.GetStringFieldValue(model.AlcoholTesterGuid) ?? "");
+            strSql.Append(" where " + (strWhere ?? "AlcoholTesterGuid=" + SetFieldValue.GetStringFieldValue(model.AlcoholTesterGuid)) ?? "");
             return strSql.ToString();
         }
         #endregion
@@ -443,9 +443,10 @@ namespace DbSql
             System.Text.StringBuilder strSql = new System.Text.StringBuilder();
             foreach (DataModels.tblDicAlcoholTester model in List)
             {
-                strSql.Append("IF EXISTS(SELECT yhid FROM " + DbHelper._DataBaseOwuhai + ".dbo.tblDicAlcoholTester where 1=1 and zt=0 and AlcoholTesterSn='" + SqlText(model.AlcoholTesterSn) + "')");
+                string strWhere = "1=1 and zt=0 and AlcoholTesterSn='" + SqlText(model.AlcoholTesterSn) + "'";
+                strSql.Append("IF EXISTS(SELECT yhid FROM " + DbHelper._DataBaseOwuhai + ".dbo.tblDicAlcoholTester where " + strWhere + ")");
                 strSql.Append(" BEGIN ");
-                strSql.Append(UpdateSqlForValue(model));
+                strSql.Append(UpdateSqlForValue(model, strWhere));
                 strSql.Append(" END");
                 strSql.Append(" ELSE");
                 strSql.Append(" BEGIN ");

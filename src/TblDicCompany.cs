@@ -63,7 +63,7 @@ namespace DbSql
 
         /// </summary>
 
-        private static string UpdateSqlForValue(DataModels.tblDicCompany model)
+        private static string UpdateSqlForValue(DataModels.tblDicCompany model, string strWhere = null)
         {
             System.Text.StringBuilder strSql = new System.Text.StringBuilder();
             strSql.Append("update " + DbHelper._DataBaseOwuhai + ".dbo.tblDicCompany set ");
@@ -75,7 +75,7 @@ namespace DbSql
             strSql.Append(",CompanyMemo = " + SetFieldValue.GetStringFieldValue(model.CompanyMemo));
             strSql.Append(",InsertDatetime = " + SetFieldValue.GetStringFieldValue(model.InsertDatetime));
             strSql.Append(",ZoneGuid = " + SetFieldValue.GetStringFieldValue(model.ZoneGuid));
-            strSql.Append(" where  CompanyGuid=" + SetFieldValue.GetStringFieldValue(model.CompanyGuid) ?? "");
+            strSql.Append(" where  " + (strWhere ?? "CompanyGuid=" + SetFieldValue.GetStringFieldValue(model.CompanyGuid)) ?? "");
             return strSql.ToString();
         }
         #endregion
@@ -396,9 +396,10 @@ namespace DbSql
             System.Text.StringBuilder strSql = new System.Text.StringBuilder();
             foreach (DataModels.tblDicCompany model in List)
             {
-                strSql.Append("IF EXISTS(SELECT yhid FROM " + DbHelper._DataBaseOwuhai + ".dbo.tblDicCompany where 1=1 and zt=0 and CompanySn='" + SqlText(model.CompanySn) + "')");
+                string strWhere = "1=1 and zt=0 and CompanySn='" + SqlText(model.CompanySn) + "'";
+                strSql.Append("IF EXISTS(SELECT yhid FROM " + DbHelper._DataBaseOwuhai + ".dbo.tblDicCompany where " + strWhere + ")");
                 strSql.Append(" BEGIN ");
-                strSql.Append(UpdateSqlForValue(model));
+                strSql.Append(UpdateSqlForValue(model, strWhere));
                 strSql.Append(" END");
                 strSql.Append(" ELSE");
                 strSql.Append(" BEGIN ");

@@ -59,7 +59,7 @@ namespace DbSql
             return strSql.ToString();
         }
 
-        private static string UpdateSqlForValue(tblDicEmployee model)
+        private static string UpdateSqlForValue(tblDicEmployee model, string strWhere = null)
         {
             StringBuilder strSql = new StringBuilder();
             strSql.Append("update " + DbHelper._DataBaseRenvora + ".dbo.tblDicEmployee set ");
@@ -81,7 +81,7 @@ namespace DbSql
             strSql.Append(",EmployeeValid = " + SetFieldValue.GetStringFieldValue(model.EmployeeValid));
             strSql.Append(",face_photo_has = " + SetFieldValue.GetStringFieldValue(model.face_photo_has));
             strSql.Append(",face_data_has = " + SetFieldValue.GetStringFieldValue(model.face_data_has));
-            strSql.Append(" where 1=1 and  EmployeeGuid=" + SetFieldValue.GetStringFieldValue(model.EmployeeGuid) + "");
+            strSql.Append(" where " + (strWhere ?? "1=1 and  EmployeeGuid=" + SetFieldValue.GetStringFieldValue(model.EmployeeGuid)) + "");
 
             return strSql.ToString();
         }
@@ -518,9 +518,10 @@ namespace DbSql
             StringBuilder strSql = new StringBuilder();
             foreach (tblDicEmployee model in List)
             {
-                strSql.Append("IF EXISTS(SELECT ID FROM " + DbHelper._DataBaseRenvora + ".dbo.tblDicEmployee where 1=1  and EmployeeSn='" + SqlText(model.EmployeeSn) + "')");
+                string strWhere = "1=1  and EmployeeSn='" + SqlText(model.EmployeeSn) + "'";
+                strSql.Append("IF EXISTS(SELECT ID FROM " + DbHelper._DataBaseRenvora + ".dbo.tblDicEmployee where " + strWhere + ")");
                 strSql.Append(" BEGIN ");
-                strSql.Append(UpdateSqlForValue(model));
+                strSql.Append(UpdateSqlForValue(model, strWhere));
                 strSql.Append(" END");
                 strSql.Append(" ELSE");
                 strSql.Append(" BEGIN ");

@@ -92,6 +92,10 @@ namespace Tests
             DbHelper.ExecuteSql(TblDicEmployee.InsertUpdateSqlForValue(new List<tblDicEmployee> { second, third }));
             Assert.Equal("13000000000", TblDicEmployee.GetModel(second.EmployeeGuid).EmployeeMobilePhone);
             Assert.NotNull(TblDicEmployee.GetModel(third.EmployeeGuid));
+            tblDicEmployee sameSn = NewEmployee(company);
+            sameSn.EmployeeSn = third.EmployeeSn;
+            DbHelper.ExecuteSql(TblDicEmployee.InsertUpdateSqlForValue(new List<tblDicEmployee> { sameSn }));
+            Assert.Equal(sameSn.EmployeeMobilePhone, TblDicEmployee.GetModel(third.EmployeeGuid).EmployeeMobilePhone);
 
             string yhid = Support.NewId();
             Support.SetTenant(DbHelper._DataBaseRenvora + ".dbo.tblDicEmployee", "CompanyGuid", company, yhid);

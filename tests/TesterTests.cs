@@ -87,6 +87,9 @@ namespace Tests
             DbHelper.ExecuteSql(TblDicAlcoholTester.InsertUpdateSqlForValue(new List<tblDicAlcoholTester> { stored, third }));
             Assert.Equal("批量", TblDicAlcoholTester.GetModel(stored.AlcoholTesterSn, true).AlcoholTesterMemo);
             Assert.NotNull(TblDicAlcoholTester.GetModel(third.AlcoholTesterGuid, false));
+            tblDicAlcoholTester sameSn = NewTester(third.AlcoholTesterSn);
+            DbHelper.ExecuteSql(TblDicAlcoholTester.InsertUpdateSqlForValue(new List<tblDicAlcoholTester> { sameSn }));
+            Assert.Equal(sameSn.CompanyGuid, TblDicAlcoholTester.GetModel(third.AlcoholTesterGuid, false).CompanyGuid);
         }
 
         [Fact]

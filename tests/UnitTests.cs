@@ -284,6 +284,10 @@ namespace Tests
             Assert.Equal("改三", TblDicCompany.GetModel(second.CompanyGuid).CompanyName);
             Assert.Equal("公司" + third.CompanyGuid, TblDicCompany.GetModel(third.CompanyGuid).CompanyName);
             Assert.Equal("公司" + fourth.CompanyGuid, TblDicCompany.GetModel(fourth.CompanyGuid).CompanyName);
+            tblDicCompany sameSn = Company(Support.NewId());
+            sameSn.CompanySn = fourth.CompanySn;
+            DbHelper.ExecuteSql(TblDicCompany.InsertUpdateSqlForValue(new List<tblDicCompany> { sameSn }));
+            Assert.Equal(sameSn.CompanyName, TblDicCompany.GetModel(fourth.CompanyGuid).CompanyName);
         }
 
         private static PersonnelRecord Person(string dwid, string dm)
