@@ -182,6 +182,8 @@ namespace DbSql
             {
                 model = null;
             }
+            dr.Close();
+            dr.Dispose();
             return model;
         }
         #endregion

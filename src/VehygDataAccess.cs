@@ -228,16 +228,22 @@ namespace DbSql
         {
             DbDataReader da = DbHelper.ExecuteReader("select * from " + DbHelper._DataBaseWhgj + ".dbo.dm_vehyg where 1 = 1 and zt = 0 and sjid='" + EscapeSql(sjid) + "'");
             VehygRecord model;
-            if (da.Read())
+            try
             {
-                model = GetModel(da);
+                if (da.Read())
+                {
+                    model = GetModel(da);
+                }
+                else
+                {
+                    model = null;
+                }
             }
-            else
+            finally
             {
-                model = null;
+                da.Close();
+                da.Dispose();
             }
-            da.Close();
-            da.Dispose();
             return model;
         }
 
