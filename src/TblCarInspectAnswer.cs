@@ -66,7 +66,7 @@ namespace DbSql
         /// <summary>
         /// 获取更新语句
         /// </summary>
-        private static string UpdateSqlForValue(tblCarInspectAnswer model)
+        private static string UpdateSqlForValue(tblCarInspectAnswer model, string strWhere = null)
         {
             StringBuilder strSql = new StringBuilder();
             strSql.Append("update " + JDBGeneral.DbHelper._DataBaseOwuhai + ".dbo.tblCarInspectAnswer set ");
@@ -100,7 +100,7 @@ namespace DbSql
             strSql.Append(",InsertDatetime = " + eroStandComm.SetFieldValue.GetStringFieldValue(model.InsertDatetime));
             strSql.Append(",DownloadUserName = " + eroStandComm.SetFieldValue.GetStringFieldValue(model.DownloadUserName));
             strSql.Append(",CompleteCheckQty = " + eroStandComm.SetFieldValue.GetStringFieldValue(model.CompleteCheckQty));
-            strSql.Append(" where ID=" + eroStandComm.SetFieldValue.GetStringFieldValue(model.ID)+"");
+            strSql.Append(strWhere ?? " where ID=" + eroStandComm.SetFieldValue.GetStringFieldValue(model.ID)+"");
             return strSql.ToString();
         }
 
@@ -583,9 +583,10 @@ namespace DbSql
                 return string.Empty;
 
             StringBuilder strSql = new StringBuilder();
-            strSql.Append("IF EXISTS(SELECT CarInspectAnswerGuid FROM " + JDBGeneral.DbHelper._DataBaseOwuhai + ".dbo.tblCarInspectAnswer where  CarInspectAnswerGuid='" + (model.CarInspectAnswerGuid ?? "").Replace("'", "''") + "')");
+            string strWhere = " where  CarInspectAnswerGuid='" + (model.CarInspectAnswerGuid ?? "").Replace("'", "''") + "'";
+            strSql.Append("IF EXISTS(SELECT CarInspectAnswerGuid FROM " + JDBGeneral.DbHelper._DataBaseOwuhai + ".dbo.tblCarInspectAnswer" + strWhere + ")");
             strSql.Append(" BEGIN ");
-            strSql.Append(UpdateSqlForValue(model));
+            strSql.Append(UpdateSqlForValue(model, strWhere));
             strSql.Append(" END");
             strSql.Append(" ELSE");
             strSql.Append(" BEGIN ");
@@ -602,9 +603,10 @@ namespace DbSql
             StringBuilder strSql = new StringBuilder();
             foreach (tblCarInspectAnswer model in List)
             {
-                strSql.Append("IF EXISTS(SELECT CarInspectAnswerGuid FROM " + JDBGeneral.DbHelper._DataBaseOwuhai + ".dbo.tblCarInspectAnswer where  CarInspectAnswerGuid='" + (model.CarInspectAnswerGuid ?? "").Replace("'", "''") + "')");
+                string strWhere = " where  CarInspectAnswerGuid='" + (model.CarInspectAnswerGuid ?? "").Replace("'", "''") + "'";
+                strSql.Append("IF EXISTS(SELECT CarInspectAnswerGuid FROM " + JDBGeneral.DbHelper._DataBaseOwuhai + ".dbo.tblCarInspectAnswer" + strWhere + ")");
                 strSql.Append(" BEGIN ");
-                strSql.Append(UpdateSqlForValue(model));
+                strSql.Append(UpdateSqlForValue(model, strWhere));
                 strSql.Append(" END");
                 strSql.Append(" ELSE");
                 strSql.Append(" BEGIN ");

@@ -54,7 +54,7 @@ namespace DbSql
         #endregion
 
         #region 拼凑修改sql
-        private static string UpdateSqlForValue(DataModels.tblCarInspectAnswerDetails model)
+        private static string UpdateSqlForValue(DataModels.tblCarInspectAnswerDetails model, string strWhere = null)
         {
             StringBuilder strSql = new StringBuilder();
             strSql.Append("update "+DbHelper._DataBaseRenvora+".dbo.tblCarInspectAnswerDetails set ");
@@ -76,7 +76,7 @@ namespace DbSql
             strSql.Append(",SolvedDate = " + SetFieldValue.GetStringFieldValue(model.SolvedDate));
             strSql.Append(",Finished = " + SetFieldValue.GetStringFieldValue(model.Finished));
             strSql.Append(",HandlePerson = " + SetFieldValue.GetStringFieldValue(model.HandlePerson));
-            strSql.Append(" where  ID=" + SetFieldValue.GetStringFieldValue(model.ID) ?? "");
+            strSql.Append(strWhere ?? " where  ID=" + SetFieldValue.GetStringFieldValue(model.ID) ?? "");
             return strSql.ToString();
         }
         #endregion
@@ -464,9 +464,10 @@ namespace DbSql
             }
 
             StringBuilder strSql = new StringBuilder();
-            strSql.Append("IF EXISTS(SELECT CarInspectAnswerDetailsGuid FROM "+DbHelper._DataBaseRenvora+".dbo.tblCarInspectAnswerDetails where CarInspectAnswerDetailsGuid='" + (model.CarInspectAnswerDetailsGuid ?? "").Replace("'", "''") + "')");
+            string strWhere = " where CarInspectAnswerDetailsGuid='" + (model.CarInspectAnswerDetailsGuid ?? "").Replace("'", "''") + "'";
+            strSql.Append("IF EXISTS(SELECT CarInspectAnswerDetailsGuid FROM "+DbHelper._DataBaseRenvora+".dbo.tblCarInspectAnswerDetails" + strWhere + ")");
             strSql.Append(" BEGIN ");
-            strSql.Append(UpdateSqlForValue(model));
+            strSql.Append(UpdateSqlForValue(model, strWhere));
             strSql.Append(" END");
             strSql.Append(" ELSE");
             strSql.Append(" BEGIN ");

@@ -44,7 +44,7 @@ namespace DbSql
         #endregion
 
         #region 拼凑修改sql
-        private static string UpdateSqlForValue(DataModels.tblQuestionAnswer model)
+        private static string UpdateSqlForValue(DataModels.tblQuestionAnswer model, string strWhere = null)
         {
             StringBuilder strSql = new StringBuilder();
             strSql.Append("update "+DbHelper._DataBaseRenvora+".dbo.tblQuestionAnswer set ");
@@ -56,7 +56,7 @@ namespace DbSql
             strSql.Append(",AnswerDatetime = " + SetFieldValue.GetStringFieldValue(model.AnswerDatetime));
             strSql.Append(",InsertDatetime = " + SetFieldValue.GetStringFieldValue(model.InsertDatetime));
             strSql.Append(",DownloadUserName = " + SetFieldValue.GetStringFieldValue(model.DownloadUserName));
-            strSql.Append(" where  ID=" + SetFieldValue.GetStringFieldValue(model.ID) ?? "");
+            strSql.Append(strWhere ?? " where  ID=" + SetFieldValue.GetStringFieldValue(model.ID) ?? "");
             return strSql.ToString();
         }
         #endregion
@@ -364,9 +364,10 @@ namespace DbSql
             }
 
             StringBuilder strSql = new StringBuilder();
-            strSql.Append("IF EXISTS(SELECT QuestionAnswerGuid FROM "+DbHelper._DataBaseRenvora+".dbo.tblQuestionAnswer where  QuestionAnswerGuid='" + (model.QuestionAnswerGuid ?? "").Replace("'", "''") + "')");
+            string strWhere = " where  QuestionAnswerGuid='" + (model.QuestionAnswerGuid ?? "").Replace("'", "''") + "'";
+            strSql.Append("IF EXISTS(SELECT QuestionAnswerGuid FROM "+DbHelper._DataBaseRenvora+".dbo.tblQuestionAnswer" + strWhere + ")");
             strSql.Append(" BEGIN ");
-            strSql.Append(UpdateSqlForValue(model));
+            strSql.Append(UpdateSqlForValue(model, strWhere));
             strSql.Append(" END");
             strSql.Append(" ELSE");
             strSql.Append(" BEGIN ");
@@ -383,9 +384,10 @@ namespace DbSql
             StringBuilder strSql = new StringBuilder();
             foreach (DataModels.tblQuestionAnswer model in List)
             {
-                strSql.Append("IF EXISTS(SELECT QuestionAnswerGuid FROM "+DbHelper._DataBaseRenvora+".dbo.tblQuestionAnswer where  QuestionAnswerGuid='" + (model.QuestionAnswerGuid ?? "").Replace("'", "''") + "')");
+                string strWhere = " where  QuestionAnswerGuid='" + (model.QuestionAnswerGuid ?? "").Replace("'", "''") + "'";
+                strSql.Append("IF EXISTS(SELECT QuestionAnswerGuid FROM "+DbHelper._DataBaseRenvora+".dbo.tblQuestionAnswer" + strWhere + ")");
                 strSql.Append(" BEGIN ");
-                strSql.Append(UpdateSqlForValue(model));
+                strSql.Append(UpdateSqlForValue(model, strWhere));
                 strSql.Append(" END");
                 strSql.Append(" ELSE");
                 strSql.Append(" BEGIN ");

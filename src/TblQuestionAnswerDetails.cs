@@ -42,7 +42,7 @@ namespace DbSql
         /// <summary>
         /// 更新一条数据
         /// </summary>
-        static string UpdateSqlForValue(tblQuestionAnswerDetails model)
+        static string UpdateSqlForValue(tblQuestionAnswerDetails model, string strWhere = null)
         {
             StringBuilder strSql = new StringBuilder();
             strSql.Append("update " + JDBGeneral.DbHelper._DataBaseOwuhai + ".dbo.tblQuestionAnswerDetails set ");
@@ -57,7 +57,7 @@ namespace DbSql
             strSql.Append(",InsertDatetime = " + SetFieldValue.GetStringFieldValue(model.InsertDatetime) + "");
             strSql.Append(",MAC = " + SetFieldValue.GetStringFieldValue(model.MAC) + "");
     
-            strSql.Append(" where  ID=" + (SetFieldValue.GetStringFieldValue(model.ID) ?? ""));
+            strSql.Append(strWhere ?? " where  ID=" + (SetFieldValue.GetStringFieldValue(model.ID) ?? ""));
             return (strSql.ToString());
         }
         static tblQuestionAnswerDetails GetModel(System.Data.Common.DbDataReader reader)
@@ -322,9 +322,10 @@ namespace DbSql
         {
             if (model == null) return string.Empty;
             StringBuilder strSql = new StringBuilder();
-            strSql.Append("IF EXISTS(SELECT QuestionAnswerGuid FROM " + JDBGeneral.DbHelper._DataBaseOwuhai + ".dbo.tblQuestionAnswerDetails where QuestionAnswerGuid='" + (model.QuestionAnswerGuid ?? "").Replace("'", "''") + "' and QuestionSn='" + (model.QuestionSn ?? "").Replace("'", "''") + "')");
+            string strWhere = " where QuestionAnswerGuid='" + (model.QuestionAnswerGuid ?? "").Replace("'", "''") + "' and QuestionSn='" + (model.QuestionSn ?? "").Replace("'", "''") + "'";
+            strSql.Append("IF EXISTS(SELECT QuestionAnswerGuid FROM " + JDBGeneral.DbHelper._DataBaseOwuhai + ".dbo.tblQuestionAnswerDetails" + strWhere + ")");
             strSql.Append(" BEGIN ");
-            strSql.Append(UpdateSqlForValue(model));
+            strSql.Append(UpdateSqlForValue(model, strWhere));
             strSql.Append(" END");
             strSql.Append(" ELSE");
             strSql.Append(" BEGIN ");

@@ -200,6 +200,16 @@ namespace Tests
             Assert.Equal("D", TblQuestionAnswerDetails.GetModel(rows[1].ID).UserAnswer);
             Assert.Single(TblQuestionAnswerDetails.GetModelFilter(yhid, " and QuestionAnswerGuid='" + another.QuestionAnswerGuid + "'"));
             Assert.Equal(3, TblQuestionAnswerDetails.GetModelFilter(yhid, "").Count);
+
+            // 没有 ID 的按 GUID（明细按 GUID 和题号）更新已有的
+            tblQuestionAnswer byGuid = new tblQuestionAnswer { QuestionAnswerGuid = read.QuestionAnswerGuid, EmployeeSn = sn, RightQty = 4 };
+            DbHelper.ExecuteSql(TblQuestionAnswer.InsertUpdateSqlForValue(byGuid));
+            Assert.Equal(4, TblQuestionAnswer.GetModel(read.ID).RightQty);
+            byGuid.RightQty = 5;
+            DbHelper.ExecuteSql(TblQuestionAnswer.InsertUpdateSqlForValue(new List<tblQuestionAnswer> { byGuid }));
+            Assert.Equal(5, TblQuestionAnswer.GetModel(read.ID).RightQty);
+            DbHelper.ExecuteSql(TblQuestionAnswerDetails.InsertUpdateSqlForValue(NewAnswerDetail(answer, "1", "E")));
+            Assert.Equal("E", TblQuestionAnswerDetails.GetModel(rows[0].ID).UserAnswer);
         }
 
         private static tblCarInspectAnswerDetails NewInspectDetail(tblCarInspectAnswer answer, string questionSn, bool isOk)
@@ -287,6 +297,19 @@ namespace Tests
             Assert.Equal("已充气", fixedFault.Solution);
             Assert.Equal(5, fixedFault.Score);
             Assert.Equal(3, TblCarInspectAnswerDetails.GetModelFilter(yhid, "").Count);
+
+            // 没有 ID 的按 GUID 更新已有的
+            tblCarInspectAnswer byGuid = new tblCarInspectAnswer { CarInspectAnswerGuid = read.CarInspectAnswerGuid, EmployeeSn = sn, CompleteCheckQty = 4 };
+            DbHelper.ExecuteSql(TblCarInspectAnswer.InsertUpdateSqlForValue(byGuid));
+            Assert.Equal(4, TblCarInspectAnswer.GetModel(read.ID).CompleteCheckQty);
+            byGuid.CompleteCheckQty = 5;
+            DbHelper.ExecuteSql(TblCarInspectAnswer.InsertUpdateSqlForValue(new List<tblCarInspectAnswer> { byGuid }));
+            Assert.Equal(5, TblCarInspectAnswer.GetModel(read.ID).CompleteCheckQty);
+            tblCarInspectAnswerDetails detailByGuid = NewInspectDetail(answer, "2", false);
+            detailByGuid.CarInspectAnswerDetailsGuid = fault.CarInspectAnswerDetailsGuid;
+            detailByGuid.Solution = "已更换";
+            DbHelper.ExecuteSql(TblCarInspectAnswerDetails.InsertUpdateSqlForValue(detailByGuid));
+            Assert.Equal("已更换", TblCarInspectAnswerDetails.GetModel(fault.ID).Solution);
         }
 
         [Fact]
