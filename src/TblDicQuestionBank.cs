@@ -226,16 +226,22 @@ namespace DbSql
         {
 			DbDataReader reader = DbHelper.ExecuteReader("select * from " + DbHelper._DataBaseRenvora + @".dbo.tblDicQuestionBank where 1 = 1 and zt = 0 and QuestionBankGuid='" + EscapeSql(QuestionBankGuid) + "'");
             DataModels.tblDicQuestionBank model;
-            if (reader.Read())
+            try
             {
-                model = GetModel(reader);
+                if (reader.Read())
+                {
+                    model = GetModel(reader);
+                }
+                else
+                {
+                    model = null;
+                }
             }
-            else
+            finally
             {
-                model = null;
+                reader.Close();
+                reader.Dispose();
             }
-            reader.Close();
-            reader.Dispose();
             return model;
         }
         public static List<DataModels.tblDicQuestionBank> GetModelFilter(string yhid, string strWhere)
