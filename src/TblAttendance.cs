@@ -33,7 +33,7 @@ namespace DbSql
             strSql.Append(")");
             return strSql.ToString();
         }
-        private static string UpdateSqlForValue(tblAttendance model)
+        private static string UpdateSqlForValue(tblAttendance model, string strWhere = null)
         {
             StringBuilder strSql = new StringBuilder();
             strSql.Append("update " + DbHelper._DataBaseOwuhai + ".dbo.tblAttendance set ");
@@ -43,7 +43,7 @@ namespace DbSql
             strSql.Append(",AttendanceMemo = " + SetFieldValue.GetStringFieldValue(model.AttendanceMemo));
             strSql.Append(",InsertDateTime = " + SetFieldValue.GetStringFieldValue(model.InsertDateTime));
             strSql.Append(",SignMAC = " + SetFieldValue.GetStringFieldValue(model.SignMAC));
-            strSql.Append(" where  EmployeeGuid='" + (model.EmployeeGuid ?? string.Empty).Replace("'", "''") + "' and SignDatetime='" + model.SignDatetime.ToString("yyyy-MM-dd HH:mm:ss.fff") + "'");
+            strSql.Append(" where  " + (strWhere ?? "EmployeeGuid='" + (model.EmployeeGuid ?? string.Empty).Replace("'", "''") + "' and SignDatetime='" + model.SignDatetime.ToString("yyyy-MM-dd HH:mm:ss.fff") + "'"));
             return strSql.ToString();
         }
         /// <summary>
@@ -306,9 +306,10 @@ namespace DbSql
         {
             if (model == null) { return String.Empty; }
             StringBuilder str = new StringBuilder();
-            str.Append("IF EXISTS(SELECT EmployeeGuid FROM " + DbHelper._DataBaseOwuhai + ".dbo.tblAttendance where  ID='" + model.ID + "')");
+            string strWhere = "ID='" + model.ID + "'";
+            str.Append("IF EXISTS(SELECT EmployeeGuid FROM " + DbHelper._DataBaseOwuhai + ".dbo.tblAttendance where  " + strWhere + ")");
             str.Append(" BEGIN ");
-            str.Append(UpdateSqlForValue(model));
+            str.Append(UpdateSqlForValue(model, strWhere));
             str.Append(" END");
             str.Append(" ELSE");
             str.Append(" BEGIN ");
@@ -344,9 +345,10 @@ namespace DbSql
             StringBuilder str = new StringBuilder();
             foreach (tblAttendance model in List)
             {
-                str.Append("IF EXISTS(SELECT EmployeeGuid FROM " + DbHelper._DataBaseOwuhai + ".dbo.tblAttendance where  ID='" + model.ID + "')");
+                string strWhere = "ID='" + model.ID + "'";
+                str.Append("IF EXISTS(SELECT EmployeeGuid FROM " + DbHelper._DataBaseOwuhai + ".dbo.tblAttendance where  " + strWhere + ")");
                 str.Append(" BEGIN ");
-                str.Append(UpdateSqlForValue(model));
+                str.Append(UpdateSqlForValue(model, strWhere));
                 str.Append(" END");
                 str.Append(" ELSE");
                 str.Append(" BEGIN ");

@@ -64,7 +64,7 @@ namespace DbSql
             strSql.Append(")");
             return strSql.ToString();
         }
-        private static string UpdateSqlForValue(DataModels.tblTestData model)
+        private static string UpdateSqlForValue(DataModels.tblTestData model, string strWhere = null)
         {
             //写sql语句,因为100%的模型都是要作为执行sql的，所以直接在数据访问层就可以生成sql了
             System.Text.StringBuilder strSql = new System.Text.StringBuilder();
@@ -107,7 +107,7 @@ namespace DbSql
             strSql.Append(",EmotionStatusSn = " + SetFieldValue.GetStringFieldValue(model.EmotionStatusSn));
             strSql.Append(",EmotionAnalyse = " + SetFieldValue.GetStringFieldValue(model.EmotionAnalyse));
 
-            strSql.Append(" where ID=" + SetFieldValue.GetStringFieldValue(model.ID)+"");
+            strSql.Append(" where " + (strWhere ?? "ID=" + SetFieldValue.GetStringFieldValue(model.ID)+""));
             return strSql.ToString();
         }
 
@@ -750,9 +750,10 @@ namespace DbSql
             if (model == null) return string.Empty;
 
             System.Text.StringBuilder strSql = new System.Text.StringBuilder();
-            strSql.Append("IF EXISTS(SELECT id FROM " + DbHelper._DataBaseRenvora + ".dbo.tblTestData where TestMac='" + (model.TestMAC ?? "").Replace("'", "''") + "' and   TestRecNumber=" + model.TestRecNumber.ToString()+")");
+            string strWhere = "TestMac='" + (model.TestMAC ?? "").Replace("'", "''") + "' and   TestRecNumber=" + model.TestRecNumber.ToString();
+            strSql.Append("IF EXISTS(SELECT id FROM " + DbHelper._DataBaseRenvora + ".dbo.tblTestData where " + strWhere + ")");
             strSql.Append(" BEGIN ");
-            strSql.Append(UpdateSqlForValue(model));
+            strSql.Append(UpdateSqlForValue(model, strWhere));
             strSql.Append(" END");
             strSql.Append(" ELSE");
             strSql.Append(" BEGIN ");
@@ -768,11 +769,12 @@ namespace DbSql
             if (model == null) return string.Empty;
 
             System.Text.StringBuilder strSql = new System.Text.StringBuilder();
-            strSql.Append("IF EXISTS(SELECT id FROM " + DbHelper._DataBaseRenvora + ".dbo.tblTestData where EmployeeSn='" + (model.EmployeeSn ?? "").Replace("'", "''") + "' and   TestRecNumber=" + model.TestRecNumber.ToString() + " and TestDatetime='" + model.TestDatetime.ToString("yyyy-MM-dd HH:mm:ss.fff") + "')");
+            string strWhere = "EmployeeSn='" + (model.EmployeeSn ?? "").Replace("'", "''") + "' and   TestRecNumber=" + model.TestRecNumber.ToString() + " and TestDatetime='" + model.TestDatetime.ToString("yyyy-MM-dd HH:mm:ss.fff") + "'";
+            strSql.Append("IF EXISTS(SELECT id FROM " + DbHelper._DataBaseRenvora + ".dbo.tblTestData where " + strWhere + ")");
 
 
             strSql.Append(" BEGIN ");
-            strSql.Append(UpdateSqlForValue(model));
+            strSql.Append(UpdateSqlForValue(model, strWhere));
             strSql.Append(" END");
             strSql.Append(" ELSE");
             strSql.Append(" BEGIN ");

@@ -177,13 +177,16 @@ namespace Tests
         {
             string mac = Support.NewId();
             DbHelper.ExecuteSql(TblTestData.InsertUpdateSqlForValue(NewTest(mac, 1)));
-            tblTestData first = Assert.Single(TestsOf(mac));
+            Assert.Single(TestsOf(mac));
+            // 检测仪重传的记录没有ID：按仪器号和记录号(或员工、记录号和时间)更新
+            tblTestData first = NewTest(mac, 1);
             first.TestValue = 20m;
             DbHelper.ExecuteSql(TblTestData.InsertUpdateSqlForValue(first));
             DbHelper.ExecuteSql(TblTestData.InsertUpdateSqlForValue_cz(NewTest(mac, 2)));
-            tblTestData second = TestsOf(mac)[1];
+            tblTestData second = NewTest(mac, 2);
             second.TestMemo = "补传";
             DbHelper.ExecuteSql(TblTestData.InsertUpdateSqlForValue_cz(second));
+            second = TestsOf(mac)[1];
             second.Reported = true;
             DbHelper.ExecuteSql(TblTestData.InsertUpdateSqlForValue(new List<tblTestData> { second, NewTest(mac, 3) }));
 
@@ -231,13 +234,19 @@ namespace Tests
             TblAttendance.Update(read);
             Assert.Equal("迟到", TblAttendance.GetModel(read.ID).AttendanceMemo);
             read.SignTypeSn = 2;
+            read.SignDatetime = morning.AddMinutes(5);
             DbHelper.ExecuteSql(TblAttendance.InsertUpdateSqlForValue(read));
+            Assert.Equal(2, TblAttendance.GetModel(read.ID).SignTypeSn);
+            read.AttendanceMemo = "补签";
+            read.SignDatetime = morning.AddMinutes(10);
+            DbHelper.ExecuteSql(TblAttendance.InsertUpdateSqlForValue(new List<tblAttendance> { read }));
             DbHelper.ExecuteSql(TblAttendance.InsertUpdateSqlForValue(new tblAttendance { EmployeeGuid = guid, SignDatetime = morning.AddHours(9), SignTypeSn = 3 }));
             DbHelper.ExecuteSql(TblAttendance.InsertUpdateSqlForValue_cz(new tblAttendance { EmployeeGuid = guid, SignDatetime = morning.AddHours(9), SignTypeSn = 3, AttendanceMemo = "下班" }));
 
             List<tblAttendance> all = TblAttendance.GetModelFilter(null, "EmployeeGuid='" + guid + "' order by SignDatetime");
             Assert.Equal(2, all.Count);
             Assert.Equal(2, all[0].SignTypeSn);
+            Assert.Equal("补签", all[0].AttendanceMemo);
             Assert.Equal("下班", all[1].AttendanceMemo);
         }
 
