@@ -79,6 +79,7 @@ namespace DbSql
             strSql.Append(",fscg = " + eroStandComm.SetFieldValue.GetStringFieldValue(model.fscg));
             strSql.Append(",fssb = " + eroStandComm.SetFieldValue.GetStringFieldValue(model.fssb));
             strSql.Append(",bz = " + eroStandComm.SetFieldValue.GetStringFieldValue(model.bz));
+            strSql.Append(",zt = " + eroStandComm.SetFieldValue.GetStringFieldValue(model.zt));
             strSql.Append(" where 1=1 and zt= 0 and sjid=" + (eroStandComm.SetFieldValue.GetStringFieldValue(model.sjid) ?? ""));
             return strSql.ToString();
         }
@@ -518,6 +519,7 @@ namespace DbSql
             sj_msg_send model = GetModel(sjid);
             if (model != null)
             {
+                model.zt = 1;
                 Update(model);
             }
         }
@@ -529,6 +531,7 @@ namespace DbSql
             {
                 foreach (sj_msg_send Item in List)
                 {
+                    Item.zt = 1;
                     sqlList.Add(UpdateSql(Item));
                 }
                 JDBGeneral.DbHelper.ExecuteSqlTran(sqlList);

@@ -85,6 +85,7 @@ namespace DbSql
             strSql.Append(",tyczyid = " + SetFieldValue.GetStringFieldValue(model.tyczyid) + "");
             strSql.Append(",tyczyxm = " + SetFieldValue.GetStringFieldValue(model.tyczyxm) + "");
             strSql.Append(",last_modified = " + SetFieldValue.GetStringFieldValue(model.last_modified) + "");
+            strSql.Append(",zt = " + SetFieldValue.GetStringFieldValue(model.zt) + "");
             strSql.Append(" where  yhid=" + SetFieldValue.GetStringFieldValue(model.yhid) + " and sjid=" + SetFieldValue.GetStringFieldValue(model.sjid) + "");
             return strSql.ToString();
         }
@@ -283,7 +284,7 @@ namespace DbSql
         public static dm_xtsz GetModel(string yhid, string sjid)
         {
             dm_xtsz model = new dm_xtsz();
-            DbDataReader reader = DbHelper.ExecuteReader("select * from " + DbHelper._DataBaseWhgj + ".dbo.dm_xtsz where yhid='" + EscapeSql(yhid) + "' and sjid='" + EscapeSql(sjid) + "'");
+            DbDataReader reader = DbHelper.ExecuteReader("select * from " + DbHelper._DataBaseWhgj + ".dbo.dm_xtsz where zt = 0 and yhid='" + EscapeSql(yhid) + "' and sjid='" + EscapeSql(sjid) + "'");
             if (reader.Read())
             {
                 model = GetModel(reader);
@@ -478,6 +479,7 @@ namespace DbSql
             dm_xtsz model = UserSettingsStore.GetModel(yhid, sjid);
             if (model != null)
             {
+                model.zt = 1;
                 model.last_modified = System.DateTime.Now;
                 Update(model);
             }
@@ -493,6 +495,7 @@ namespace DbSql
             {
                 foreach (dm_xtsz model in List)
                 {
+                    model.zt = 1;
                     model.last_modified = System.DateTime.Now;
                     arr.Add(UpdateSql(model));
                 }
@@ -619,7 +622,7 @@ namespace DbSql
         /// <returns></returns>
         public static Dictionary<string, double> GetYhsysconfigForExcepnumb(string yhid)
         {
-            System.Data.DataTable dt = DbHelper.Query("select yhid,sjid,yycx,dm,mc,ty,xs,lx,dqz from " + DbHelper._DataBaseWhgj + ".dbo.dm_xtsz where ty=0 and " +
+            System.Data.DataTable dt = DbHelper.Query("select yhid,sjid,yycx,dm,mc,ty,xs,lx,dqz from " + DbHelper._DataBaseWhgj + ".dbo.dm_xtsz where ty=0 and zt = 0 and " +
                 " yhid='" + EscapeSql(yhid) + "' and (dm='jjjc_yj_excepnumber' or dm='jjjc_zj_excepnumber' or " +
                 " dm='xyjc_gy_excepnumber' or dm='xyjc_dy_excepnumber' or dm='twjc_excepnumber' or dm='aqdt_excepnumber' or dm='syph_excepnumber' ) order by sjid").Tables[0];
             dt.Dispose();
@@ -664,7 +667,7 @@ namespace DbSql
         /// <returns></returns>
         public static Dictionary<string, string> GetYhsysconfigForOther(string yhid)
         {
-            System.Data.DataTable dt = DbHelper.Query("select yhid,sjid,yycx,dm,mc,ty,xs,lx,dqz from " + DbHelper._DataBaseWhgj + ".dbo.dm_xtsz where ty=0 and " +
+            System.Data.DataTable dt = DbHelper.Query("select yhid,sjid,yycx,dm,mc,ty,xs,lx,dqz from " + DbHelper._DataBaseWhgj + ".dbo.dm_xtsz where ty=0 and zt = 0 and " +
                 " yhid='" + EscapeSql(yhid) + "' and (dm='pub_sendmsg_grlr') order by sjid").Tables[0];
             dt.Dispose();
             Dictionary<string, string> model = new Dictionary<string, string>();
@@ -701,7 +704,7 @@ namespace DbSql
         /// <param name="_gxy_dy"></param>
         public static void GetYcxydy(string yhid, out double _gxy_gy, out double _gxy_dy)
         {
-            object obj = DbHelper.GetSingle("select ISNULL(dqz,'160') from " + DbHelper._DataBaseWhgj + ".dbo.dm_xtsz where yhid='" + EscapeSql(yhid) + "' and sjid='001_013'");
+            object obj = DbHelper.GetSingle("select ISNULL(dqz,'160') from " + DbHelper._DataBaseWhgj + ".dbo.dm_xtsz where zt = 0 and yhid='" + EscapeSql(yhid) + "' and sjid='001_013'");
             if (obj == null)
             {
                 _gxy_gy = 160;
@@ -710,7 +713,7 @@ namespace DbSql
             {
                 _gxy_gy = Convert.ToDouble(obj);
             }
-            obj = DbHelper.GetSingle(" select ISNULL(dqz,'100') from " + DbHelper._DataBaseWhgj + ".dbo.dm_xtsz where yhid='" + EscapeSql(yhid) + "' and sjid='001_014'");
+            obj = DbHelper.GetSingle(" select ISNULL(dqz,'100') from " + DbHelper._DataBaseWhgj + ".dbo.dm_xtsz where zt = 0 and yhid='" + EscapeSql(yhid) + "' and sjid='001_014'");
             if (obj == null)
             {
                 _gxy_dy = 100;

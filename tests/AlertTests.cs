@@ -274,9 +274,10 @@ namespace Tests
             DbHelper.ExecuteSql(UserSettingsStore.InsertUpdateSqlForValue(new dm_xtsz { yhid = yhid, sjid = "001_014", dm = "xyjc_dy_excepnumber", dqz = "95" }));
             Assert.Equal(new[] { "145", "95" }, UserSettingsStore.GetModelFilter(yhid, " order by sjid").Select(x => x.dqz));
 
-            // 设置没有删除标记：删除只记下变更时间
             UserSettingsStore.Delete(yhid, "001_013");
-            Assert.True(UserSettingsStore.GetModel(yhid, "001_013").last_modified > modified);
+            Assert.Null(UserSettingsStore.GetModel(yhid, "001_013"));
+            UserSettingsStore.Delete(UserSettingsStore.GetModelFilter(yhid, ""));
+            Assert.Empty(UserSettingsStore.GetModelFilter(yhid, ""));
         }
 
         [Fact]
@@ -302,6 +303,13 @@ namespace Tests
             Assert.Equal(150, thresholds["xyjc_gy_excepnumber"]);
             Assert.Equal(0.6, thresholds["syph_excepnumber"]);
             Assert.Equal("all", Assert.Single(UserSettingsStore.GetYhsysconfigForOther(yhid)).Value);
+
+            UserSettingsStore.Delete(yhid, "001_013");
+            UserSettingsStore.Delete(yhid, "001_020");
+            UserSettingsStore.GetYcxydy(yhid, out gy, out dy);
+            Assert.Equal(160, gy);
+            Assert.Single(UserSettingsStore.GetYhsysconfigForExcepnumb(yhid));
+            Assert.Empty(UserSettingsStore.GetYhsysconfigForOther(yhid));
         }
 
         [Fact]
@@ -382,6 +390,11 @@ namespace Tests
             List<sj_msg_send> all = SjMsgSendDao.GetModelFilter(yhid, " order by lb");
             Assert.Equal(new[] { "grdx", "grwx" }, all.Select(x => x.lb));
             Assert.Equal("姓名：张三", all[0].xx_lr);
+
+            SjMsgSendDao.Delete(log.sjid);
+            Assert.Null(SjMsgSendDao.GetModel(log.sjid));
+            SjMsgSendDao.Delete(all);
+            Assert.Empty(SjMsgSendDao.GetModelFilter(yhid, ""));
         }
 
         [Fact]

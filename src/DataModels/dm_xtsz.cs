@@ -26,5 +26,6 @@ namespace DataModels
         public string tyczyid { get; set; }
         public string tyczyxm { get; set; }
         public DateTime last_modified { get; set; }
+        public byte zt { get; set; }
     }
 }

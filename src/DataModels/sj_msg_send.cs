@@ -28,5 +28,6 @@ namespace DataModels
         public bool fscg { get; set; }
         public bool fssb { get; set; }
         public string bz { get; set; }
+        public byte zt { get; set; }
     }
 }
