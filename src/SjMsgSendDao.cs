@@ -1071,6 +1071,9 @@ namespace DbSql
                                 if (!string.IsNullOrEmpty(msgzbt)) //血压
                                 {
                                     errmsg = string.Empty;
+                                    modelWx.key3 = "血压";
+                                    modelWx.key4 = msgstr;
+                                    modelWx.key5 = xxlr.Replace("检测值：", string.Empty);
                                     BuildandsendGlmsg(item, modelWx, xxid, xxlr, msgzbt, _sjid, oldnumb, out newnumb, out errmsg);
                                     oldnumb = newnumb;
                                 }
@@ -1187,7 +1190,7 @@ namespace DbSql
                             string xxkey3 = string.Empty;
                             string xxkey4 = string.Empty;
                             string xxkey5 = string.Empty;
-                            if (_vDic_other["pub_sendmsg_grlr"] == "all")
+                            if (_vDic_other.ContainsKey("pub_sendmsg_grlr") && _vDic_other["pub_sendmsg_grlr"] == "all")
                             {
                                 msgzbt = " 岗前检测数据";
                                 msgstr = "岗前检测数据";

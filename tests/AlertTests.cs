@@ -548,6 +548,16 @@ namespace Tests
             Assert.Equal("00000001", log.dybid);
             Assert.True(log.fscg);
             Assert.Empty(Sent(s.EmployeePhone));
+
+            // 同一记录饮酒又高血压：管理员的微信模板写血压
+            Site w = NewSite("glwx", "yc", true);
+            AddOpenid(w.ManagerPhone);
+            UseFunction(w.Yhid, "xyjc");
+            Subscribe(w.ManagerRyid, "01003", true, false);
+            SjMsgSendDao.BuildTestdataMsg(new List<tblTestData> { Record(w, 6, "1", 35.5m, 150, 95) });
+            var wx = Assert.Single(Sent(w.ManagerPhone));
+            Assert.Equal("血压", wx["key3"]);
+            Assert.Equal("150(高压)；95(低压)", wx["key5"]);
         }
 
         [Fact]
@@ -568,6 +578,11 @@ namespace Tests
             Assert.Contains("岗前检测数据", log.xx_bt);
             Assert.Contains("酒测：正常", log.xx_lr);
             Assert.Contains("血压：120(高压)；80(低压)；", log.xx_lr);
+
+            // 内容设置删除后个人消息只发异常
+            UserSettingsStore.Delete(UserSettingsStore.GetModelFilter(s.Yhid, " and dm='pub_sendmsg_grlr'"));
+            SjMsgSendDao.BuildTestdataMsg(new List<tblTestData> { Record(s, 4, "1", 35.5m, 120, 80) });
+            Assert.Contains("岗前检测异常", (string)Sent(s.EmployeePhone)[1]["gmsinfo"]);
         }
 
         [Fact]
