@@ -79,6 +79,7 @@ namespace DbSql
             strSql.Append(",fscg = " + eroStandComm.SetFieldValue.GetStringFieldValue(model.fscg));
             strSql.Append(",fssb = " + eroStandComm.SetFieldValue.GetStringFieldValue(model.fssb));
             strSql.Append(",bz = " + eroStandComm.SetFieldValue.GetStringFieldValue(model.bz));
+            strSql.Append(",zt = " + eroStandComm.SetFieldValue.GetStringFieldValue(model.zt));
             strSql.Append(" where 1=1 and zt= 0 and sjid=" + (eroStandComm.SetFieldValue.GetStringFieldValue(model.sjid) ?? ""));
             return strSql.ToString();
         }
@@ -518,6 +519,7 @@ namespace DbSql
             sj_msg_send model = GetModel(sjid);
             if (model != null)
             {
+                model.zt = 1;
                 Update(model);
             }
         }
@@ -529,6 +531,7 @@ namespace DbSql
             {
                 foreach (sj_msg_send Item in List)
                 {
+                    Item.zt = 1;
                     sqlList.Add(UpdateSql(Item));
                 }
                 JDBGeneral.DbHelper.ExecuteSqlTran(sqlList);
@@ -1068,6 +1071,9 @@ namespace DbSql
                                 if (!string.IsNullOrEmpty(msgzbt)) //血压
                                 {
                                     errmsg = string.Empty;
+                                    modelWx.key3 = "血压";
+                                    modelWx.key4 = msgstr;
+                                    modelWx.key5 = xxlr.Replace("检测值：", string.Empty);
                                     BuildandsendGlmsg(item, modelWx, xxid, xxlr, msgzbt, _sjid, oldnumb, out newnumb, out errmsg);
                                     oldnumb = newnumb;
                                 }
@@ -1184,7 +1190,7 @@ namespace DbSql
                             string xxkey3 = string.Empty;
                             string xxkey4 = string.Empty;
                             string xxkey5 = string.Empty;
-                            if (_vDic_other["pub_sendmsg_grlr"] == "all")
+                            if (_vDic_other.ContainsKey("pub_sendmsg_grlr") && _vDic_other["pub_sendmsg_grlr"] == "all")
                             {
                                 msgzbt = " 岗前检测数据";
                                 msgstr = "岗前检测数据";

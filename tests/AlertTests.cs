@@ -177,13 +177,16 @@ namespace Tests
         {
             string mac = Support.NewId();
             DbHelper.ExecuteSql(TblTestData.InsertUpdateSqlForValue(NewTest(mac, 1)));
-            tblTestData first = Assert.Single(TestsOf(mac));
+            Assert.Single(TestsOf(mac));
+            // 检测仪重传的记录没有ID：按仪器号和记录号(或员工、记录号和时间)更新
+            tblTestData first = NewTest(mac, 1);
             first.TestValue = 20m;
             DbHelper.ExecuteSql(TblTestData.InsertUpdateSqlForValue(first));
             DbHelper.ExecuteSql(TblTestData.InsertUpdateSqlForValue_cz(NewTest(mac, 2)));
-            tblTestData second = TestsOf(mac)[1];
+            tblTestData second = NewTest(mac, 2);
             second.TestMemo = "补传";
             DbHelper.ExecuteSql(TblTestData.InsertUpdateSqlForValue_cz(second));
+            second = TestsOf(mac)[1];
             second.Reported = true;
             DbHelper.ExecuteSql(TblTestData.InsertUpdateSqlForValue(new List<tblTestData> { second, NewTest(mac, 3) }));
 
@@ -231,13 +234,19 @@ namespace Tests
             TblAttendance.Update(read);
             Assert.Equal("迟到", TblAttendance.GetModel(read.ID).AttendanceMemo);
             read.SignTypeSn = 2;
+            read.SignDatetime = morning.AddMinutes(5);
             DbHelper.ExecuteSql(TblAttendance.InsertUpdateSqlForValue(read));
+            Assert.Equal(2, TblAttendance.GetModel(read.ID).SignTypeSn);
+            read.AttendanceMemo = "补签";
+            read.SignDatetime = morning.AddMinutes(10);
+            DbHelper.ExecuteSql(TblAttendance.InsertUpdateSqlForValue(new List<tblAttendance> { read }));
             DbHelper.ExecuteSql(TblAttendance.InsertUpdateSqlForValue(new tblAttendance { EmployeeGuid = guid, SignDatetime = morning.AddHours(9), SignTypeSn = 3 }));
             DbHelper.ExecuteSql(TblAttendance.InsertUpdateSqlForValue_cz(new tblAttendance { EmployeeGuid = guid, SignDatetime = morning.AddHours(9), SignTypeSn = 3, AttendanceMemo = "下班" }));
 
             List<tblAttendance> all = TblAttendance.GetModelFilter(null, "EmployeeGuid='" + guid + "' order by SignDatetime");
             Assert.Equal(2, all.Count);
             Assert.Equal(2, all[0].SignTypeSn);
+            Assert.Equal("补签", all[0].AttendanceMemo);
             Assert.Equal("下班", all[1].AttendanceMemo);
         }
 
@@ -265,9 +274,10 @@ namespace Tests
             DbHelper.ExecuteSql(UserSettingsStore.InsertUpdateSqlForValue(new dm_xtsz { yhid = yhid, sjid = "001_014", dm = "xyjc_dy_excepnumber", dqz = "95" }));
             Assert.Equal(new[] { "145", "95" }, UserSettingsStore.GetModelFilter(yhid, " order by sjid").Select(x => x.dqz));
 
-            // 设置没有删除标记：删除只记下变更时间
             UserSettingsStore.Delete(yhid, "001_013");
-            Assert.True(UserSettingsStore.GetModel(yhid, "001_013").last_modified > modified);
+            Assert.Null(UserSettingsStore.GetModel(yhid, "001_013"));
+            UserSettingsStore.Delete(UserSettingsStore.GetModelFilter(yhid, ""));
+            Assert.Empty(UserSettingsStore.GetModelFilter(yhid, ""));
         }
 
         [Fact]
@@ -293,6 +303,13 @@ namespace Tests
             Assert.Equal(150, thresholds["xyjc_gy_excepnumber"]);
             Assert.Equal(0.6, thresholds["syph_excepnumber"]);
             Assert.Equal("all", Assert.Single(UserSettingsStore.GetYhsysconfigForOther(yhid)).Value);
+
+            UserSettingsStore.Delete(yhid, "001_013");
+            UserSettingsStore.Delete(yhid, "001_020");
+            UserSettingsStore.GetYcxydy(yhid, out gy, out dy);
+            Assert.Equal(160, gy);
+            Assert.Single(UserSettingsStore.GetYhsysconfigForExcepnumb(yhid));
+            Assert.Empty(UserSettingsStore.GetYhsysconfigForOther(yhid));
         }
 
         [Fact]
@@ -373,6 +390,11 @@ namespace Tests
             List<sj_msg_send> all = SjMsgSendDao.GetModelFilter(yhid, " order by lb");
             Assert.Equal(new[] { "grdx", "grwx" }, all.Select(x => x.lb));
             Assert.Equal("姓名：张三", all[0].xx_lr);
+
+            SjMsgSendDao.Delete(log.sjid);
+            Assert.Null(SjMsgSendDao.GetModel(log.sjid));
+            SjMsgSendDao.Delete(all);
+            Assert.Empty(SjMsgSendDao.GetModelFilter(yhid, ""));
         }
 
         [Fact]
@@ -526,6 +548,16 @@ namespace Tests
             Assert.Equal("00000001", log.dybid);
             Assert.True(log.fscg);
             Assert.Empty(Sent(s.EmployeePhone));
+
+            // 同一记录饮酒又高血压：管理员的微信模板写血压
+            Site w = NewSite("glwx", "yc", true);
+            AddOpenid(w.ManagerPhone);
+            UseFunction(w.Yhid, "xyjc");
+            Subscribe(w.ManagerRyid, "01003", true, false);
+            SjMsgSendDao.BuildTestdataMsg(new List<tblTestData> { Record(w, 6, "1", 35.5m, 150, 95) });
+            var wx = Assert.Single(Sent(w.ManagerPhone));
+            Assert.Equal("血压", wx["key3"]);
+            Assert.Equal("150(高压)；95(低压)", wx["key5"]);
         }
 
         [Fact]
@@ -546,6 +578,11 @@ namespace Tests
             Assert.Contains("岗前检测数据", log.xx_bt);
             Assert.Contains("酒测：正常", log.xx_lr);
             Assert.Contains("血压：120(高压)；80(低压)；", log.xx_lr);
+
+            // 内容设置删除后个人消息只发异常
+            UserSettingsStore.Delete(UserSettingsStore.GetModelFilter(s.Yhid, " and dm='pub_sendmsg_grlr'"));
+            SjMsgSendDao.BuildTestdataMsg(new List<tblTestData> { Record(s, 4, "1", 35.5m, 120, 80) });
+            Assert.Contains("岗前检测异常", (string)Sent(s.EmployeePhone)[1]["gmsinfo"]);
         }
 
         [Fact]
