@@ -100,7 +100,7 @@ namespace DbSql
             strSql.Append(",InsertDatetime = " + eroStandComm.SetFieldValue.GetStringFieldValue(model.InsertDatetime));
             strSql.Append(",DownloadUserName = " + eroStandComm.SetFieldValue.GetStringFieldValue(model.DownloadUserName));
             strSql.Append(",CompleteCheckQty = " + eroStandComm.SetFieldValue.GetStringFieldValue(model.CompleteCheckQty));
-            strSql.Append(strWhere ?? " where ID=" + eroStandComm.SetFieldValue.GetStringFieldValue(model.ID)+"");
+            strSql.Append(" where " + (strWhere ?? "ID=" + eroStandComm.SetFieldValue.GetStringFieldValue(model.ID)+""));
             return strSql.ToString();
         }
 
@@ -583,8 +583,8 @@ namespace DbSql
                 return string.Empty;
 
             StringBuilder strSql = new StringBuilder();
-            string strWhere = " where  CarInspectAnswerGuid='" + (model.CarInspectAnswerGuid ?? "").Replace("'", "''") + "'";
-            strSql.Append("IF EXISTS(SELECT CarInspectAnswerGuid FROM " + JDBGeneral.DbHelper._DataBaseOwuhai + ".dbo.tblCarInspectAnswer" + strWhere + ")");
+            string strWhere = "CarInspectAnswerGuid='" + (model.CarInspectAnswerGuid ?? "").Replace("'", "''") + "'";
+            strSql.Append("IF EXISTS(SELECT CarInspectAnswerGuid FROM " + JDBGeneral.DbHelper._DataBaseOwuhai + ".dbo.tblCarInspectAnswer where " + strWhere + ")");
             strSql.Append(" BEGIN ");
             strSql.Append(UpdateSqlForValue(model, strWhere));
             strSql.Append(" END");
@@ -603,8 +603,8 @@ namespace DbSql
             StringBuilder strSql = new StringBuilder();
             foreach (tblCarInspectAnswer model in List)
             {
-                string strWhere = " where  CarInspectAnswerGuid='" + (model.CarInspectAnswerGuid ?? "").Replace("'", "''") + "'";
-                strSql.Append("IF EXISTS(SELECT CarInspectAnswerGuid FROM " + JDBGeneral.DbHelper._DataBaseOwuhai + ".dbo.tblCarInspectAnswer" + strWhere + ")");
+                string strWhere = "CarInspectAnswerGuid='" + (model.CarInspectAnswerGuid ?? "").Replace("'", "''") + "'";
+                strSql.Append("IF EXISTS(SELECT CarInspectAnswerGuid FROM " + JDBGeneral.DbHelper._DataBaseOwuhai + ".dbo.tblCarInspectAnswer where " + strWhere + ")");
                 strSql.Append(" BEGIN ");
                 strSql.Append(UpdateSqlForValue(model, strWhere));
                 strSql.Append(" END");

@@ -76,7 +76,7 @@ namespace DbSql
             strSql.Append(",SolvedDate = " + SetFieldValue.GetStringFieldValue(model.SolvedDate));
             strSql.Append(",Finished = " + SetFieldValue.GetStringFieldValue(model.Finished));
             strSql.Append(",HandlePerson = " + SetFieldValue.GetStringFieldValue(model.HandlePerson));
-            strSql.Append(strWhere ?? " where  ID=" + SetFieldValue.GetStringFieldValue(model.ID) ?? "");
+            strSql.Append(" where  " + (strWhere ?? "ID=" + SetFieldValue.GetStringFieldValue(model.ID) ?? ""));
             return strSql.ToString();
         }
         #endregion
@@ -464,8 +464,8 @@ namespace DbSql
             }
 
             StringBuilder strSql = new StringBuilder();
-            string strWhere = " where CarInspectAnswerDetailsGuid='" + (model.CarInspectAnswerDetailsGuid ?? "").Replace("'", "''") + "'";
-            strSql.Append("IF EXISTS(SELECT CarInspectAnswerDetailsGuid FROM "+DbHelper._DataBaseRenvora+".dbo.tblCarInspectAnswerDetails" + strWhere + ")");
+            string strWhere = "CarInspectAnswerDetailsGuid='" + (model.CarInspectAnswerDetailsGuid ?? "").Replace("'", "''") + "'";
+            strSql.Append("IF EXISTS(SELECT CarInspectAnswerDetailsGuid FROM "+DbHelper._DataBaseRenvora+".dbo.tblCarInspectAnswerDetails where " + strWhere + ")");
             strSql.Append(" BEGIN ");
             strSql.Append(UpdateSqlForValue(model, strWhere));
             strSql.Append(" END");

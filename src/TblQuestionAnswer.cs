@@ -56,7 +56,7 @@ namespace DbSql
             strSql.Append(",AnswerDatetime = " + SetFieldValue.GetStringFieldValue(model.AnswerDatetime));
             strSql.Append(",InsertDatetime = " + SetFieldValue.GetStringFieldValue(model.InsertDatetime));
             strSql.Append(",DownloadUserName = " + SetFieldValue.GetStringFieldValue(model.DownloadUserName));
-            strSql.Append(strWhere ?? " where  ID=" + SetFieldValue.GetStringFieldValue(model.ID) ?? "");
+            strSql.Append(" where  " + (strWhere ?? "ID=" + SetFieldValue.GetStringFieldValue(model.ID) ?? ""));
             return strSql.ToString();
         }
         #endregion
@@ -364,8 +364,8 @@ namespace DbSql
             }
 
             StringBuilder strSql = new StringBuilder();
-            string strWhere = " where  QuestionAnswerGuid='" + (model.QuestionAnswerGuid ?? "").Replace("'", "''") + "'";
-            strSql.Append("IF EXISTS(SELECT QuestionAnswerGuid FROM "+DbHelper._DataBaseRenvora+".dbo.tblQuestionAnswer" + strWhere + ")");
+            string strWhere = "QuestionAnswerGuid='" + (model.QuestionAnswerGuid ?? "").Replace("'", "''") + "'";
+            strSql.Append("IF EXISTS(SELECT QuestionAnswerGuid FROM "+DbHelper._DataBaseRenvora+".dbo.tblQuestionAnswer where " + strWhere + ")");
             strSql.Append(" BEGIN ");
             strSql.Append(UpdateSqlForValue(model, strWhere));
             strSql.Append(" END");
@@ -384,8 +384,8 @@ namespace DbSql
             StringBuilder strSql = new StringBuilder();
             foreach (DataModels.tblQuestionAnswer model in List)
             {
-                string strWhere = " where  QuestionAnswerGuid='" + (model.QuestionAnswerGuid ?? "").Replace("'", "''") + "'";
-                strSql.Append("IF EXISTS(SELECT QuestionAnswerGuid FROM "+DbHelper._DataBaseRenvora+".dbo.tblQuestionAnswer" + strWhere + ")");
+                string strWhere = "QuestionAnswerGuid='" + (model.QuestionAnswerGuid ?? "").Replace("'", "''") + "'";
+                strSql.Append("IF EXISTS(SELECT QuestionAnswerGuid FROM "+DbHelper._DataBaseRenvora+".dbo.tblQuestionAnswer where " + strWhere + ")");
                 strSql.Append(" BEGIN ");
                 strSql.Append(UpdateSqlForValue(model, strWhere));
                 strSql.Append(" END");

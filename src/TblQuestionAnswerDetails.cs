@@ -57,7 +57,7 @@ namespace DbSql
             strSql.Append(",InsertDatetime = " + SetFieldValue.GetStringFieldValue(model.InsertDatetime) + "");
             strSql.Append(",MAC = " + SetFieldValue.GetStringFieldValue(model.MAC) + "");
     
-            strSql.Append(strWhere ?? " where  ID=" + (SetFieldValue.GetStringFieldValue(model.ID) ?? ""));
+            strSql.Append(" where  " + (strWhere ?? "ID=" + (SetFieldValue.GetStringFieldValue(model.ID) ?? "")));
             return (strSql.ToString());
         }
         static tblQuestionAnswerDetails GetModel(System.Data.Common.DbDataReader reader)
@@ -322,8 +322,8 @@ namespace DbSql
         {
             if (model == null) return string.Empty;
             StringBuilder strSql = new StringBuilder();
-            string strWhere = " where QuestionAnswerGuid='" + (model.QuestionAnswerGuid ?? "").Replace("'", "''") + "' and QuestionSn='" + (model.QuestionSn ?? "").Replace("'", "''") + "'";
-            strSql.Append("IF EXISTS(SELECT QuestionAnswerGuid FROM " + JDBGeneral.DbHelper._DataBaseOwuhai + ".dbo.tblQuestionAnswerDetails" + strWhere + ")");
+            string strWhere = "QuestionAnswerGuid='" + (model.QuestionAnswerGuid ?? "").Replace("'", "''") + "' and QuestionSn='" + (model.QuestionSn ?? "").Replace("'", "''") + "'";
+            strSql.Append("IF EXISTS(SELECT QuestionAnswerGuid FROM " + JDBGeneral.DbHelper._DataBaseOwuhai + ".dbo.tblQuestionAnswerDetails where " + strWhere + ")");
             strSql.Append(" BEGIN ");
             strSql.Append(UpdateSqlForValue(model, strWhere));
             strSql.Append(" END");
