@@ -967,7 +967,7 @@ CREATE TABLE sj_wx_userInfo (
 )
 GO
 
--- issue 6: employees (TblDicEmployee, YgRepository, YgDataAccess)
+-- employees (TblDicEmployee, YgRepository, YgDataAccess)
 -- database: Whgj (YgDataAccess). An employee of tblDicEmployee (Renvora) with its dm_yg record and its
 -- unit and department in tblDicCompany (Owuhai), the columns YgDataAccess reads. Where the databases
 -- differ, prefix the three tables with their database names.
@@ -983,7 +983,7 @@ LEFT JOIN dbo.tblDicCompany dw ON dw.CompanyGuid = em.CompanyGuid
 LEFT JOIN dbo.tblDicCompany bm ON bm.CompanyGuid = em.DepartmentGuid
 GO
 
--- issue 4: users, unit hierarchy and personnel
+-- users, unit hierarchy and personnel
 -- vw_user: a unit with its region and its place in the hierarchy, in the column order of User.LoadFromReader
 -- (dq_xzdqid is the region's id; position 15, dq_pybm, is not read)
 CREATE VIEW vw_user AS
@@ -1019,8 +1019,8 @@ FROM tree t
 ORDER BY CASE WHEN g.dwid = @dwid THEN 0 ELSE 1 END, g.lid
 GO
 
--- issue 5: st_dm_qxgl_czy (OperatorAccess.GetCzyCzqx): the operator, the modules, roles and
--- operation-object permissions of its roles (as the query constant at OperatorAccess.cs:30)
+-- st_dm_qxgl_czy (OperatorAccess.GetCzyCzqx): the operator, the modules, roles and
+-- operation-object permissions of its roles (as OperatorAccess.strSelectCzdxByJsidSql selects them)
 CREATE PROCEDURE st_dm_qxgl_czy
     @czyid varchar(50)
 AS
@@ -1046,7 +1046,7 @@ FROM bz_qxgl_czdx czdx INNER JOIN bz_qxgl_dxlb ON czdx.dxlbid = bz_qxgl_dxlb.dxl
 WHERE js.czyid = @czyid and qx.zt = 0 and dm_qxgl_js_czdx_lb.zt = 0
 GO
 
--- issue 8: health alerts. The employee of a test record (tblTestData.EmployeeSn) is a tblDicEmployee row with its
+-- health alerts. The employee of a test record (tblTestData.EmployeeSn) is a tblDicEmployee row with its
 -- dm_yg record (dm_yg.guid = EmployeeGuid, the tenant in dm_yg.yhid); the employee's unit is CompanyGuid, a unit of
 -- tblDicCompany and of the hierarchy dm_gsdm (dwid). A manager is a person of dm_dw_rydm in unit dwid.
 
