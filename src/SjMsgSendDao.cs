@@ -665,14 +665,14 @@ namespace DbSql
                 StreamReader reader = new StreamReader(request.GetResponse().GetResponseStream());
                 string result = reader.ReadToEnd();
                 reader.Close();
-                JObject _jo = (JObject)JObject.Parse(result);
+                JObject _jo = JObject.Parse(result);
                 string types = _jo["statusCode"].ToString();
                 if (types == "200")
                 {
-                    JArray _jarr = (JArray)JArray.Parse(_jo["data"].ToString());
+                    JArray _jarr = JArray.Parse(_jo["data"].ToString());
                     if (_jarr.Count > 0)
                     {
-                        JObject _jo_t = (JObject)JObject.Parse(_jarr[0].ToString());
+                        JObject _jo_t = JObject.Parse(_jarr[0].ToString());
                         if (string.Equals(arrSendDatum["wxsend"].ToString(), "true", StringComparison.OrdinalIgnoreCase))
                         {
                             if (string.Equals(_jo_t["wxpush"].ToString(), "true", StringComparison.OrdinalIgnoreCase))
