@@ -80,7 +80,7 @@ namespace DbSql
             strSql.Append(",fssb = " + eroStandComm.SetFieldValue.GetStringFieldValue(model.fssb));
             strSql.Append(",bz = " + eroStandComm.SetFieldValue.GetStringFieldValue(model.bz));
             strSql.Append(",zt = " + eroStandComm.SetFieldValue.GetStringFieldValue(model.zt));
-            strSql.Append(" where 1=1 and zt= 0 and sjid=" + (eroStandComm.SetFieldValue.GetStringFieldValue(model.sjid) ?? ""));
+            strSql.Append(" where 1=1 and zt= 0 and sjid=" + eroStandComm.SetFieldValue.GetStringFieldValue(model.sjid));
             return strSql.ToString();
         }
         /// <summary>
