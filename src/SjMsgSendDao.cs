@@ -744,7 +744,6 @@ namespace DbSql
                 List<sj_msg_send> _send_datasource = new List<sj_msg_send>();
                 sj_msg_send _model;
                 JObject _send_Jobj = new JObject();
-                HttpHelper.CoreHepler chtt = new HttpHelper.CoreHepler();
                 string errmsg1 = string.Empty;
                 foreach (need_sendmsg_gl item in _datasource)
                 {
@@ -874,7 +873,6 @@ namespace DbSql
                 List<sj_msg_send> _send_datasource = new List<sj_msg_send>();
                 sj_msg_send _model;
                 JObject _send_Jobj = new JObject();
-                HttpHelper.CoreHepler chtt = new HttpHelper.CoreHepler();
                 _id = string.Empty;
                 _msgjson = string.Empty;
                 grWx.lxdh = _vmodel.lxdh_sj;
