@@ -102,7 +102,7 @@ namespace DbSql
 		///</summary> 
 		public static List<DataModels.DmGrXxdyRecord> GetModel(DataTable dt)
 		{ 
-			List<DataModels.DmGrXxdyRecord> DTcolums=new List<DataModels.DmGrXxdyRecord>(); 
+			List<DataModels.DmGrXxdyRecord> list=new List<DataModels.DmGrXxdyRecord>(); 
 			foreach(DataRow row in dt.Rows)
 			{ 
 				DataModels.DmGrXxdyRecord model=new DataModels.DmGrXxdyRecord(); 
@@ -134,10 +134,10 @@ namespace DbSql
 				{ 
 					model.last_modified=Convert.ToDateTime(row["last_modified"]); 
 				} 
-				DTcolums.Add(model); 
+				list.Add(model); 
 			}
 			
-			return DTcolums; 
+			return list; 
 		}
 		#endregion
 		///<summary> 
@@ -165,15 +165,15 @@ namespace DbSql
 		///</summary> 
 		public static List<DataModels.DmGrXxdyRecord> GetModelFilter(string ryid,string strWhere)
 		{ 
-			List<DataModels.DmGrXxdyRecord> List=new List<DataModels.DmGrXxdyRecord>(); 
+			List<DataModels.DmGrXxdyRecord> list=new List<DataModels.DmGrXxdyRecord>(); 
 			DataSet ds=DbHelper.Query("select * from "+ DbHelper._DataBaseWhgj +".dbo.dm_gr_xxdy where  ryid='"+EscapeSql(ryid)+"' "+strWhere); 
 			DataTable dt=ds.Tables[0]; 
 			dt.Dispose(); 
 			if(dt.Rows.Count>0)
 			{ 
-				List=GetModel(dt);
+				list=GetModel(dt);
 			}
-			return List;
+			return list;
 		}
 		///<summary> 
 		/// 是否存在信息

@@ -202,7 +202,7 @@ namespace DbSql
         /// </summary>
         public static List<sj_msg_send> GetModel(DataTable dt)
         {
-            List<sj_msg_send> List = new List<sj_msg_send>();
+            List<sj_msg_send> list = new List<sj_msg_send>();
             foreach (DataRow row in dt.Rows)
             {
 
@@ -293,9 +293,9 @@ namespace DbSql
                 }
 
 
-                List.Add(model);
+                list.Add(model);
             }
-            return List;
+            return list;
         }
         #endregion
 
@@ -325,14 +325,14 @@ namespace DbSql
         /// </summary>
         public static List<sj_msg_send> GetModelFilter(string yhid, string strWhere)
         {
-            List<sj_msg_send> List = new List<sj_msg_send>();
+            List<sj_msg_send> list = new List<sj_msg_send>();
             DataTable dt = JDBGeneral.DbHelper.Query("select sjid as [key],* from " + JDBGeneral.DbHelper._DataBaseWhgj + ".dbo.sj_msg_send where 1 = 1 and zt = 0 and yhid='" + SqlText(yhid) + "' " + strWhere).Tables[0];
             dt.Dispose();
             if (dt.Rows.Count > 0)
             {
-                List = GetModel(dt);
+                list = GetModel(dt);
             }
-            return List;
+            return list;
         }
         #endregion
         #region  数据校验
@@ -545,7 +545,7 @@ namespace DbSql
 
         public static List<need_sendmsg_gl> GetNeedsendmsgForgl(DataTable dt)
         {
-            List<need_sendmsg_gl> List = new List<need_sendmsg_gl>();
+            List<need_sendmsg_gl> list = new List<need_sendmsg_gl>();
             foreach (DataRow row in dt.Rows)
             {
 
@@ -627,9 +627,9 @@ namespace DbSql
                 {
                     model.yhid = Convert.ToString(row["yhid"]);
                 }
-                List.Add(model);
+                list.Add(model);
             }
-            return List;
+            return list;
         }
 
         private static bool GetOpenidForlxdh(string lxdh, out string open_id)

@@ -87,7 +87,7 @@ namespace DbSql
         /// <returns></returns>
         public static List<tblAttendance> GetModel(DataTable dt)
         {
-            List<tblAttendance> List = new List<tblAttendance>();
+            List<tblAttendance> list = new List<tblAttendance>();
             foreach (DataRow r in dt.Rows)
             {
                 tblAttendance model = new tblAttendance();
@@ -106,9 +106,9 @@ namespace DbSql
                     model.InsertDateTime = System.Convert.ToDateTime(r["InsertDateTime"]);
                 if (!(r["SignMAC"] is DBNull))
                     model.SignMAC = Convert.ToString(r["SignMAC"]);
-                List.Add(model);
+                list.Add(model);
             }
-            return List;
+            return list;
 
         }
 
@@ -142,14 +142,14 @@ namespace DbSql
         /// <returns></returns>
         public static List<tblAttendance> GetModelFilter(string yhid, string strWhere)
         {
-            List<tblAttendance> List = new List<tblAttendance>();
+            List<tblAttendance> list = new List<tblAttendance>();
             DataTable dt = DbHelper.Query("select ID as [key],* from " + DbHelper._DataBaseOwuhai + ".dbo.tblAttendance where 1 = 1 and " + strWhere).Tables[0];
             dt.Dispose();
             if (dt.Rows.Count > 0)
             {
-                List = GetModel(dt);
+                list = GetModel(dt);
             }
-            return List;
+            return list;
         }
 
 

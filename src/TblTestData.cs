@@ -585,14 +585,14 @@ namespace DbSql
         /// </summary>
         public static List<DataModels.tblTestData> GetModelFilter(string yhid, string strWhere)
         {
-            List<DataModels.tblTestData> model = new List<DataModels.tblTestData>();
+            List<DataModels.tblTestData> list = new List<DataModels.tblTestData>();
             System.Data.DataTable dt=DbHelper.Query("select ID as [key],* from " + DbHelper._DataBaseRenvora + ".dbo.tblTestData where 1 = 1 and zt = 0 and yhid='" + (yhid ?? "").Replace("'", "''") +"' "+strWhere+"").Tables[0];
             dt.Dispose();
             if (dt.Rows.Count > 0)
             {
-                model = GetModel(dt);
+                list = GetModel(dt);
             }
-            return model;
+            return list;
         }
 
         /// <summary>

@@ -300,14 +300,14 @@ namespace DbSql
 
         public static List<dm_xtsz> GetModelFilter(string yhid, string strWhere)
         {
-            List<dm_xtsz> model = new List<dm_xtsz>();
+            List<dm_xtsz> list = new List<dm_xtsz>();
             System.Data.DataTable dt = DbHelper.Query("select sjid as [key],* from " + DbHelper._DataBaseWhgj + ".dbo.dm_xtsz where 1 = 1 and zt = 0 and yhid='" + EscapeSql(yhid) + "' " + strWhere).Tables[0];
             dt.Dispose();
             if (dt.Rows.Count > 0)
             {
-                model = GetModel(dt);
+                list = GetModel(dt);
             }
-            return model;
+            return list;
         }
 
         /// <summary>
