@@ -191,84 +191,84 @@ namespace DbSql
         public static List<dm_xtsz> GetModel(System.Data.DataTable dt)
         {
             List<dm_xtsz> list = new List<dm_xtsz>();
-            foreach (DataRow reader in dt.Rows)
+            foreach (DataRow row in dt.Rows)
             {
                 dm_xtsz model = new dm_xtsz();
-                if (!(reader["yhid"] is System.DBNull))
+                if (!(row["yhid"] is System.DBNull))
                 {
-                    model.yhid = System.Convert.ToString(reader["yhid"]);
+                    model.yhid = System.Convert.ToString(row["yhid"]);
                 }
-                if (!(reader["sjid"] is System.DBNull))
+                if (!(row["sjid"] is System.DBNull))
                 {
-                    model.sjid = System.Convert.ToString(reader["sjid"]);
+                    model.sjid = System.Convert.ToString(row["sjid"]);
                 }
-                if (!(reader["mkid"] is System.DBNull))
+                if (!(row["mkid"] is System.DBNull))
                 {
-                    model.mkid = System.Convert.ToInt32(reader["mkid"]);
+                    model.mkid = System.Convert.ToInt32(row["mkid"]);
                 }
-                if (!(reader["yycx"] is System.DBNull))
+                if (!(row["yycx"] is System.DBNull))
                 {
-                    model.yycx = System.Convert.ToString(reader["yycx"]);
+                    model.yycx = System.Convert.ToString(row["yycx"]);
                 }
-                if (!(reader["dm"] is System.DBNull))
+                if (!(row["dm"] is System.DBNull))
                 {
-                    model.dm = System.Convert.ToString(reader["dm"]);
+                    model.dm = System.Convert.ToString(row["dm"]);
                 }
-                if (!(reader["mc"] is System.DBNull))
+                if (!(row["mc"] is System.DBNull))
                 {
-                    model.mc = System.Convert.ToString(reader["mc"]);
+                    model.mc = System.Convert.ToString(row["mc"]);
                 }
-                if (!(reader["ty"] is System.DBNull))
+                if (!(row["ty"] is System.DBNull))
                 {
-                    model.ty = System.Convert.ToBoolean(reader["ty"]);
+                    model.ty = System.Convert.ToBoolean(row["ty"]);
                 }
-                if (!(reader["xs"] is System.DBNull))
+                if (!(row["xs"] is System.DBNull))
                 {
-                    model.xs = System.Convert.ToBoolean(reader["xs"]);
+                    model.xs = System.Convert.ToBoolean(row["xs"]);
                 }
-                if (!(reader["gd"] is System.DBNull))
+                if (!(row["gd"] is System.DBNull))
                 {
-                    model.gd = System.Convert.ToBoolean(reader["gd"]);
+                    model.gd = System.Convert.ToBoolean(row["gd"]);
                 }
-                if (!(reader["khd"] is System.DBNull))
+                if (!(row["khd"] is System.DBNull))
                 {
-                    model.khd = System.Convert.ToBoolean(reader["khd"]);
+                    model.khd = System.Convert.ToBoolean(row["khd"]);
                 }
-                if (!(reader["lx"] is System.DBNull))
+                if (!(row["lx"] is System.DBNull))
                 {
-                    model.lx = System.Convert.ToString(reader["lx"]);
+                    model.lx = System.Convert.ToString(row["lx"]);
                 }
-                if (!(reader["dqz"] is System.DBNull))
+                if (!(row["dqz"] is System.DBNull))
                 {
-                    model.dqz = System.Convert.ToString(reader["dqz"]);
+                    model.dqz = System.Convert.ToString(row["dqz"]);
                 }
-                if (!(reader["mrz"] is System.DBNull))
+                if (!(row["mrz"] is System.DBNull))
                 {
-                    model.mrz = System.Convert.ToString(reader["mrz"]);
+                    model.mrz = System.Convert.ToString(row["mrz"]);
                 }
-                if (!(reader["qzfw"] is System.DBNull))
+                if (!(row["qzfw"] is System.DBNull))
                 {
-                    model.qzfw = System.Convert.ToString(reader["qzfw"]);
+                    model.qzfw = System.Convert.ToString(row["qzfw"]);
                 }
-                if (!(reader["bz"] is System.DBNull))
+                if (!(row["bz"] is System.DBNull))
                 {
-                    model.bz = System.Convert.ToString(reader["bz"]);
+                    model.bz = System.Convert.ToString(row["bz"]);
                 }
-                if (!(reader["tyrq"] is System.DBNull))
+                if (!(row["tyrq"] is System.DBNull))
                 {
-                    model.tyrq = System.Convert.ToDateTime(reader["tyrq"]);
+                    model.tyrq = System.Convert.ToDateTime(row["tyrq"]);
                 }
-                if (!(reader["tyczyid"] is System.DBNull))
+                if (!(row["tyczyid"] is System.DBNull))
                 {
-                    model.tyczyid = System.Convert.ToString(reader["tyczyid"]);
+                    model.tyczyid = System.Convert.ToString(row["tyczyid"]);
                 }
-                if (!(reader["tyczyxm"] is System.DBNull))
+                if (!(row["tyczyxm"] is System.DBNull))
                 {
-                    model.tyczyxm = System.Convert.ToString(reader["tyczyxm"]);
+                    model.tyczyxm = System.Convert.ToString(row["tyczyxm"]);
                 }
-                if (!(reader["last_modified"] is System.DBNull))
+                if (!(row["last_modified"] is System.DBNull))
                 {
-                    model.last_modified = System.Convert.ToDateTime(reader["last_modified"]);
+                    model.last_modified = System.Convert.ToDateTime(row["last_modified"]);
                 }
                 list.Add(model);
             }
@@ -518,94 +518,94 @@ namespace DbSql
             if (dt.Rows.Count > 0)
             {
                 model = new dm_yh_msgdefine();
-                System.Data.DataRow reader = dt.Rows[0];
-                if (!(reader["yhid"] is System.DBNull))
+                System.Data.DataRow row = dt.Rows[0];
+                if (!(row["yhid"] is System.DBNull))
                 {
-                    model.yhid = System.Convert.ToString(reader["yhid"]);
+                    model.yhid = System.Convert.ToString(row["yhid"]);
                 }
-                if (!(reader["ygxm"] is System.DBNull))
+                if (!(row["ygxm"] is System.DBNull))
                 {
-                    model.ygxm = System.Convert.ToString(reader["ygxm"]);
+                    model.ygxm = System.Convert.ToString(row["ygxm"]);
                 }
-                if (!(reader["glwx_sjid"] is System.DBNull))
+                if (!(row["glwx_sjid"] is System.DBNull))
                 {
-                    model.glwx_sjid = System.Convert.ToString(reader["glwx_sjid"]);
+                    model.glwx_sjid = System.Convert.ToString(row["glwx_sjid"]);
                 }
-                if (!(reader["glwx_dm"] is System.DBNull))
+                if (!(row["glwx_dm"] is System.DBNull))
                 {
-                    model.glwx_dm = System.Convert.ToString(reader["glwx_dm"]);
+                    model.glwx_dm = System.Convert.ToString(row["glwx_dm"]);
                 }
-                if (!(reader["glwx_mc"] is System.DBNull))
+                if (!(row["glwx_mc"] is System.DBNull))
                 {
-                    model.glwx_mc = System.Convert.ToString(reader["glwx_mc"]);
+                    model.glwx_mc = System.Convert.ToString(row["glwx_mc"]);
                 }
-                if (!(reader["glwx"] is System.DBNull))
+                if (!(row["glwx"] is System.DBNull))
                 {
-                    model.glwx = System.Convert.ToBoolean(reader["glwx"]);
+                    model.glwx = System.Convert.ToBoolean(row["glwx"]);
                 }
-                if (!(reader["gldx_sjid"] is System.DBNull))
+                if (!(row["gldx_sjid"] is System.DBNull))
                 {
-                    model.gldx_sjid = System.Convert.ToString(reader["gldx_sjid"]);
+                    model.gldx_sjid = System.Convert.ToString(row["gldx_sjid"]);
                 }
-                if (!(reader["gldx_dm"] is System.DBNull))
+                if (!(row["gldx_dm"] is System.DBNull))
                 {
-                    model.gldx_dm = System.Convert.ToString(reader["gldx_dm"]);
+                    model.gldx_dm = System.Convert.ToString(row["gldx_dm"]);
                 }
-                if (!(reader["gldx_mc"] is System.DBNull))
+                if (!(row["gldx_mc"] is System.DBNull))
                 {
-                    model.gldx_mc = System.Convert.ToString(reader["gldx_mc"]);
+                    model.gldx_mc = System.Convert.ToString(row["gldx_mc"]);
                 }
-                if (!(reader["gldx"] is System.DBNull))
+                if (!(row["gldx"] is System.DBNull))
                 {
-                    model.gldx = System.Convert.ToBoolean(reader["gldx"]);
+                    model.gldx = System.Convert.ToBoolean(row["gldx"]);
                 }
-                if (!(reader["grwx_sjid"] is System.DBNull))
+                if (!(row["grwx_sjid"] is System.DBNull))
                 {
-                    model.grwx_sjid = System.Convert.ToString(reader["grwx_sjid"]);
+                    model.grwx_sjid = System.Convert.ToString(row["grwx_sjid"]);
                 }
-                if (!(reader["grwx_dm"] is System.DBNull))
+                if (!(row["grwx_dm"] is System.DBNull))
                 {
-                    model.grwx_dm = System.Convert.ToString(reader["grwx_dm"]);
+                    model.grwx_dm = System.Convert.ToString(row["grwx_dm"]);
                 }
-                if (!(reader["grwx_mc"] is System.DBNull))
+                if (!(row["grwx_mc"] is System.DBNull))
                 {
-                    model.grwx_mc = System.Convert.ToString(reader["grwx_mc"]);
+                    model.grwx_mc = System.Convert.ToString(row["grwx_mc"]);
                 }
-                if (!(reader["grwx"] is System.DBNull))
+                if (!(row["grwx"] is System.DBNull))
                 {
-                    model.grwx = System.Convert.ToBoolean(reader["grwx"]);
+                    model.grwx = System.Convert.ToBoolean(row["grwx"]);
                 }
-                if (!(reader["grdx_sjid"] is System.DBNull))
+                if (!(row["grdx_sjid"] is System.DBNull))
                 {
-                    model.grdx_sjid = System.Convert.ToString(reader["grdx_sjid"]);
+                    model.grdx_sjid = System.Convert.ToString(row["grdx_sjid"]);
                 }
-                if (!(reader["grdx_dm"] is System.DBNull))
+                if (!(row["grdx_dm"] is System.DBNull))
                 {
-                    model.grdx_dm = System.Convert.ToString(reader["grdx_dm"]);
+                    model.grdx_dm = System.Convert.ToString(row["grdx_dm"]);
                 }
-                if (!(reader["grdx_mc"] is System.DBNull))
+                if (!(row["grdx_mc"] is System.DBNull))
                 {
-                    model.grdx_mc = System.Convert.ToString(reader["grdx_mc"]);
+                    model.grdx_mc = System.Convert.ToString(row["grdx_mc"]);
                 }
-                if (!(reader["grdx"] is System.DBNull))
+                if (!(row["grdx"] is System.DBNull))
                 {
-                    model.grdx = System.Convert.ToBoolean(reader["grdx"]);
+                    model.grdx = System.Convert.ToBoolean(row["grdx"]);
                 }
-                if (!(reader["grlr_sjid"] is System.DBNull))
+                if (!(row["grlr_sjid"] is System.DBNull))
                 {
-                    model.grlr_sjid = System.Convert.ToString(reader["grlr_sjid"]);
+                    model.grlr_sjid = System.Convert.ToString(row["grlr_sjid"]);
                 }
-                if (!(reader["grlr_dm"] is System.DBNull))
+                if (!(row["grlr_dm"] is System.DBNull))
                 {
-                    model.grlr_dm = System.Convert.ToString(reader["grlr_dm"]);
+                    model.grlr_dm = System.Convert.ToString(row["grlr_dm"]);
                 }
-                if (!(reader["grlr_mc"] is System.DBNull))
+                if (!(row["grlr_mc"] is System.DBNull))
                 {
-                    model.grlr_mc = System.Convert.ToString(reader["grlr_mc"]);
+                    model.grlr_mc = System.Convert.ToString(row["grlr_mc"]);
                 }
-                if (!(reader["grlr_all"] is System.DBNull))
+                if (!(row["grlr_all"] is System.DBNull))
                 {
-                    model.grlr_all = System.Convert.ToBoolean(reader["grlr_all"]);
+                    model.grlr_all = System.Convert.ToBoolean(row["grlr_all"]);
                 }
                 sendmsg = model.glwx || model.gldx || model.grwx || model.grdx;
             }
