@@ -1108,16 +1108,16 @@ namespace DbSql
                                     errmsg = string.Empty;
                                     modelWx.key3 = "血压";
                                     modelWx.key4 = msgstr;
-                                    string ssss = string.Empty;
+                                    string xyvalue = string.Empty;
                                     if (item.TestSystolicPressure != eroStandComm.DefaultValue.DefaultValueForInt)
                                     {
-                                        ssss += item.TestSystolicPressure.ToString() + "(高压)；";
+                                        xyvalue += item.TestSystolicPressure.ToString() + "(高压)；";
                                     }
                                     if (item.TestDiastolicPressure != eroStandComm.DefaultValue.DefaultValueForInt)
                                     {
-                                        ssss += item.TestDiastolicPressure.ToString() + "(低压)";
+                                        xyvalue += item.TestDiastolicPressure.ToString() + "(低压)";
                                     }
-                                    modelWx.key5 = ssss;
+                                    modelWx.key5 = xyvalue;
                                     BuildandsendGlmsg(item, modelWx, xxid, xxlr, msgzbt, _sjid, oldnumb, out newnumb, out errmsg);
                                     oldnumb = newnumb;
                                 }
