@@ -80,7 +80,7 @@ namespace DbSql
             strSql.Append(",fssb = " + eroStandComm.SetFieldValue.GetStringFieldValue(model.fssb));
             strSql.Append(",bz = " + eroStandComm.SetFieldValue.GetStringFieldValue(model.bz));
             strSql.Append(",zt = " + eroStandComm.SetFieldValue.GetStringFieldValue(model.zt));
-            strSql.Append(" where 1=1 and zt= 0 and sjid=" + (eroStandComm.SetFieldValue.GetStringFieldValue(model.sjid) ?? ""));
+            strSql.Append(" where 1=1 and zt= 0 and sjid=" + eroStandComm.SetFieldValue.GetStringFieldValue(model.sjid));
             return strSql.ToString();
         }
         /// <summary>
@@ -202,7 +202,7 @@ namespace DbSql
         /// </summary>
         public static List<sj_msg_send> GetModel(DataTable dt)
         {
-            List<sj_msg_send> List = new List<sj_msg_send>();
+            List<sj_msg_send> list = new List<sj_msg_send>();
             foreach (DataRow row in dt.Rows)
             {
 
@@ -293,9 +293,9 @@ namespace DbSql
                 }
 
 
-                List.Add(model);
+                list.Add(model);
             }
-            return List;
+            return list;
         }
         #endregion
 
@@ -325,14 +325,14 @@ namespace DbSql
         /// </summary>
         public static List<sj_msg_send> GetModelFilter(string yhid, string strWhere)
         {
-            List<sj_msg_send> List = new List<sj_msg_send>();
+            List<sj_msg_send> list = new List<sj_msg_send>();
             DataTable dt = JDBGeneral.DbHelper.Query("select sjid as [key],* from " + JDBGeneral.DbHelper._DataBaseWhgj + ".dbo.sj_msg_send where 1 = 1 and zt = 0 and yhid='" + SqlText(yhid) + "' " + strWhere).Tables[0];
             dt.Dispose();
             if (dt.Rows.Count > 0)
             {
-                List = GetModel(dt);
+                list = GetModel(dt);
             }
-            return List;
+            return list;
         }
         #endregion
         #region  数据校验
@@ -545,7 +545,7 @@ namespace DbSql
 
         public static List<need_sendmsg_gl> GetNeedsendmsgForgl(DataTable dt)
         {
-            List<need_sendmsg_gl> List = new List<need_sendmsg_gl>();
+            List<need_sendmsg_gl> list = new List<need_sendmsg_gl>();
             foreach (DataRow row in dt.Rows)
             {
 
@@ -627,9 +627,9 @@ namespace DbSql
                 {
                     model.yhid = Convert.ToString(row["yhid"]);
                 }
-                List.Add(model);
+                list.Add(model);
             }
-            return List;
+            return list;
         }
 
         private static bool GetOpenidForlxdh(string lxdh, out string open_id)
@@ -665,14 +665,14 @@ namespace DbSql
                 StreamReader reader = new StreamReader(request.GetResponse().GetResponseStream());
                 string result = reader.ReadToEnd();
                 reader.Close();
-                JObject _jo = (JObject)JObject.Parse(result);
+                JObject _jo = JObject.Parse(result);
                 string types = _jo["statusCode"].ToString();
                 if (types == "200")
                 {
-                    JArray _jarr = (JArray)JArray.Parse(_jo["data"].ToString());
+                    JArray _jarr = JArray.Parse(_jo["data"].ToString());
                     if (_jarr.Count > 0)
                     {
-                        JObject _jo_t = (JObject)JObject.Parse(_jarr[0].ToString());
+                        JObject _jo_t = JObject.Parse(_jarr[0].ToString());
                         if (string.Equals(arrSendDatum["wxsend"].ToString(), "true", StringComparison.OrdinalIgnoreCase))
                         {
                             if (string.Equals(_jo_t["wxpush"].ToString(), "true", StringComparison.OrdinalIgnoreCase))
@@ -744,7 +744,6 @@ namespace DbSql
                 List<sj_msg_send> _send_datasource = new List<sj_msg_send>();
                 sj_msg_send _model;
                 JObject _send_Jobj = new JObject();
-                HttpHelper.CoreHepler chtt = new HttpHelper.CoreHepler();
                 string errmsg1 = string.Empty;
                 foreach (need_sendmsg_gl item in _datasource)
                 {
@@ -874,7 +873,6 @@ namespace DbSql
                 List<sj_msg_send> _send_datasource = new List<sj_msg_send>();
                 sj_msg_send _model;
                 JObject _send_Jobj = new JObject();
-                HttpHelper.CoreHepler chtt = new HttpHelper.CoreHepler();
                 _id = string.Empty;
                 _msgjson = string.Empty;
                 grWx.lxdh = _vmodel.lxdh_sj;
@@ -1110,16 +1108,16 @@ namespace DbSql
                                     errmsg = string.Empty;
                                     modelWx.key3 = "血压";
                                     modelWx.key4 = msgstr;
-                                    string ssss = string.Empty;
+                                    string xyvalue = string.Empty;
                                     if (item.TestSystolicPressure != eroStandComm.DefaultValue.DefaultValueForInt)
                                     {
-                                        ssss += item.TestSystolicPressure.ToString() + "(高压)；";
+                                        xyvalue += item.TestSystolicPressure.ToString() + "(高压)；";
                                     }
                                     if (item.TestDiastolicPressure != eroStandComm.DefaultValue.DefaultValueForInt)
                                     {
-                                        ssss += item.TestDiastolicPressure.ToString() + "(低压)";
+                                        xyvalue += item.TestDiastolicPressure.ToString() + "(低压)";
                                     }
-                                    modelWx.key5 = ssss;
+                                    modelWx.key5 = xyvalue;
                                     BuildandsendGlmsg(item, modelWx, xxid, xxlr, msgzbt, _sjid, oldnumb, out newnumb, out errmsg);
                                     oldnumb = newnumb;
                                 }
