@@ -114,47 +114,47 @@ namespace DbSql
                 {
                     DataModels.tblDicQuestionBank model = new DataModels.tblDicQuestionBank();
                     if (reader["ID"] is DBNull) { }
-                    else { model.ID = (Int32)Convert.ToInt32(reader["ID"]); }
+                    else { model.ID = Convert.ToInt32(reader["ID"]); }
                     if (reader["QuestionBankGuid"] is DBNull) { }
-                    else { model.QuestionBankGuid = (String)Convert.ToString(reader["QuestionBankGuid"]); }
+                    else { model.QuestionBankGuid = Convert.ToString(reader["QuestionBankGuid"]); }
                     if (reader["QuestionSn"] is DBNull) { }
-                    else { model.QuestionSn = (String)Convert.ToString(reader["QuestionSn"]); }
+                    else { model.QuestionSn = Convert.ToString(reader["QuestionSn"]); }
                     if (reader["QuestionValidFlag"] is DBNull) { }
-                    else { model.QuestionValidFlag = (Int32)Convert.ToInt32(reader["QuestionValidFlag"]); }
+                    else { model.QuestionValidFlag = Convert.ToInt32(reader["QuestionValidFlag"]); }
                     if (reader["QuestionGroupGuid"] is DBNull) { }
-                    else { model.QuestionGroupGuid = (String)Convert.ToString(reader["QuestionGroupGuid"]); }
+                    else { model.QuestionGroupGuid = Convert.ToString(reader["QuestionGroupGuid"]); }
                     if (reader["QuestionTypeGuid"] is DBNull) { }
-                    else { model.QuestionTypeGuid = (String)Convert.ToString(reader["QuestionTypeGuid"]); }
+                    else { model.QuestionTypeGuid = Convert.ToString(reader["QuestionTypeGuid"]); }
                     if (reader["Question"] is DBNull) { }
-                    else { model.Question = (String)Convert.ToString(reader["Question"]); }
+                    else { model.Question = Convert.ToString(reader["Question"]); }
                     if (reader["RightAnswer"] is DBNull) { }
-                    else { model.RightAnswer = (String)Convert.ToString(reader["RightAnswer"]); }
+                    else { model.RightAnswer = Convert.ToString(reader["RightAnswer"]); }
                     if (reader["OptionQty"] is DBNull) { }
-                    else { model.OptionQty = (Int32)Convert.ToInt32(reader["OptionQty"]); }
+                    else { model.OptionQty = Convert.ToInt32(reader["OptionQty"]); }
                     if (reader["Option0"] is DBNull) { }
-                    else { model.Option0 = (String)Convert.ToString(reader["Option0"]); }
+                    else { model.Option0 = Convert.ToString(reader["Option0"]); }
                     if (reader["Option1"] is DBNull) { }
-                    else { model.Option1 = (String)Convert.ToString(reader["Option1"]); }
+                    else { model.Option1 = Convert.ToString(reader["Option1"]); }
                     if (reader["Option2"] is DBNull) { }
-                    else { model.Option2 = (String)Convert.ToString(reader["Option2"]); }
+                    else { model.Option2 = Convert.ToString(reader["Option2"]); }
                     if (reader["Option3"] is DBNull) { }
-                    else { model.Option3 = (String)Convert.ToString(reader["Option3"]); }
+                    else { model.Option3 = Convert.ToString(reader["Option3"]); }
                     if (reader["Option4"] is DBNull) { }
-                    else { model.Option4 = (String)Convert.ToString(reader["Option4"]); }
+                    else { model.Option4 = Convert.ToString(reader["Option4"]); }
                     if (reader["Option5"] is DBNull) { }
-                    else { model.Option5 = (String)Convert.ToString(reader["Option5"]); }
+                    else { model.Option5 = Convert.ToString(reader["Option5"]); }
                     if (reader["Option6"] is DBNull) { }
-                    else { model.Option6 = (String)Convert.ToString(reader["Option6"]); }
+                    else { model.Option6 = Convert.ToString(reader["Option6"]); }
                     if (reader["InsertDatetime"] is DBNull) { }
                     else { model.InsertDatetime = (DateTime?)Convert.ToDateTime(reader["InsertDatetime"]); }
                     if (reader["yhid"] is DBNull) { }
-                    else { model.yhid = (String)Convert.ToString(reader["yhid"]); }
+                    else { model.yhid = Convert.ToString(reader["yhid"]); }
                     if (reader["zt"] is DBNull) { }
-                    else { model.zt = (Byte)Convert.ToByte(reader["zt"]); }
+                    else { model.zt = Convert.ToByte(reader["zt"]); }
                     if (reader["last_modified"] is DBNull) { }
-                    else { model.last_modified = (DateTime)Convert.ToDateTime(reader["last_modified"]); }
+                    else { model.last_modified = Convert.ToDateTime(reader["last_modified"]); }
                     if (reader["cjczyxm"] is DBNull) { }
-                    else { model.cjczyxm = (String)Convert.ToString(reader["cjczyxm"]); }
+                    else { model.cjczyxm = Convert.ToString(reader["cjczyxm"]); }
                     if (reader["scrq"] is DBNull) { }
                     else { model.scrq = (DateTime?)Convert.ToDateTime(reader["scrq"]); }
                     if (reader["scczyxm"] is DBNull) { }
@@ -172,47 +172,47 @@ namespace DbSql
             {
                 DataModels.tblDicQuestionBank model = new DataModels.tblDicQuestionBank();
                 if (reader["ID"] is DBNull) { }
-                else { model.ID = (Int32)Convert.ToInt32(reader["ID"]); }
+                else { model.ID = Convert.ToInt32(reader["ID"]); }
                 if (reader["QuestionBankGuid"] is DBNull) { }
-                else { model.QuestionBankGuid = (String)Convert.ToString(reader["QuestionBankGuid"]); }
+                else { model.QuestionBankGuid = Convert.ToString(reader["QuestionBankGuid"]); }
                 if (reader["QuestionSn"] is DBNull) { }
-                else { model.QuestionSn = (String)Convert.ToString(reader["QuestionSn"]); }
+                else { model.QuestionSn = Convert.ToString(reader["QuestionSn"]); }
                 if (reader["QuestionValidFlag"] is DBNull) { }
-                else { model.QuestionValidFlag = (Int32)Convert.ToInt32(reader["QuestionValidFlag"]); }
+                else { model.QuestionValidFlag = Convert.ToInt32(reader["QuestionValidFlag"]); }
                 if (reader["QuestionGroupGuid"] is DBNull) { }
-                else { model.QuestionGroupGuid = (String)Convert.ToString(reader["QuestionGroupGuid"]); }
+                else { model.QuestionGroupGuid = Convert.ToString(reader["QuestionGroupGuid"]); }
                 if (reader["QuestionTypeGuid"] is DBNull) { }
-                else { model.QuestionTypeGuid = (String)Convert.ToString(reader["QuestionTypeGuid"]); }
+                else { model.QuestionTypeGuid = Convert.ToString(reader["QuestionTypeGuid"]); }
                 if (reader["Question"] is DBNull) { }
-                else { model.Question = (String)Convert.ToString(reader["Question"]); }
+                else { model.Question = Convert.ToString(reader["Question"]); }
                 if (reader["RightAnswer"] is DBNull) { }
-                else { model.RightAnswer = (String)Convert.ToString(reader["RightAnswer"]); }
+                else { model.RightAnswer = Convert.ToString(reader["RightAnswer"]); }
                 if (reader["OptionQty"] is DBNull) { }
-                else { model.OptionQty = (Int32)Convert.ToInt32(reader["OptionQty"]); }
+                else { model.OptionQty = Convert.ToInt32(reader["OptionQty"]); }
                 if (reader["Option0"] is DBNull) { }
-                else { model.Option0 = (String)Convert.ToString(reader["Option0"]); }
+                else { model.Option0 = Convert.ToString(reader["Option0"]); }
                 if (reader["Option1"] is DBNull) { }
-                else { model.Option1 = (String)Convert.ToString(reader["Option1"]); }
+                else { model.Option1 = Convert.ToString(reader["Option1"]); }
                 if (reader["Option2"] is DBNull) { }
-                else { model.Option2 = (String)Convert.ToString(reader["Option2"]); }
+                else { model.Option2 = Convert.ToString(reader["Option2"]); }
                 if (reader["Option3"] is DBNull) { }
-                else { model.Option3 = (String)Convert.ToString(reader["Option3"]); }
+                else { model.Option3 = Convert.ToString(reader["Option3"]); }
                 if (reader["Option4"] is DBNull) { }
-                else { model.Option4 = (String)Convert.ToString(reader["Option4"]); }
+                else { model.Option4 = Convert.ToString(reader["Option4"]); }
                 if (reader["Option5"] is DBNull) { }
-                else { model.Option5 = (String)Convert.ToString(reader["Option5"]); }
+                else { model.Option5 = Convert.ToString(reader["Option5"]); }
                 if (reader["Option6"] is DBNull) { }
-                else { model.Option6 = (String)Convert.ToString(reader["Option6"]); }
+                else { model.Option6 = Convert.ToString(reader["Option6"]); }
                 if (reader["InsertDatetime"] is DBNull) { }
                 else { model.InsertDatetime = (DateTime?)Convert.ToDateTime(reader["InsertDatetime"]); }
                 if (reader["yhid"] is DBNull) { }
-                else { model.yhid = (String)Convert.ToString(reader["yhid"]); }
+                else { model.yhid = Convert.ToString(reader["yhid"]); }
                 if (reader["zt"] is DBNull) { }
-                else { model.zt = (Byte)Convert.ToByte(reader["zt"]); }
+                else { model.zt = Convert.ToByte(reader["zt"]); }
                 if (reader["last_modified"] is DBNull) { }
-                else { model.last_modified = (DateTime)Convert.ToDateTime(reader["last_modified"]); }
+                else { model.last_modified = Convert.ToDateTime(reader["last_modified"]); }
                 if (reader["cjczyxm"] is DBNull) { }
-                else { model.cjczyxm = (String)Convert.ToString(reader["cjczyxm"]); }
+                else { model.cjczyxm = Convert.ToString(reader["cjczyxm"]); }
                 if (reader["scrq"] is DBNull) { }
                 else { model.scrq = (DateTime?)Convert.ToDateTime(reader["scrq"]); }
                 if (reader["scczyxm"] is DBNull) { }
