@@ -76,7 +76,7 @@ namespace DbSql
             strSql.Append(",SolvedDate = " + SetFieldValue.GetStringFieldValue(model.SolvedDate));
             strSql.Append(",Finished = " + SetFieldValue.GetStringFieldValue(model.Finished));
             strSql.Append(",HandlePerson = " + SetFieldValue.GetStringFieldValue(model.HandlePerson));
-            strSql.Append(" where  " + (strWhere ?? "ID=" + SetFieldValue.GetStringFieldValue(model.ID) ?? ""));
+            strSql.Append(" where  " + (strWhere ?? "ID=" + SetFieldValue.GetStringFieldValue(model.ID)));
             return strSql.ToString();
         }
         #endregion

@@ -95,7 +95,7 @@ namespace DbSql
             strSql.Append(",ClientApkDownloadDatetime = " + SetFieldValue.GetStringFieldValue(model.ClientApkDownloadDatetime));
             strSql.Append(",RomFreeSpace = " + SetFieldValue.GetStringFieldValue(model.RomFreeSpace));
             strSql.Append(",AppVersion = " + SetFieldValue.GetStringFieldValue(model.AppVersion));
-            strSql.Append(" where " + (strWhere ?? "AlcoholTesterGuid=" + SetFieldValue.GetStringFieldValue(model.AlcoholTesterGuid)) ?? "");
+            strSql.Append(" where " + (strWhere ?? "AlcoholTesterGuid=" + SetFieldValue.GetStringFieldValue(model.AlcoholTesterGuid)));
             return strSql.ToString();
         }
         #endregion

@@ -75,7 +75,7 @@ namespace DbSql
             strSql.Append(",CompanyMemo = " + SetFieldValue.GetStringFieldValue(model.CompanyMemo));
             strSql.Append(",InsertDatetime = " + SetFieldValue.GetStringFieldValue(model.InsertDatetime));
             strSql.Append(",ZoneGuid = " + SetFieldValue.GetStringFieldValue(model.ZoneGuid));
-            strSql.Append(" where  " + (strWhere ?? "CompanyGuid=" + SetFieldValue.GetStringFieldValue(model.CompanyGuid)) ?? "");
+            strSql.Append(" where  " + (strWhere ?? "CompanyGuid=" + SetFieldValue.GetStringFieldValue(model.CompanyGuid)));
             return strSql.ToString();
         }
         #endregion

@@ -56,7 +56,7 @@ namespace DbSql
             strSql.Append(",AnswerDatetime = " + SetFieldValue.GetStringFieldValue(model.AnswerDatetime));
             strSql.Append(",InsertDatetime = " + SetFieldValue.GetStringFieldValue(model.InsertDatetime));
             strSql.Append(",DownloadUserName = " + SetFieldValue.GetStringFieldValue(model.DownloadUserName));
-            strSql.Append(" where  " + (strWhere ?? "ID=" + SetFieldValue.GetStringFieldValue(model.ID) ?? ""));
+            strSql.Append(" where  " + (strWhere ?? "ID=" + SetFieldValue.GetStringFieldValue(model.ID)));
             return strSql.ToString();
         }
         #endregion

@@ -57,7 +57,7 @@ namespace DbSql
             strSql.Append(",InsertDatetime = " + SetFieldValue.GetStringFieldValue(model.InsertDatetime) + "");
             strSql.Append(",MAC = " + SetFieldValue.GetStringFieldValue(model.MAC) + "");
     
-            strSql.Append(" where  " + (strWhere ?? "ID=" + (SetFieldValue.GetStringFieldValue(model.ID) ?? "")));
+            strSql.Append(" where  " + (strWhere ?? "ID=" + SetFieldValue.GetStringFieldValue(model.ID)));
             return (strSql.ToString());
         }
         static tblQuestionAnswerDetails GetModel(System.Data.Common.DbDataReader reader)
