@@ -194,88 +194,88 @@ namespace DbSql
         {
             List<tblDicEmployee> Models = new List<tblDicEmployee>();
 
-            foreach (DataRow reader in dt.Rows)
+            foreach (DataRow row in dt.Rows)
             {
                 tblDicEmployee model = new tblDicEmployee();
-                if (!(reader["ID"] is DBNull))
+                if (!(row["ID"] is DBNull))
                 {
-                    model.ID = Convert.ToInt32(reader["ID"]);
+                    model.ID = Convert.ToInt32(row["ID"]);
                 }
-                if (!(reader["EmployeeGuid"] is DBNull))
+                if (!(row["EmployeeGuid"] is DBNull))
                 {
-                    model.EmployeeGuid = Convert.ToString(reader["EmployeeGuid"]);
+                    model.EmployeeGuid = Convert.ToString(row["EmployeeGuid"]);
                 }
-                if (!(reader["EmployeeSn"] is DBNull))
+                if (!(row["EmployeeSn"] is DBNull))
                 {
-                    model.EmployeeSn = Convert.ToString(reader["EmployeeSn"]);
+                    model.EmployeeSn = Convert.ToString(row["EmployeeSn"]);
                 }
-                if (!(reader["EmployeeName"] is DBNull))
+                if (!(row["EmployeeName"] is DBNull))
                 {
-                    model.EmployeeName = Convert.ToString(reader["EmployeeName"]);
+                    model.EmployeeName = Convert.ToString(row["EmployeeName"]);
                 }
-                if (!(reader["CompanyGuid"] is DBNull))
+                if (!(row["CompanyGuid"] is DBNull))
                 {
-                    model.CompanyGuid = Convert.ToString(reader["CompanyGuid"]);
+                    model.CompanyGuid = Convert.ToString(row["CompanyGuid"]);
                 }
-                if (!(reader["DepartmentGuid"] is DBNull))
+                if (!(row["DepartmentGuid"] is DBNull))
                 {
-                    model.DepartmentGuid = Convert.ToString(reader["DepartmentGuid"]);
+                    model.DepartmentGuid = Convert.ToString(row["DepartmentGuid"]);
                 }
-                if (!(reader["EmployeeICNo"] is DBNull))
+                if (!(row["EmployeeICNo"] is DBNull))
                 {
-                    model.EmployeeICNo = Convert.ToString(reader["EmployeeICNo"]);
+                    model.EmployeeICNo = Convert.ToString(row["EmployeeICNo"]);
                 }
-                if (!(reader["EmployeeFingerData0"] is DBNull))
+                if (!(row["EmployeeFingerData0"] is DBNull))
                 {
-                    model.EmployeeFingerData0 = Convert.ToString(reader["EmployeeFingerData0"]);
+                    model.EmployeeFingerData0 = Convert.ToString(row["EmployeeFingerData0"]);
                 }
-                if (!(reader["EmployeeFingerData1"] is DBNull))
+                if (!(row["EmployeeFingerData1"] is DBNull))
                 {
-                    model.EmployeeFingerData1 = Convert.ToString(reader["EmployeeFingerData1"]);
+                    model.EmployeeFingerData1 = Convert.ToString(row["EmployeeFingerData1"]);
                 }
-                if (!(reader["EmployeeFingerData2"] is DBNull))
+                if (!(row["EmployeeFingerData2"] is DBNull))
                 {
-                    model.EmployeeFingerData2 = Convert.ToString(reader["EmployeeFingerData2"]);
+                    model.EmployeeFingerData2 = Convert.ToString(row["EmployeeFingerData2"]);
                 }
-                if (!(reader["EmployeeIDCard"] is DBNull))
+                if (!(row["EmployeeIDCard"] is DBNull))
                 {
-                    model.EmployeeIDCard = Convert.ToString(reader["EmployeeIDCard"]);
+                    model.EmployeeIDCard = Convert.ToString(row["EmployeeIDCard"]);
                 }
-                if (!(reader["EmployeeSex"] is DBNull))
+                if (!(row["EmployeeSex"] is DBNull))
                 {
-                    model.EmployeeSex = Convert.ToString(reader["EmployeeSex"]);
+                    model.EmployeeSex = Convert.ToString(row["EmployeeSex"]);
                 }
-                if (!(reader["EmployeeMobilePhone"] is DBNull))
+                if (!(row["EmployeeMobilePhone"] is DBNull))
                 {
-                    model.EmployeeMobilePhone = Convert.ToString(reader["EmployeeMobilePhone"]);
+                    model.EmployeeMobilePhone = Convert.ToString(row["EmployeeMobilePhone"]);
                 }
-                if (!(reader["EmployeeMemo"] is DBNull))
+                if (!(row["EmployeeMemo"] is DBNull))
                 {
-                    model.EmployeeMemo = Convert.ToString(reader["EmployeeMemo"]);
+                    model.EmployeeMemo = Convert.ToString(row["EmployeeMemo"]);
                 }
-                if (!(reader["InsertDatetime"] is DBNull))
+                if (!(row["InsertDatetime"] is DBNull))
                 {
-                    model.InsertDatetime = Convert.ToDateTime(reader["InsertDatetime"]);
+                    model.InsertDatetime = Convert.ToDateTime(row["InsertDatetime"]);
                 }
-                if (!(reader["EmployeeTesterMAC"] is DBNull))
+                if (!(row["EmployeeTesterMAC"] is DBNull))
                 {
-                    model.EmployeeTesterMAC = Convert.ToString(reader["EmployeeTesterMAC"]);
+                    model.EmployeeTesterMAC = Convert.ToString(row["EmployeeTesterMAC"]);
                 }
-                if (!(reader["DownloadTesterMAC"] is DBNull))
+                if (!(row["DownloadTesterMAC"] is DBNull))
                 {
-                    model.DownloadTesterMAC = Convert.ToString(reader["DownloadTesterMAC"]);
+                    model.DownloadTesterMAC = Convert.ToString(row["DownloadTesterMAC"]);
                 }
-                if (!(reader["EmployeeValid"] is DBNull))
+                if (!(row["EmployeeValid"] is DBNull))
                 {
-                    model.EmployeeValid = Convert.ToBoolean(reader["EmployeeValid"]);
+                    model.EmployeeValid = Convert.ToBoolean(row["EmployeeValid"]);
                 }
-                if (!(reader["face_photo_has"] is DBNull))
+                if (!(row["face_photo_has"] is DBNull))
                 {
-                    model.face_photo_has = Convert.ToBoolean(reader["face_photo_has"]);
+                    model.face_photo_has = Convert.ToBoolean(row["face_photo_has"]);
                 }
-                if (!(reader["face_data_has"] is DBNull))
+                if (!(row["face_data_has"] is DBNull))
                 {
-                    model.face_data_has = Convert.ToBoolean(reader["face_data_has"]);
+                    model.face_data_has = Convert.ToBoolean(row["face_data_has"]);
                 }
 
                 Models.Add(model);
@@ -377,9 +377,9 @@ namespace DbSql
                 }
                 DbHelper.ExecuteSqlTran(alStrSql);
             }
-            catch (Exception hdd)
+            catch (Exception ex)
             {
-                throw hdd;
+                throw ex;
             }
         }
 
@@ -416,9 +416,9 @@ namespace DbSql
                 }
                 DbHelper.ExecuteSqlTran(alStrSql);
             }
-            catch (Exception hdd)
+            catch (Exception ex)
             {
-                throw hdd;
+                throw ex;
             }
         }
         #endregion
@@ -453,9 +453,9 @@ namespace DbSql
 
                 }
             }
-            catch (Exception hdd)
+            catch (Exception ex)
             {
-                throw hdd;
+                throw ex;
             }
             return alStrSql;
         }
@@ -488,9 +488,9 @@ namespace DbSql
 
                 }
             }
-            catch (Exception hdd)
+            catch (Exception ex)
             {
-                throw hdd;
+                throw ex;
             }
             return alStrSql;
         }
@@ -715,22 +715,22 @@ namespace DbSql
                             {
                                 vehidnewlist.Add(arrYtj[i]);
                             }
-                            foreach(string vehdi in vehidnewlist)
+                            foreach(string vehid in vehidnewlist)
                             {
-                                if (!vehidlist.Contains(vehdi))
+                                if (!vehidlist.Contains(vehid))
                                 {
                                     string strYtjsjid = JDBGeneral.JImportData.bunchid(strSjid, x);
                                     x++;
-                                    arrSql.Add(" insert " + DbHelper._DataBaseGalvovia + ".dbo.dm_vehyg (sjid,vehid,ygid,adate,aperson,zt,cjrq,cjczyxm,last_modified,unactive) values ('" + strYtjsjid + "','" + SqlText(vehdi) + "','" + SqlText(mdYg.ygid) + "',getdate(),'" + SqlText(czyxm) + "',0,getdate(),'" + SqlText(czyxm) + "',getdate(),0) ; ");
+                                    arrSql.Add(" insert " + DbHelper._DataBaseGalvovia + ".dbo.dm_vehyg (sjid,vehid,ygid,adate,aperson,zt,cjrq,cjczyxm,last_modified,unactive) values ('" + strYtjsjid + "','" + SqlText(vehid) + "','" + SqlText(mdYg.ygid) + "',getdate(),'" + SqlText(czyxm) + "',0,getdate(),'" + SqlText(czyxm) + "',getdate(),0) ; ");
                                 }
                             }
                             if(vehidlist.Count>0)
                             {
-                                foreach(string vehdi in vehidlist)
+                                foreach(string vehid in vehidlist)
                                 {
-                                    if(!vehidnewlist.Contains(vehdi))
+                                    if(!vehidnewlist.Contains(vehid))
                                     {
-                                        arrSql.Add(" update " + DbHelper._DataBaseGalvovia + ".dbo.dm_vehyg set zt=1 ,scrq=getdate(),scczyxm='" + SqlText(czyxm) + "' where ygid='" + SqlText(mdYg.ygid) + "' and zt=0 and vehid='" + SqlText(vehdi) + "' ;");
+                                        arrSql.Add(" update " + DbHelper._DataBaseGalvovia + ".dbo.dm_vehyg set zt=1 ,scrq=getdate(),scczyxm='" + SqlText(czyxm) + "' where ygid='" + SqlText(mdYg.ygid) + "' and zt=0 and vehid='" + SqlText(vehid) + "' ;");
                                     }
                                 }
                             }
