@@ -408,14 +408,14 @@ namespace DbSql
         /// </summary>
         public static List<tblCarInspectAnswer> GetModelFilter(string yhid, string strWhere)
         {
-            List<tblCarInspectAnswer> List = new List<tblCarInspectAnswer>();
+            List<tblCarInspectAnswer> list = new List<tblCarInspectAnswer>();
             DataTable dt = JDBGeneral.DbHelper.Query("select ID as [key],* from " + JDBGeneral.DbHelper._DataBaseOwuhai + ".dbo.tblCarInspectAnswer where 1 = 1 and zt = 0 and yhid='" + (yhid ?? "").Replace("'", "''") + "' " + strWhere).Tables[0];
             dt.Dispose();
             if (dt.Rows.Count > 0)
             {
-                List = GetModel(dt);
+                list = GetModel(dt);
             }
-            return List;
+            return list;
         }
 
         #endregion

@@ -176,7 +176,7 @@ namespace DbSql
         #region datatable转化List
         public static List<DataModels.tblCarInspectAnswerDetails> GetModel(DataTable dt)
         {
-            List<DataModels.tblCarInspectAnswerDetails> List        = new List<DataModels.tblCarInspectAnswerDetails>();
+            List<DataModels.tblCarInspectAnswerDetails> list        = new List<DataModels.tblCarInspectAnswerDetails>();
             foreach (DataRow dr in dt.Rows)
             { 
                 DataModels.tblCarInspectAnswerDetails model = new DataModels.tblCarInspectAnswerDetails();
@@ -257,9 +257,9 @@ namespace DbSql
                     model.HandlePerson = Convert.ToString(dr["HandlePerson"]);
                 }
 
-                List.Add(model);
+                list.Add(model);
             }
-            return List;            
+            return list;            
         }
         #endregion
 
@@ -272,19 +272,19 @@ namespace DbSql
         public static DataModels.tblCarInspectAnswerDetails GetModel(int ID)
         {
 
-            DataModels.tblCarInspectAnswerDetails tr;
+            DataModels.tblCarInspectAnswerDetails model;
             var reader = DbHelper.ExecuteReader("select * from " + DbHelper._DataBaseRenvora + ".dbo.tblCarInspectAnswerDetails where  ID='" + ID + "'");
             if (reader.Read())
             {
-                tr = GetModel(reader);
+                model = GetModel(reader);
             }
             else
             {
-                tr = null;
+                model = null;
             }
             reader.Close();
             reader.Dispose();
-            return tr;
+            return model;
         }
         #endregion
 
@@ -294,16 +294,16 @@ namespace DbSql
         #region 条件筛选
         public static List<DataModels.tblCarInspectAnswerDetails> GetModelFilter(string yhid,string strWhere)
         {
-            List<DataModels.tblCarInspectAnswerDetails> List = new List<DataModels.tblCarInspectAnswerDetails>();
+            List<DataModels.tblCarInspectAnswerDetails> list = new List<DataModels.tblCarInspectAnswerDetails>();
             DataSet ds       = DbHelper.Query("select ID as [key],* from "+DbHelper._DataBaseRenvora+".dbo.tblCarInspectAnswerDetails where 1 = 1 and zt = 0 and yhid='"+(yhid ?? "").Replace("'", "''")+"' " + strWhere+"");
             DataTable dt     = ds.Tables[0];
             dt.Dispose();
             if (dt.Rows.Count > 0)
             {
-                List = GetModel(dt);
+                list = GetModel(dt);
             }
             
-            return List;
+            return list;
         }
 
         #endregion

@@ -116,7 +116,7 @@ namespace DbSql
         #region datatable转化List
         public static List<DataModels.tblQuestionAnswer> GetModel(DataTable dt)
         {
-            List<DataModels.tblQuestionAnswer> List        = new List<DataModels.tblQuestionAnswer>();
+            List<DataModels.tblQuestionAnswer> list        = new List<DataModels.tblQuestionAnswer>();
             foreach (DataRow dr in dt.Rows)
             { 
                 DataModels.tblQuestionAnswer model = new DataModels.tblQuestionAnswer();
@@ -157,9 +157,9 @@ namespace DbSql
                     model.DownloadUserName = Convert.ToString(dr["DownloadUserName"]);
                 }
 
-                List.Add(model);
+                list.Add(model);
             }
-            return List;            
+            return list;            
         }
         #endregion
 
@@ -172,19 +172,19 @@ namespace DbSql
         public static DataModels.tblQuestionAnswer GetModel(int ID)
         {
 
-            DataModels.tblQuestionAnswer tr;
+            DataModels.tblQuestionAnswer model;
             var reader = DbHelper.ExecuteReader("select * from " + DbHelper._DataBaseRenvora + ".dbo.tblQuestionAnswer where  ID='" + ID + "'");
             if (reader.Read())
             {
-                tr = GetModel(reader);
+                model = GetModel(reader);
             }
             else
             {
-                tr = null;
+                model = null;
             }
             reader.Close();
             reader.Dispose();
-            return tr;
+            return model;
         }
         #endregion
 
@@ -194,16 +194,16 @@ namespace DbSql
         #region 条件筛选
         public static List<DataModels.tblQuestionAnswer> GetModelFilter(string yhid,string strWhere)
         {
-            List<DataModels.tblQuestionAnswer> List = new List<DataModels.tblQuestionAnswer>();
+            List<DataModels.tblQuestionAnswer> list = new List<DataModels.tblQuestionAnswer>();
             DataSet ds       = DbHelper.Query("select ID as [key],* from "+DbHelper._DataBaseRenvora+".dbo.tblQuestionAnswer where 1 = 1 and zt = 0 and yhid='"+(yhid ?? "").Replace("'", "''")+"' " + strWhere+"");
             DataTable dt     = ds.Tables[0];
             dt.Dispose();
             if (dt.Rows.Count > 0)
             {
-                List = GetModel(dt);
+                list = GetModel(dt);
             }
             
-            return List;
+            return list;
         }
 
         #endregion

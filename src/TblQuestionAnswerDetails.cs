@@ -114,48 +114,48 @@ namespace DbSql
         public static List<tblQuestionAnswerDetails> GetModel(DataTable dt)
         {
             List<tblQuestionAnswerDetails> list = new List<tblQuestionAnswerDetails>();
-            foreach (DataRow reader in dt.Rows)
+            foreach (DataRow row in dt.Rows)
             {
                 tblQuestionAnswerDetails model = new tblQuestionAnswerDetails();
-                if (!(reader["ID"] is DBNull))
+                if (!(row["ID"] is DBNull))
                 {
-                    model.ID = Convert.ToInt32(reader["ID"]);
+                    model.ID = Convert.ToInt32(row["ID"]);
                 }
-                if (!(reader["QuestionAnswerGuid"] is DBNull))
+                if (!(row["QuestionAnswerGuid"] is DBNull))
                 {
-                    model.QuestionAnswerGuid = Convert.ToString(reader["QuestionAnswerGuid"]);
+                    model.QuestionAnswerGuid = Convert.ToString(row["QuestionAnswerGuid"]);
                 }
-                if (!(reader["QuestionSn"] is DBNull))
+                if (!(row["QuestionSn"] is DBNull))
                 {
-                    model.QuestionSn = Convert.ToString(reader["QuestionSn"]);
+                    model.QuestionSn = Convert.ToString(row["QuestionSn"]);
                 }
-                if (!(reader["EmployeeSn"] is DBNull))
+                if (!(row["EmployeeSn"] is DBNull))
                 {
-                    model.EmployeeSn = Convert.ToString(reader["EmployeeSn"]);
+                    model.EmployeeSn = Convert.ToString(row["EmployeeSn"]);
                 }
-                if (!(reader["UserAnswer"] is DBNull))
+                if (!(row["UserAnswer"] is DBNull))
                 {
-                    model.UserAnswer = Convert.ToString(reader["UserAnswer"]);
+                    model.UserAnswer = Convert.ToString(row["UserAnswer"]);
                 }
-                if (!(reader["RightAnswer"] is DBNull))
+                if (!(row["RightAnswer"] is DBNull))
                 {
-                    model.RightAnswer = Convert.ToString(reader["RightAnswer"]);
+                    model.RightAnswer = Convert.ToString(row["RightAnswer"]);
                 }
-                if (!(reader["Score"] is DBNull))
+                if (!(row["Score"] is DBNull))
                 {
-                    model.Score = Convert.ToInt32(reader["Score"]);
+                    model.Score = Convert.ToInt32(row["Score"]);
                 }
-                if (!(reader["AnswerDatetime"] is DBNull))
+                if (!(row["AnswerDatetime"] is DBNull))
                 {
-                    model.AnswerDatetime = Convert.ToDateTime(reader["AnswerDatetime"]);
+                    model.AnswerDatetime = Convert.ToDateTime(row["AnswerDatetime"]);
                 }
-                if (!(reader["InsertDatetime"] is DBNull))
+                if (!(row["InsertDatetime"] is DBNull))
                 {
-                    model.InsertDatetime = Convert.ToDateTime(reader["InsertDatetime"]);
+                    model.InsertDatetime = Convert.ToDateTime(row["InsertDatetime"]);
                 }
-                if (!(reader["MAC"] is DBNull))
+                if (!(row["MAC"] is DBNull))
                 {
-                    model.MAC = Convert.ToString(reader["MAC"]);
+                    model.MAC = Convert.ToString(row["MAC"]);
                 }
                 list.Add(model);
             }
@@ -185,14 +185,14 @@ namespace DbSql
         /// </summary>
         public static List<tblQuestionAnswerDetails> GetModelFilter(string yhid, string strWhere)
         {
-            List<tblQuestionAnswerDetails> model = new List<tblQuestionAnswerDetails>();
+            List<tblQuestionAnswerDetails> list = new List<tblQuestionAnswerDetails>();
             DataTable dt = JDBGeneral.DbHelper.Query("select ID as [key],* from " + JDBGeneral.DbHelper._DataBaseOwuhai + ".dbo.tblQuestionAnswerDetails where 1 = 1 and zt = 0 and yhid='" + (yhid ?? "").Replace("'", "''") + "' " + strWhere).Tables[0];
             dt.Dispose();
             if (dt.Rows.Count > 0)
             {
-                model = GetModel(dt);
+                list = GetModel(dt);
             }
-            return model;
+            return list;
         }
 
 
