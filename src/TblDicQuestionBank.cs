@@ -168,55 +168,55 @@ namespace DbSql
         public static List<DataModels.tblDicQuestionBank> GetModel(DataTable dt)
         {
             List<DataModels.tblDicQuestionBank> list = new List<DataModels.tblDicQuestionBank>();
-            foreach (DataRow reader in dt.Rows)
+            foreach (DataRow row in dt.Rows)
             {
                 DataModels.tblDicQuestionBank model = new DataModels.tblDicQuestionBank();
-                if (reader["ID"] is DBNull) { }
-                else { model.ID = Convert.ToInt32(reader["ID"]); }
-                if (reader["QuestionBankGuid"] is DBNull) { }
-                else { model.QuestionBankGuid = Convert.ToString(reader["QuestionBankGuid"]); }
-                if (reader["QuestionSn"] is DBNull) { }
-                else { model.QuestionSn = Convert.ToString(reader["QuestionSn"]); }
-                if (reader["QuestionValidFlag"] is DBNull) { }
-                else { model.QuestionValidFlag = Convert.ToInt32(reader["QuestionValidFlag"]); }
-                if (reader["QuestionGroupGuid"] is DBNull) { }
-                else { model.QuestionGroupGuid = Convert.ToString(reader["QuestionGroupGuid"]); }
-                if (reader["QuestionTypeGuid"] is DBNull) { }
-                else { model.QuestionTypeGuid = Convert.ToString(reader["QuestionTypeGuid"]); }
-                if (reader["Question"] is DBNull) { }
-                else { model.Question = Convert.ToString(reader["Question"]); }
-                if (reader["RightAnswer"] is DBNull) { }
-                else { model.RightAnswer = Convert.ToString(reader["RightAnswer"]); }
-                if (reader["OptionQty"] is DBNull) { }
-                else { model.OptionQty = Convert.ToInt32(reader["OptionQty"]); }
-                if (reader["Option0"] is DBNull) { }
-                else { model.Option0 = Convert.ToString(reader["Option0"]); }
-                if (reader["Option1"] is DBNull) { }
-                else { model.Option1 = Convert.ToString(reader["Option1"]); }
-                if (reader["Option2"] is DBNull) { }
-                else { model.Option2 = Convert.ToString(reader["Option2"]); }
-                if (reader["Option3"] is DBNull) { }
-                else { model.Option3 = Convert.ToString(reader["Option3"]); }
-                if (reader["Option4"] is DBNull) { }
-                else { model.Option4 = Convert.ToString(reader["Option4"]); }
-                if (reader["Option5"] is DBNull) { }
-                else { model.Option5 = Convert.ToString(reader["Option5"]); }
-                if (reader["Option6"] is DBNull) { }
-                else { model.Option6 = Convert.ToString(reader["Option6"]); }
-                if (reader["InsertDatetime"] is DBNull) { }
-                else { model.InsertDatetime = (DateTime?)Convert.ToDateTime(reader["InsertDatetime"]); }
-                if (reader["yhid"] is DBNull) { }
-                else { model.yhid = Convert.ToString(reader["yhid"]); }
-                if (reader["zt"] is DBNull) { }
-                else { model.zt = Convert.ToByte(reader["zt"]); }
-                if (reader["last_modified"] is DBNull) { }
-                else { model.last_modified = Convert.ToDateTime(reader["last_modified"]); }
-                if (reader["cjczyxm"] is DBNull) { }
-                else { model.cjczyxm = Convert.ToString(reader["cjczyxm"]); }
-                if (reader["scrq"] is DBNull) { }
-                else { model.scrq = (DateTime?)Convert.ToDateTime(reader["scrq"]); }
-                if (reader["scczyxm"] is DBNull) { }
-                else { model.scczyxm = (DateTime?)Convert.ToDateTime(reader["scczyxm"]); }
+                if (row["ID"] is DBNull) { }
+                else { model.ID = Convert.ToInt32(row["ID"]); }
+                if (row["QuestionBankGuid"] is DBNull) { }
+                else { model.QuestionBankGuid = Convert.ToString(row["QuestionBankGuid"]); }
+                if (row["QuestionSn"] is DBNull) { }
+                else { model.QuestionSn = Convert.ToString(row["QuestionSn"]); }
+                if (row["QuestionValidFlag"] is DBNull) { }
+                else { model.QuestionValidFlag = Convert.ToInt32(row["QuestionValidFlag"]); }
+                if (row["QuestionGroupGuid"] is DBNull) { }
+                else { model.QuestionGroupGuid = Convert.ToString(row["QuestionGroupGuid"]); }
+                if (row["QuestionTypeGuid"] is DBNull) { }
+                else { model.QuestionTypeGuid = Convert.ToString(row["QuestionTypeGuid"]); }
+                if (row["Question"] is DBNull) { }
+                else { model.Question = Convert.ToString(row["Question"]); }
+                if (row["RightAnswer"] is DBNull) { }
+                else { model.RightAnswer = Convert.ToString(row["RightAnswer"]); }
+                if (row["OptionQty"] is DBNull) { }
+                else { model.OptionQty = Convert.ToInt32(row["OptionQty"]); }
+                if (row["Option0"] is DBNull) { }
+                else { model.Option0 = Convert.ToString(row["Option0"]); }
+                if (row["Option1"] is DBNull) { }
+                else { model.Option1 = Convert.ToString(row["Option1"]); }
+                if (row["Option2"] is DBNull) { }
+                else { model.Option2 = Convert.ToString(row["Option2"]); }
+                if (row["Option3"] is DBNull) { }
+                else { model.Option3 = Convert.ToString(row["Option3"]); }
+                if (row["Option4"] is DBNull) { }
+                else { model.Option4 = Convert.ToString(row["Option4"]); }
+                if (row["Option5"] is DBNull) { }
+                else { model.Option5 = Convert.ToString(row["Option5"]); }
+                if (row["Option6"] is DBNull) { }
+                else { model.Option6 = Convert.ToString(row["Option6"]); }
+                if (row["InsertDatetime"] is DBNull) { }
+                else { model.InsertDatetime = (DateTime?)Convert.ToDateTime(row["InsertDatetime"]); }
+                if (row["yhid"] is DBNull) { }
+                else { model.yhid = Convert.ToString(row["yhid"]); }
+                if (row["zt"] is DBNull) { }
+                else { model.zt = Convert.ToByte(row["zt"]); }
+                if (row["last_modified"] is DBNull) { }
+                else { model.last_modified = Convert.ToDateTime(row["last_modified"]); }
+                if (row["cjczyxm"] is DBNull) { }
+                else { model.cjczyxm = Convert.ToString(row["cjczyxm"]); }
+                if (row["scrq"] is DBNull) { }
+                else { model.scrq = (DateTime?)Convert.ToDateTime(row["scrq"]); }
+                if (row["scczyxm"] is DBNull) { }
+                else { model.scczyxm = (DateTime?)Convert.ToDateTime(row["scczyxm"]); }
                 list.Add(model);
             }
             return list;
@@ -247,11 +247,11 @@ namespace DbSql
         public static List<DataModels.tblDicQuestionBank> GetModelFilter(string yhid, string strWhere)
         {
             List<DataModels.tblDicQuestionBank> list = new List<DataModels.tblDicQuestionBank>();
-            DataTable reader = DbHelper.Query("select QuestionBankGuid as [key],* from " + DbHelper._DataBaseRenvora + @".dbo.tblDicQuestionBank where 1 = 1 and zt = 0 and yhid='" + EscapeSql(yhid) + "' " + strWhere).Tables[0];
-            reader.Dispose();
-            if (reader.Rows.Count > 0)
+            DataTable dt = DbHelper.Query("select QuestionBankGuid as [key],* from " + DbHelper._DataBaseRenvora + @".dbo.tblDicQuestionBank where 1 = 1 and zt = 0 and yhid='" + EscapeSql(yhid) + "' " + strWhere).Tables[0];
+            dt.Dispose();
+            if (dt.Rows.Count > 0)
             {
-                list = GetModel(reader);
+                list = GetModel(dt);
             }
             return list;
         }
