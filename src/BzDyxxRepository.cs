@@ -77,7 +77,7 @@ namespace DbSql
             strSql.Append(",scrq = " + SetFieldValue.GetStringFieldValue(model.scrq));
             strSql.Append(",scczyxm = " + SetFieldValue.GetStringFieldValue(model.scczyxm));
             strSql.Append(",last_modified = " + SetFieldValue.GetStringFieldValue(model.last_modified));
-            strSql.Append(" where 1=1 and zt= 0 and xxid=" + SetFieldValue.GetStringFieldValue(model.xxid) ?? "");
+            strSql.Append(" where 1=1 and zt= 0 and xxid=" + SetFieldValue.GetStringFieldValue(model.xxid));
             return strSql.ToString();
         }
 

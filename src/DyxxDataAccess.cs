@@ -76,7 +76,7 @@ namespace DbSql
             strSql.Append(",scrq = " + SetFieldValue.GetStringFieldValue(model.scrq));
             strSql.Append(",scczyxm = " + SetFieldValue.GetStringFieldValue(model.scczyxm));
             strSql.Append(",last_modified = " + SetFieldValue.GetStringFieldValue(model.last_modified));
-            strSql.Append(" where 1=1 and zt= 0 and yhid=" + SetFieldValue.GetStringFieldValue(model.yhid) + " and xxid=" + SetFieldValue.GetStringFieldValue(model.xxid) ?? "");
+            strSql.Append(" where 1=1 and zt= 0 and yhid=" + SetFieldValue.GetStringFieldValue(model.yhid) + " and xxid=" + SetFieldValue.GetStringFieldValue(model.xxid));
             return strSql.ToString();
         }
 

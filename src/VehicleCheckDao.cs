@@ -80,7 +80,7 @@ namespace DbSql
             strSql.Append(",scrq = " + eroStandComm.SetFieldValue.GetStringFieldValue(model.scrq));
             strSql.Append(",scczyxm = " + eroStandComm.SetFieldValue.GetStringFieldValue(model.scczyxm));
             strSql.Append(",last_modified = " + eroStandComm.SetFieldValue.GetStringFieldValue(model.last_modified));
-            strSql.Append(" where 1=1 and zt= 0 and sjid=" + eroStandComm.SetFieldValue.GetStringFieldValue(model.sjid)??"");
+            strSql.Append(" where 1=1 and zt= 0 and sjid=" + eroStandComm.SetFieldValue.GetStringFieldValue(model.sjid));
             return strSql.ToString();
         }
 

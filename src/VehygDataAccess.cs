@@ -75,7 +75,7 @@ namespace DbSql
             strSql.Append(",scrq = " + SetFieldValue.GetStringFieldValue(model.scrq));
             strSql.Append(",scczyxm = " + SetFieldValue.GetStringFieldValue(model.scczyxm));
             strSql.Append(",last_modified = " + SetFieldValue.GetStringFieldValue(model.last_modified));
-            strSql.Append(" where 1=1 and zt= 0 and sjid=" + SetFieldValue.GetStringFieldValue(model.sjid) ?? "");
+            strSql.Append(" where 1=1 and zt= 0 and sjid=" + SetFieldValue.GetStringFieldValue(model.sjid));
             return strSql.ToString();
         }
 
