@@ -155,69 +155,69 @@ namespace DbSql
         /// </summary>
         public static List<bz_dyxx> GetModel(System.Data.DataTable dt)
         {
-            List<bz_dyxx> List = new List<bz_dyxx>();
-            foreach (DataRow reader in dt.Rows)
+            List<bz_dyxx> list = new List<bz_dyxx>();
+            foreach (DataRow row in dt.Rows)
             {
                 bz_dyxx model = new bz_dyxx();
-                if (reader["xxid"] is System.DBNull == false)
+                if (row["xxid"] is System.DBNull == false)
                 {
-                    model.xxid = System.Convert.ToString(reader["xxid"]);
+                    model.xxid = System.Convert.ToString(row["xxid"]);
                 }
-                if (reader["xxlb"] is System.DBNull == false)
+                if (row["xxlb"] is System.DBNull == false)
                 {
-                    model.xxlb = System.Convert.ToString(reader["xxlb"]);
+                    model.xxlb = System.Convert.ToString(row["xxlb"]);
                 }
-                if (reader["xxdm"] is System.DBNull == false)
+                if (row["xxdm"] is System.DBNull == false)
                 {
-                    model.xxdm = System.Convert.ToString(reader["xxdm"]);
+                    model.xxdm = System.Convert.ToString(row["xxdm"]);
                 }
-                if (reader["xxjx"] is System.DBNull == false)
+                if (row["xxjx"] is System.DBNull == false)
                 {
-                    model.xxjx = System.Convert.ToString(reader["xxjx"]);
+                    model.xxjx = System.Convert.ToString(row["xxjx"]);
                 }
-                if (reader["xxmc"] is System.DBNull == false)
+                if (row["xxmc"] is System.DBNull == false)
                 {
-                    model.xxmc = System.Convert.ToString(reader["xxmc"]);
+                    model.xxmc = System.Convert.ToString(row["xxmc"]);
                 }
-                if (reader["wx"] is System.DBNull == false)
+                if (row["wx"] is System.DBNull == false)
                 {
-                    model.wx = System.Convert.ToBoolean(reader["wx"]);
+                    model.wx = System.Convert.ToBoolean(row["wx"]);
                 }
-                if (reader["dx"] is System.DBNull == false)
+                if (row["dx"] is System.DBNull == false)
                 {
-                    model.dx = System.Convert.ToBoolean(reader["dx"]);
+                    model.dx = System.Convert.ToBoolean(row["dx"]);
                 }
-                if (reader["ty"] is System.DBNull == false)
+                if (row["ty"] is System.DBNull == false)
                 {
-                    model.ty = System.Convert.ToBoolean(reader["ty"]);
+                    model.ty = System.Convert.ToBoolean(row["ty"]);
                 }
-                if (reader["zt"] is System.DBNull == false)
+                if (row["zt"] is System.DBNull == false)
                 {
-                    model.zt = System.Convert.ToByte(reader["zt"]);
+                    model.zt = System.Convert.ToByte(row["zt"]);
                 }
-                if (reader["cjrq"] is System.DBNull == false)
+                if (row["cjrq"] is System.DBNull == false)
                 {
-                    model.cjrq = System.Convert.ToDateTime(reader["cjrq"]);
+                    model.cjrq = System.Convert.ToDateTime(row["cjrq"]);
                 }
-                if (reader["zjr"] is System.DBNull == false)
+                if (row["zjr"] is System.DBNull == false)
                 {
-                    model.zjr = System.Convert.ToString(reader["zjr"]);
+                    model.zjr = System.Convert.ToString(row["zjr"]);
                 }
-                if (reader["scrq"] is System.DBNull == false)
+                if (row["scrq"] is System.DBNull == false)
                 {
-                    model.scrq = System.Convert.ToDateTime(reader["scrq"]);
+                    model.scrq = System.Convert.ToDateTime(row["scrq"]);
                 }
-                if (reader["scczyxm"] is System.DBNull == false)
+                if (row["scczyxm"] is System.DBNull == false)
                 {
-                    model.scczyxm = System.Convert.ToString(reader["scczyxm"]);
+                    model.scczyxm = System.Convert.ToString(row["scczyxm"]);
                 }
-                if (reader["last_modified"] is System.DBNull == false)
+                if (row["last_modified"] is System.DBNull == false)
                 {
-                    model.last_modified = System.Convert.ToDateTime(reader["last_modified"]);
+                    model.last_modified = System.Convert.ToDateTime(row["last_modified"]);
                 }
-                List.Add(model);
+                list.Add(model);
             }
-            return List;
+            return list;
         }
 
         #region 获取sql语句查询
@@ -251,15 +251,15 @@ namespace DbSql
         /// <returns></returns>
         public static List<bz_dyxx> GetModelFilter(string yhid, string strWhere)
         {
-            List<bz_dyxx> List = new List<bz_dyxx>();
+            List<bz_dyxx> list = new List<bz_dyxx>();
 
             System.Data.DataTable dt = DbHelper.Query("select xxid as [key],* from " + DbHelper._DataBaseWhgj + ".dbo.bz_dyxx where 1 = 1 and zt = 0 and yhid='" + EscapeSqlString(yhid) + "' " + strWhere).Tables[0];
             dt.Dispose();
             if (dt.Rows.Count > 0)
             {
-                List = GetModel(dt);
+                list = GetModel(dt);
             }
-            return List;
+            return list;
         }
         #endregion
 

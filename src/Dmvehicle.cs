@@ -319,173 +319,173 @@ namespace DbSql
         {
             List<DataModels.dm_vehicle> list = new List<DataModels.dm_vehicle>();
 
-            foreach (DataRow reade in dt.Rows)
+            foreach (DataRow row in dt.Rows)
             {
                 DataModels.dm_vehicle model = new DataModels.dm_vehicle();
 
-                if (!(reade["vehid"] is DBNull))
+                if (!(row["vehid"] is DBNull))
                 {
-                    model.vehid = Convert.ToString(reade["vehid"]);
+                    model.vehid = Convert.ToString(row["vehid"]);
                 }
 
-                if (!(reade["code"] is DBNull))
+                if (!(row["code"] is DBNull))
                 {
-                    model.code = Convert.ToString(reade["code"]);
+                    model.code = Convert.ToString(row["code"]);
                 }
 
-                if (!(reade["platnumb"] is DBNull))
+                if (!(row["platnumb"] is DBNull))
                 {
-                    model.platnumb = Convert.ToString(reade["platnumb"]);
+                    model.platnumb = Convert.ToString(row["platnumb"]);
                 }
 
-                if (!(reade["mototype"] is DBNull))
+                if (!(row["mototype"] is DBNull))
                 {
-                    model.mototype = Convert.ToString(reade["mototype"]);
+                    model.mototype = Convert.ToString(row["mototype"]);
                 }
 
-                if (!(reade["motokind"] is DBNull))
+                if (!(row["motokind"] is DBNull))
                 {
-                    model.motokind = Convert.ToString(reade["motokind"]);
+                    model.motokind = Convert.ToString(row["motokind"]);
                 }
 
-                if (!(reade["brand"] is DBNull))
+                if (!(row["brand"] is DBNull))
                 {
-                    model.brand = Convert.ToString(reade["brand"]);
+                    model.brand = Convert.ToString(row["brand"]);
                 }
 
-                if (!(reade["brandkind"] is DBNull))
+                if (!(row["brandkind"] is DBNull))
                 {
-                    model.brandkind = Convert.ToString(reade["brandkind"]);
+                    model.brandkind = Convert.ToString(row["brandkind"]);
                 }
 
-                if (!(reade["buytime"] is DBNull))
+                if (!(row["buytime"] is DBNull))
                 {
-                    model.buytime = Convert.ToDateTime(reade["buytime"]);
+                    model.buytime = Convert.ToDateTime(row["buytime"]);
                 }
 
-                if (!(reade["companyguid"] is DBNull))
+                if (!(row["companyguid"] is DBNull))
                 {
-                    model.companyguid = Convert.ToString(reade["companyguid"]);
+                    model.companyguid = Convert.ToString(row["companyguid"]);
                 }
 
-                if (!(reade["used"] is DBNull))
+                if (!(row["used"] is DBNull))
                 {
-                    model.used = Convert.ToBoolean(reade["used"]);
+                    model.used = Convert.ToBoolean(row["used"]);
                 }
 
-                if (!(reade["udate"] is DBNull))
+                if (!(row["udate"] is DBNull))
                 {
-                    model.udate = Convert.ToDateTime(reade["udate"]);
+                    model.udate = Convert.ToDateTime(row["udate"]);
                 }
 
-                if (!(reade["unactive"] is DBNull))
+                if (!(row["unactive"] is DBNull))
                 {
-                    model.unactive = Convert.ToBoolean(reade["unactive"]);
+                    model.unactive = Convert.ToBoolean(row["unactive"]);
                 }
 
-                if (!(reade["uareason"] is DBNull))
+                if (!(row["uareason"] is DBNull))
                 {
-                    model.uareason = Convert.ToString(reade["uareason"]);
+                    model.uareason = Convert.ToString(row["uareason"]);
                 }
 
-                if (!(reade["uatime"] is DBNull))
+                if (!(row["uatime"] is DBNull))
                 {
-                    model.uatime = Convert.ToDateTime(reade["uatime"]);
+                    model.uatime = Convert.ToDateTime(row["uatime"]);
                 }
 
-                if (!(reade["uaperson"] is DBNull))
+                if (!(row["uaperson"] is DBNull))
                 {
-                    model.uaperson = Convert.ToString(reade["uaperson"]);
+                    model.uaperson = Convert.ToString(row["uaperson"]);
                 }
 
-                if (!(reade["yhid"] is DBNull))
+                if (!(row["yhid"] is DBNull))
                 {
-                    model.yhid = Convert.ToString(reade["yhid"]);
+                    model.yhid = Convert.ToString(row["yhid"]);
                 }
 
-                if (!(reade["taxi"] is DBNull))
+                if (!(row["taxi"] is DBNull))
                 {
-                    model.taxi = Convert.ToBoolean(reade["taxi"]);
+                    model.taxi = Convert.ToBoolean(row["taxi"]);
                 }
 
-                if (!(reade["owner"] is DBNull))
+                if (!(row["owner"] is DBNull))
                 {
-                    model.owner = Convert.ToString(reade["owner"]);
+                    model.owner = Convert.ToString(row["owner"]);
                 }
 
-                if (!(reade["owner_name"] is DBNull))
+                if (!(row["owner_name"] is DBNull))
                 {
-                    model.owner_name = Convert.ToString(reade["owner_name"]);
+                    model.owner_name = Convert.ToString(row["owner_name"]);
                 }
 
-                if (!(reade["owner_sex"] is DBNull))
+                if (!(row["owner_sex"] is DBNull))
                 {
-                    model.owner_sex = Convert.ToString(reade["owner_sex"]);
+                    model.owner_sex = Convert.ToString(row["owner_sex"]);
                 }
 
-                if (!(reade["owner_birthday"] is DBNull))
+                if (!(row["owner_birthday"] is DBNull))
                 {
-                    model.owner_birthday = Convert.ToDateTime(reade["owner_birthday"]);
+                    model.owner_birthday = Convert.ToDateTime(row["owner_birthday"]);
                 }
 
-                if (!(reade["owner_cardid"] is DBNull))
+                if (!(row["owner_cardid"] is DBNull))
                 {
-                    model.owner_cardid = Convert.ToString(reade["owner_cardid"]);
+                    model.owner_cardid = Convert.ToString(row["owner_cardid"]);
                 }
 
-                if (!(reade["owner_tel"] is DBNull))
+                if (!(row["owner_tel"] is DBNull))
                 {
-                    model.owner_tel = Convert.ToString(reade["owner_tel"]);
+                    model.owner_tel = Convert.ToString(row["owner_tel"]);
                 }
 
-                if (!(reade["owner_time"] is DBNull))
+                if (!(row["owner_time"] is DBNull))
                 {
-                    model.owner_time = Convert.ToDateTime(reade["owner_time"]);
+                    model.owner_time = Convert.ToDateTime(row["owner_time"]);
                 }
 
-                if (!(reade["owner_agent"] is DBNull))
+                if (!(row["owner_agent"] is DBNull))
                 {
-                    model.owner_agent = Convert.ToString(reade["owner_agent"]);
+                    model.owner_agent = Convert.ToString(row["owner_agent"]);
                 }
 
-                if (!(reade["owner_cost"] is DBNull))
+                if (!(row["owner_cost"] is DBNull))
                 {
-                    model.owner_cost = Convert.ToDecimal(reade["owner_cost"]);
+                    model.owner_cost = Convert.ToDecimal(row["owner_cost"]);
                 }
 
-                if (!(reade["owner_costunit"] is DBNull))
+                if (!(row["owner_costunit"] is DBNull))
                 {
-                    model.owner_costunit = Convert.ToString(reade["owner_costunit"]);
+                    model.owner_costunit = Convert.ToString(row["owner_costunit"]);
                 }
 
-                if (!(reade["zt"] is DBNull))
+                if (!(row["zt"] is DBNull))
                 {
-                    model.zt = Convert.ToByte(reade["zt"]);
+                    model.zt = Convert.ToByte(row["zt"]);
                 }
 
-                if (!(reade["cjrq"] is DBNull))
+                if (!(row["cjrq"] is DBNull))
                 {
-                    model.cjrq = Convert.ToDateTime(reade["cjrq"]);
+                    model.cjrq = Convert.ToDateTime(row["cjrq"]);
                 }
 
-                if (!(reade["cjczyxm"] is DBNull))
+                if (!(row["cjczyxm"] is DBNull))
                 {
-                    model.cjczyxm = Convert.ToString(reade["cjczyxm"]);
+                    model.cjczyxm = Convert.ToString(row["cjczyxm"]);
                 }
 
-                if (!(reade["scrq"] is DBNull))
+                if (!(row["scrq"] is DBNull))
                 {
-                    model.scrq = Convert.ToDateTime(reade["scrq"]);
+                    model.scrq = Convert.ToDateTime(row["scrq"]);
                 }
 
-                if (!(reade["scczyxm"] is DBNull))
+                if (!(row["scczyxm"] is DBNull))
                 {
-                    model.scczyxm = Convert.ToString(reade["scczyxm"]);
+                    model.scczyxm = Convert.ToString(row["scczyxm"]);
                 }
 
-                if (!(reade["last_modified"] is DBNull))
+                if (!(row["last_modified"] is DBNull))
                 {
-                    model.last_modified = Convert.ToDateTime(reade["last_modified"]);
+                    model.last_modified = Convert.ToDateTime(row["last_modified"]);
                 }
 
                 list.Add(model);
@@ -525,15 +525,15 @@ namespace DbSql
         /// <param name="strWhere"></param>
         public static List<DataModels.dm_vehicle> GetModelFilter(string yhid, string strWhere)
         {
-            List<DataModels.dm_vehicle> List = new List<DataModels.dm_vehicle>();
+            List<DataModels.dm_vehicle> list = new List<DataModels.dm_vehicle>();
             DataSet ds = DbHelper.Query("select vehid as [key],* from " + DbHelper._DataBaseWhgj + ".dbo.dm_vehicle where 1 = 1 and zt = 0 and yhid='" + EscapeSql(yhid) + "' " + strWhere + "");
             DataTable dt = ds.Tables[0];
             ds.Dispose();
             if (dt.Rows.Count > 0)
             {
-                List = GetModel(dt);
+                list = GetModel(dt);
             }
-            return List;
+            return list;
         }
         /// <summary>
         /// 判断是否存在

@@ -228,7 +228,7 @@ namespace DbSql
         /// <summary>
         public static List<SbzcRecord> GetModel(DataTable dt)
         {
-            List<SbzcRecord> List = new List<SbzcRecord>();
+            List<SbzcRecord> list = new List<SbzcRecord>();
             foreach (DataRow dr in dt.Rows)
             {
                 SbzcRecord model = new SbzcRecord();
@@ -347,9 +347,9 @@ namespace DbSql
                     model.last_modified = Convert.ToDateTime(dr["last_modified"]);
                 }
 
-                List.Add(model);
+                list.Add(model);
             }
-            return List;
+            return list;
         }
         /// <summary>
         /// 得到一个对象实体
@@ -383,12 +383,12 @@ namespace DbSql
             dt.Dispose();
 
             //2----返回值
-            List<SbzcRecord> model = new List<SbzcRecord>();
+            List<SbzcRecord> list = new List<SbzcRecord>();
             if (dt.Rows.Count > 0)
             {
-                model = GetModel(dt);
+                list = GetModel(dt);
             }
-            return model;
+            return list;
         }
         /// <summary>
         /// 判断model实体是否存在

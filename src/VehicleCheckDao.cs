@@ -161,72 +161,72 @@ namespace DbSql
         /// </summary>
         public static List<VehicleCheckRecord> GetModel(DataTable dt)
         {
-            List<VehicleCheckRecord> List = new List<VehicleCheckRecord>();
-            foreach (DataRow reader in dt.Rows)
+            List<VehicleCheckRecord> list = new List<VehicleCheckRecord>();
+            foreach (DataRow row in dt.Rows)
             {
                 VehicleCheckRecord model = new VehicleCheckRecord();
 
-                if (!(reader["sjid"] is DBNull))
+                if (!(row["sjid"] is DBNull))
                 {
-                    model.sjid = Convert.ToString(reader["sjid"]);
+                    model.sjid = Convert.ToString(row["sjid"]);
                 }
-                if (!(reader["vehid"] is DBNull))
+                if (!(row["vehid"] is DBNull))
                 {
-                    model.vehid = Convert.ToString(reader["vehid"]);
+                    model.vehid = Convert.ToString(row["vehid"]);
                 }
-                if (!(reader["sbid"] is DBNull))
+                if (!(row["sbid"] is DBNull))
                 {
-                    model.sbid = Convert.ToString(reader["sbid"]);
+                    model.sbid = Convert.ToString(row["sbid"]);
                 }
-                if (!(reader["adate"] is DBNull))
+                if (!(row["adate"] is DBNull))
                 {
-                    model.adate = Convert.ToDateTime(reader["adate"]);
+                    model.adate = Convert.ToDateTime(row["adate"]);
                 }
-                if (!(reader["aperson"] is DBNull))
+                if (!(row["aperson"] is DBNull))
                 {
-                    model.aperson = Convert.ToString(reader["aperson"]);
+                    model.aperson = Convert.ToString(row["aperson"]);
                 }
-                if (!(reader["unactive"] is DBNull))
+                if (!(row["unactive"] is DBNull))
                 {
-                    model.unactive = Convert.ToBoolean(reader["unactive"]);
+                    model.unactive = Convert.ToBoolean(row["unactive"]);
                 }
-                if (!(reader["utim"] is DBNull))
+                if (!(row["utim"] is DBNull))
                 {
-                    model.utim = Convert.ToDateTime(reader["utim"]);
+                    model.utim = Convert.ToDateTime(row["utim"]);
                 }
-                if (!(reader["uperson"] is DBNull))
+                if (!(row["uperson"] is DBNull))
                 {
-                    model.uperson = Convert.ToString(reader["uperson"]);
+                    model.uperson = Convert.ToString(row["uperson"]);
                 }
-                if (!(reader["zt"] is DBNull))
+                if (!(row["zt"] is DBNull))
                 {
-                    model.zt = Convert.ToByte(reader["zt"]);
+                    model.zt = Convert.ToByte(row["zt"]);
                 }
-                if (!(reader["cjrq"] is DBNull))
+                if (!(row["cjrq"] is DBNull))
                 {
-                    model.cjrq = Convert.ToDateTime(reader["cjrq"]);
+                    model.cjrq = Convert.ToDateTime(row["cjrq"]);
                 }
-                if (!(reader["cjczyxm"] is DBNull))
+                if (!(row["cjczyxm"] is DBNull))
                 {
-                    model.cjczyxm = Convert.ToString(reader["cjczyxm"]);
+                    model.cjczyxm = Convert.ToString(row["cjczyxm"]);
                 }
-                if (!(reader["scrq"] is DBNull))
+                if (!(row["scrq"] is DBNull))
                 {
-                    model.scrq = Convert.ToDateTime(reader["scrq"]);
+                    model.scrq = Convert.ToDateTime(row["scrq"]);
                 }
-                if (!(reader["scczyxm"] is DBNull))
+                if (!(row["scczyxm"] is DBNull))
                 {
-                    model.scczyxm = Convert.ToString(reader["scczyxm"]);
+                    model.scczyxm = Convert.ToString(row["scczyxm"]);
                 }
-                if (!(reader["last_modified"] is DBNull))
+                if (!(row["last_modified"] is DBNull))
                 {
-                    model.last_modified = Convert.ToDateTime(reader["last_modified"]);
+                    model.last_modified = Convert.ToDateTime(row["last_modified"]);
                 }
 
 
-                List.Add(model);
+                list.Add(model);
             }
-            return List;
+            return list;
         }
 
         #endregion
