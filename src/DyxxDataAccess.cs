@@ -236,18 +236,18 @@ namespace DbSql
         /// <param name="xxid">xxid</param>
         public static DyxxRecord GetModel(string yhid, string xxid)
         {
-            DbDataReader da = DbHelper.ExecuteReader("select * from " + DbHelper._DataBaseWhgj + ".dbo.dm_dyxx where 1 = 1 and zt = 0 and yhid='" + EscapeSql(yhid) + "' and xxid='" + EscapeSql(xxid) + "'");
+            DbDataReader reader = DbHelper.ExecuteReader("select * from " + DbHelper._DataBaseWhgj + ".dbo.dm_dyxx where 1 = 1 and zt = 0 and yhid='" + EscapeSql(yhid) + "' and xxid='" + EscapeSql(xxid) + "'");
             DyxxRecord model;
-            if (da.Read())
+            if (reader.Read())
             {
-                model = GetModel(da);
+                model = GetModel(reader);
             }
             else
             {
                 model = null;
             }
-            da.Close();
-            da.Dispose();
+            reader.Close();
+            reader.Dispose();
             return model;
         }
 
@@ -495,9 +495,9 @@ namespace DbSql
             sql += " from "+DbHelper._DataBaseWhgj+".dbo.dm_dyxx dmxx right join  "+DbHelper._DataBaseWhgj+".dbo.bz_dyxx bzxx on dmxx.xxid=bzxx.xxid and dmxx.yhid='"+EscapeSql(yhid)+"' ";
             sql += " where bzxx.xxlb='"+EscapeSql(xxlb)+"' and bzxx.zt=0 ";
             DataTable dt = DbHelper.Query(sql).Tables[0];
-            List<DyxxRecord> Model = GetModel(dt);
+            List<DyxxRecord> list = GetModel(dt);
             dt.Dispose();
-            return Model;
+            return list;
         }
         #endregion
 

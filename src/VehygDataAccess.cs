@@ -226,13 +226,13 @@ namespace DbSql
         /// <param name="sjid">ID</param>
         public static VehygRecord GetModel(string sjid)
         {
-            DbDataReader da = DbHelper.ExecuteReader("select * from " + DbHelper._DataBaseWhgj + ".dbo.dm_vehyg where 1 = 1 and zt = 0 and sjid='" + EscapeSql(sjid) + "'");
+            DbDataReader reader = DbHelper.ExecuteReader("select * from " + DbHelper._DataBaseWhgj + ".dbo.dm_vehyg where 1 = 1 and zt = 0 and sjid='" + EscapeSql(sjid) + "'");
             VehygRecord model;
             try
             {
-                if (da.Read())
+                if (reader.Read())
                 {
-                    model = GetModel(da);
+                    model = GetModel(reader);
                 }
                 else
                 {
@@ -241,8 +241,8 @@ namespace DbSql
             }
             finally
             {
-                da.Close();
-                da.Dispose();
+                reader.Close();
+                reader.Dispose();
             }
             return model;
         }
@@ -271,7 +271,7 @@ namespace DbSql
         /// <param name="ygid">员工ID</param>
         public static List<string> GetVehids(string ygid)
         {
-            List<string> ModelList = new List<string>();
+            List<string> vehids = new List<string>();
             DataTable dt = DbHelper.Query("select * from " + DbHelper._DataBaseWhgj + ".dbo.dm_vehyg where zt=0 and ygid='" + EscapeSql(ygid) + "'").Tables[0];
             dt.Dispose();
             if (dt.Rows.Count > 0)
@@ -280,11 +280,11 @@ namespace DbSql
                 {
                     if (!(item["vehid"] is DBNull))
                     {
-                        ModelList.Add(Convert.ToString(item["vehid"]));
+                        vehids.Add(Convert.ToString(item["vehid"]));
                     }
                 }
             }
-            return ModelList;
+            return vehids;
         }
 
 
