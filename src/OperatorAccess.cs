@@ -382,8 +382,7 @@ namespace DbSql
 		/// <returns></returns>
 		public static OperatorRecord GetModel(string czyid)
 		{
-			OperatorRecord model = GetCzy(czyid);
-			return model;
+			return GetCzy(czyid);
 		}
 		
 		/// <summary>
