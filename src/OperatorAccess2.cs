@@ -395,172 +395,172 @@ namespace DbSql
         {
             if (reader != null && !reader.IsClosed)
             {
-                OperatorRecord objRqudw = new OperatorRecord();
+                OperatorRecord objCzy = new OperatorRecord();
                 if (!(reader["czyid"] is DBNull))
                 {
-                    objRqudw.czyid = Convert.ToString(reader["czyid"]);
+                    objCzy.czyid = Convert.ToString(reader["czyid"]);
                 }
 
                 if (!(reader["ryid"] is DBNull))
                 {
-                    objRqudw.ryid = Convert.ToString(reader["ryid"]);
+                    objCzy.ryid = Convert.ToString(reader["ryid"]);
                 }
 
                 if (!(reader["dwid"] is DBNull))
                 {
-                    objRqudw.dwid = Convert.ToString(reader["dwid"]);
+                    objCzy.dwid = Convert.ToString(reader["dwid"]);
                 }
 
                 if (!(reader["bjdm"] is DBNull))
                 {
-                    objRqudw.bjdm = Convert.ToString(reader["bjdm"]);
+                    objCzy.bjdm = Convert.ToString(reader["bjdm"]);
                 }
 
                 if (!(reader["dm"] is DBNull))
                 {
-                    objRqudw.dm = Convert.ToString(reader["dm"]);
+                    objCzy.dm = Convert.ToString(reader["dm"]);
                 }
 
                 if (!(reader["jcd"] is DBNull))
                 {
-                    objRqudw.jcd = Convert.ToString(reader["jcd"]);
+                    objCzy.jcd = Convert.ToString(reader["jcd"]);
                 }
 
                 if (!(reader["mm"] is DBNull))
                 {
-                    objRqudw.mm = Convert.ToString(reader["mm"]);
+                    objCzy.mm = Convert.ToString(reader["mm"]);
                 }
 
                 if (!(reader["bz"] is DBNull))
                 {
-                    objRqudw.bz = Convert.ToString(reader["bz"]);
+                    objCzy.bz = Convert.ToString(reader["bz"]);
                 }
 
                 if (!(reader["sd"] is DBNull))
                 {
-                    objRqudw.sd = Convert.ToBoolean(reader["sd"]);
+                    objCzy.sd = Convert.ToBoolean(reader["sd"]);
                 }
 
                 if (!(reader["ty"] is DBNull))
                 {
-                    objRqudw.ty = Convert.ToBoolean(reader["ty"]);
+                    objCzy.ty = Convert.ToBoolean(reader["ty"]);
                 }
 
                 if (!(reader["zt"] is DBNull))
                 {
-                    objRqudw.zt = Convert.ToByte(reader["zt"]);
+                    objCzy.zt = Convert.ToByte(reader["zt"]);
                 }
 
                 if (!(reader["bbh"] is DBNull))
                 {
-                    objRqudw.bbh = Convert.ToDateTime(reader["bbh"]);
+                    objCzy.bbh = Convert.ToDateTime(reader["bbh"]);
                 }
 
                 if (!(reader["czfs"] is DBNull))
                 {
-                    objRqudw.czfs = Convert.ToString(reader["czfs"]);
+                    objCzy.czfs = Convert.ToString(reader["czfs"]);
                 }
 
                 if (!(reader["czysf"] is DBNull))
                 {
-                    objRqudw.czysf = Convert.ToByte(reader["czysf"]);
+                    objCzy.czysf = Convert.ToByte(reader["czysf"]);
                 }
 
                 if (!(reader["czyjbmc"] is DBNull))
                 {
-                    objRqudw.czyjbmc = Convert.ToString(reader["czyjbmc"]);
+                    objCzy.czyjbmc = Convert.ToString(reader["czyjbmc"]);
                 }
 
                 if (!(reader["czyjb"] is DBNull))
                 {
-                    objRqudw.czyjb = Convert.ToByte(reader["czyjb"]);
+                    objCzy.czyjb = Convert.ToByte(reader["czyjb"]);
                 }
 
                 if (!(reader["cjrq"] is DBNull))
                 {
-                    objRqudw.cjrq = Convert.ToDateTime(reader["cjrq"]);
+                    objCzy.cjrq = Convert.ToDateTime(reader["cjrq"]);
                 }
 
                 if (!(reader["sqczyid"] is DBNull))
                 {
-                    objRqudw.sqczyid = Convert.ToString(reader["sqczyid"]);
+                    objCzy.sqczyid = Convert.ToString(reader["sqczyid"]);
                 }
 
                 if (!(reader["sqczy"] is DBNull))
                 {
-                    objRqudw.sqczy = Convert.ToString(reader["sqczy"]);
+                    objCzy.sqczy = Convert.ToString(reader["sqczy"]);
                 }
 
                 if (!(reader["gxrq"] is DBNull))
                 {
-                    objRqudw.gxrq = Convert.ToDateTime(reader["gxrq"]);
+                    objCzy.gxrq = Convert.ToDateTime(reader["gxrq"]);
                 }
 
                 if (!(reader["gxczyid"] is DBNull))
                 {
-                    objRqudw.gxczyid = Convert.ToString(reader["gxczyid"]);
+                    objCzy.gxczyid = Convert.ToString(reader["gxczyid"]);
                 }
 
                 if (!(reader["scrq"] is DBNull))
                 {
-                    objRqudw.scrq = Convert.ToDateTime(reader["scrq"]);
+                    objCzy.scrq = Convert.ToDateTime(reader["scrq"]);
                 }
 
                 if (!(reader["scczyid"] is DBNull))
                 {
-                    objRqudw.scczyid = Convert.ToString(reader["scczyid"]);
+                    objCzy.scczyid = Convert.ToString(reader["scczyid"]);
                 }
 
                 if (!(reader["scczyxm"] is DBNull))
                 {
-                    objRqudw.scczyxm = Convert.ToString(reader["scczyxm"]);
+                    objCzy.scczyxm = Convert.ToString(reader["scczyxm"]);
                 }
 
                 if (!(reader["sctx"] is DBNull))
                 {
-                    objRqudw.sctx = Convert.ToString(reader["sctx"]);
+                    objCzy.sctx = Convert.ToString(reader["sctx"]);
                 }
 
                 if (!(reader["sy_xz"] is DBNull))
                 {
-                    objRqudw.sy_xz = Convert.ToBoolean(reader["sy_xz"]);
+                    objCzy.sy_xz = Convert.ToBoolean(reader["sy_xz"]);
                 }
 
                 if (!(reader["cjjqid"] is DBNull))
                 {
-                    objRqudw.cjjqid = Convert.ToString(reader["cjjqid"]);
+                    objCzy.cjjqid = Convert.ToString(reader["cjjqid"]);
                 }
 
                 if (!(reader["jqid"] is DBNull))
                 {
-                    objRqudw.jqid = Convert.ToString(reader["jqid"]);
+                    objCzy.jqid = Convert.ToString(reader["jqid"]);
                 }
 
                 if (!(reader["shsf"] is DBNull))
                 {
-                    objRqudw.shsf = Convert.ToBoolean(reader["shsf"]);
+                    objCzy.shsf = Convert.ToBoolean(reader["shsf"]);
                 }
 
                 if (!(reader["shsf_jb"] is DBNull))
                 {
-                    objRqudw.shsf_jb = Convert.ToByte(reader["shsf_jb"]);
+                    objCzy.shsf_jb = Convert.ToByte(reader["shsf_jb"]);
                 }
 
                 if (!(reader["shsf_mc"] is DBNull))
                 {
-                    objRqudw.shsf_mc = Convert.ToString(reader["shsf_mc"]);
+                    objCzy.shsf_mc = Convert.ToString(reader["shsf_mc"]);
                 }
 
                 if (!(reader["last_modified"] is DBNull))
                 {
-                    objRqudw.last_modified = Convert.ToDateTime(reader["last_modified"]);
+                    objCzy.last_modified = Convert.ToDateTime(reader["last_modified"]);
                 }
 
                 if (!(reader["tb_ysc"] is DBNull))
                 {
-                    objRqudw.tb_ysc = Convert.ToBoolean(reader["tb_ysc"]);
+                    objCzy.tb_ysc = Convert.ToBoolean(reader["tb_ysc"]);
                 }
-                return objRqudw;
+                return objCzy;
             }
             else
             {
