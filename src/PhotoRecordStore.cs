@@ -60,7 +60,7 @@ namespace DbSql
             strSql.Append(",last_modified = " + SetFieldValue.GetStringFieldValue(model.last_modified));
             strSql.Append(",ytjmac = " + SetFieldValue.GetStringFieldValue(model.ytjmac));
             strSql.Append(",zpid = " + SetFieldValue.GetStringFieldValue(model.zpid));
-            strSql.Append(" where 1=1 and zt= 0 and bm=" + SetFieldValue.GetStringFieldValue(model.bm) + " and zj=" + SetFieldValue.GetStringFieldValue(model.zj) + " and zdm=" + SetFieldValue.GetStringFieldValue(model.zdm) ?? "");
+            strSql.Append(" where 1=1 and zt= 0 and bm=" + SetFieldValue.GetStringFieldValue(model.bm) + " and zj=" + SetFieldValue.GetStringFieldValue(model.zj) + " and zdm=" + SetFieldValue.GetStringFieldValue(model.zdm));
             if (!string.IsNullOrEmpty(model.ytjmac))
             {
                 strSql.Append(" and isnull(ytjmac,'')='" + SqlText(model.ytjmac) + "'");
