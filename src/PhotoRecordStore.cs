@@ -141,7 +141,7 @@ namespace DbSql
         //从dataTable生成对象
         public static List<DataModels.PhotoRecord> GetModel(DataTable dt)
         {
-            List<DataModels.PhotoRecord> List = new List<DataModels.PhotoRecord>();
+            List<DataModels.PhotoRecord> list = new List<DataModels.PhotoRecord>();
             foreach (DataRow dr in dt.Rows)
             {
                 DataModels.PhotoRecord model = new DataModels.PhotoRecord();
@@ -202,9 +202,9 @@ namespace DbSql
                 {
                     model.zpid = Convert.ToString(dr["zpid"]);
                 }
-                List.Add(model);
+                list.Add(model);
             }
-            return List;
+            return list;
         }
 
         public static DataModels.PhotoRecord GetModel(string bm, string zj, string zdm, string ytjmc)
@@ -245,14 +245,14 @@ namespace DbSql
 
         public static List<DataModels.PhotoRecord> GetModelFilter(string yhid, string strWhere)
         {
-            List<DataModels.PhotoRecord> List = new List<DataModels.PhotoRecord>();
+            List<DataModels.PhotoRecord> list = new List<DataModels.PhotoRecord>();
             DataTable dt = DbHelper.Query("select bm as [key],* from " + DbHelper._DataBasePhoto + ".dbo.sj_po where 1 = 1 and zt = 0 and yhid='" + SqlText(yhid) + "' " + strWhere).Tables[0];
             dt.Dispose();
             if (dt.Rows.Count > 0)
             {
-                List = GetModel(dt);
+                list = GetModel(dt);
             }
-            return List;
+            return list;
         }
 
         public static bool Exists(string bm, string zj, string zdm, string ytjmac)

@@ -171,7 +171,7 @@ namespace DbSql
         /// </summary>
         public static List<YtjRecord> GetModel(DataTable dt)
         {
-            List<YtjRecord> List = new List<YtjRecord>();
+            List<YtjRecord> list = new List<YtjRecord>();
 
             foreach (DataRow dr in dt.Rows)
             {
@@ -244,9 +244,9 @@ namespace DbSql
                 {
                     model.yhid = Convert.ToString(dr["yhid"]);
                 }
-                List.Add(model);
+                list.Add(model);
             }
-            return List;
+            return list;
         }
         /// <summary>
         /// 运土（渣）车表
@@ -273,14 +273,14 @@ namespace DbSql
         /// </summary>
         public static List<YtjRecord> GetModelFilter(string yhid, string strWhere)
         {
-            List<YtjRecord> List = new List<YtjRecord>();
+            List<YtjRecord> list = new List<YtjRecord>();
             var dt = DbHelper.Query("select ytguid as [key],* from " + DbHelper._DataBaseWhgj + ".dbo.dm_ytj where 1 = 1 and zt = 0 and yhid='" + EscapeSql(yhid) + "' " + strWhere).Tables[0];
             dt.Dispose();
             if (dt.Rows.Count > 0)
             {
-                List = GetModel(dt);
+                list = GetModel(dt);
             }
-            return List;
+            return list;
         }
         /// <summary>
         /// 运土（渣）车表

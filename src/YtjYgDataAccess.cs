@@ -123,7 +123,7 @@ namespace DbSql
         /// </summary>
         public static List<YtjYgRecord> GetModel(DataTable dt)
         {
-            List<YtjYgRecord> List = new List<YtjYgRecord>();
+            List<YtjYgRecord> list = new List<YtjYgRecord>();
 
             foreach (DataRow dr in dt.Rows)
             {
@@ -164,9 +164,9 @@ namespace DbSql
                 {
                     model.last_modified = Convert.ToDateTime(dr["last_modified"]);
                 }
-                List.Add(model);
+                list.Add(model);
             }
-            return List;
+            return list;
         }
         /// <summary>
         /// 运土（渣）车运_关联表
@@ -193,14 +193,14 @@ namespace DbSql
         /// </summary>
         public static List<YtjYgRecord> GetModelFilter(string yhid, string strWhere)
         {
-            List<YtjYgRecord> List = new List<YtjYgRecord>();
+            List<YtjYgRecord> list = new List<YtjYgRecord>();
             var dt = DbHelper.Query("select sjid as [key],* from " + DbHelper._DataBaseWhgj + ".dbo.dm_ytjyg where 1 = 1 and zt = 0 and yhid='" + EscapeSql(yhid) + "' " + strWhere).Tables[0];
             dt.Dispose();
             if (dt.Rows.Count > 0)
             {
-                List = GetModel(dt);
+                list = GetModel(dt);
             }
-            return List;
+            return list;
         }
         /// <summary>
         /// 运土（渣）车运_关联表
