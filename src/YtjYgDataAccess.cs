@@ -207,14 +207,14 @@ namespace DbSql
         /// </summary>
         public static bool Exists(string sjid)
         {
-            object ol = DbHelper.GetSingle("select count(1) from " + DbHelper._DataBaseWhgj + ".dbo.dm_ytjyg where 1 = 1 and zt = 0 and sjid='" + EscapeSql(sjid) + "'");
-            if (ol == null)
+            object obj = DbHelper.GetSingle("select count(1) from " + DbHelper._DataBaseWhgj + ".dbo.dm_ytjyg where 1 = 1 and zt = 0 and sjid='" + EscapeSql(sjid) + "'");
+            if (obj == null)
             {
                 return false;
             }
             else
             {
-                if (Convert.ToInt32(ol) > 0)
+                if (Convert.ToInt32(obj) > 0)
                 {
                     return true;
                 }
