@@ -171,7 +171,7 @@ namespace DbSql
         /// </summary>
         public static List<YtjRecord> GetModel(DataTable dt)
         {
-            List<YtjRecord> List = new List<YtjRecord>();
+            List<YtjRecord> list = new List<YtjRecord>();
 
             foreach (DataRow dr in dt.Rows)
             {
@@ -244,9 +244,9 @@ namespace DbSql
                 {
                     model.yhid = Convert.ToString(dr["yhid"]);
                 }
-                List.Add(model);
+                list.Add(model);
             }
-            return List;
+            return list;
         }
         /// <summary>
         /// 运土（渣）车表
@@ -273,28 +273,28 @@ namespace DbSql
         /// </summary>
         public static List<YtjRecord> GetModelFilter(string yhid, string strWhere)
         {
-            List<YtjRecord> List = new List<YtjRecord>();
+            List<YtjRecord> list = new List<YtjRecord>();
             var dt = DbHelper.Query("select ytguid as [key],* from " + DbHelper._DataBaseWhgj + ".dbo.dm_ytj where 1 = 1 and zt = 0 and yhid='" + EscapeSql(yhid) + "' " + strWhere).Tables[0];
             dt.Dispose();
             if (dt.Rows.Count > 0)
             {
-                List = GetModel(dt);
+                list = GetModel(dt);
             }
-            return List;
+            return list;
         }
         /// <summary>
         /// 运土（渣）车表
         /// </summary>
         public static bool Exists(string ytguid)
         {
-            object ol = DbHelper.GetSingle("select count(1) from " + DbHelper._DataBaseWhgj + ".dbo.dm_ytj where 1 = 1 and zt = 0 and ytguid='" + EscapeSql(ytguid) + "'");
-            if (ol == null)
+            object obj = DbHelper.GetSingle("select count(1) from " + DbHelper._DataBaseWhgj + ".dbo.dm_ytj where 1 = 1 and zt = 0 and ytguid='" + EscapeSql(ytguid) + "'");
+            if (obj == null)
             {
                 return false;
             }
             else
             {
-                if (Convert.ToInt32(ol) > 0)
+                if (Convert.ToInt32(obj) > 0)
                 {
                     return true;
                 }
