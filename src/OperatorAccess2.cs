@@ -345,21 +345,21 @@ namespace DbSql
         /// </summary>
         /// <param name="objCzy">人员数据对象。</param>
         /// <returns>sql语句。</returns>
-        public static string RydmUpdateSqlForValue(PersonnelRecord objCzy)
+        public static string RydmUpdateSqlForValue(PersonnelRecord objRydm)
         {
             StringBuilder strSql = new StringBuilder();
             strSql.Append("update " + JDBGeneral.DbHelper._DataBaseWhgj + ".dbo.dm_dw_rydm set ");
-            strSql.Append("bbh=" + eroStandComm.SetFieldValue.GetStringFieldValue(objCzy.bbh));
-            strSql.Append(",xb=" + eroStandComm.SetFieldValue.GetStringFieldValue(objCzy.xb));
-            strSql.Append(",mz=" + eroStandComm.SetFieldValue.GetStringFieldValue(objCzy.mz));
-            strSql.Append(",lxdh=" + eroStandComm.SetFieldValue.GetStringFieldValue(objCzy.lxdh));
-            strSql.Append(",qq=" + eroStandComm.SetFieldValue.GetStringFieldValue(objCzy.qq));
-            strSql.Append(",dzyx=" + eroStandComm.SetFieldValue.GetStringFieldValue(objCzy.dzyx));
-            strSql.Append(",gxrq=" + eroStandComm.SetFieldValue.GetStringFieldValue(objCzy.gxrq));
-            strSql.Append(",gxczyid=" + eroStandComm.SetFieldValue.GetStringFieldValue(objCzy.gxczyid));
-            strSql.Append(",gxczyxm=" + eroStandComm.SetFieldValue.GetStringFieldValue(objCzy.gxczyxm));
-            strSql.Append(",last_modified=" + eroStandComm.SetFieldValue.GetStringFieldValue(objCzy.last_modified));
-            strSql.Append(" where ryid=" + eroStandComm.SetFieldValue.GetStringFieldValue(objCzy.ryid));
+            strSql.Append("bbh=" + eroStandComm.SetFieldValue.GetStringFieldValue(objRydm.bbh));
+            strSql.Append(",xb=" + eroStandComm.SetFieldValue.GetStringFieldValue(objRydm.xb));
+            strSql.Append(",mz=" + eroStandComm.SetFieldValue.GetStringFieldValue(objRydm.mz));
+            strSql.Append(",lxdh=" + eroStandComm.SetFieldValue.GetStringFieldValue(objRydm.lxdh));
+            strSql.Append(",qq=" + eroStandComm.SetFieldValue.GetStringFieldValue(objRydm.qq));
+            strSql.Append(",dzyx=" + eroStandComm.SetFieldValue.GetStringFieldValue(objRydm.dzyx));
+            strSql.Append(",gxrq=" + eroStandComm.SetFieldValue.GetStringFieldValue(objRydm.gxrq));
+            strSql.Append(",gxczyid=" + eroStandComm.SetFieldValue.GetStringFieldValue(objRydm.gxczyid));
+            strSql.Append(",gxczyxm=" + eroStandComm.SetFieldValue.GetStringFieldValue(objRydm.gxczyxm));
+            strSql.Append(",last_modified=" + eroStandComm.SetFieldValue.GetStringFieldValue(objRydm.last_modified));
+            strSql.Append(" where ryid=" + eroStandComm.SetFieldValue.GetStringFieldValue(objRydm.ryid));
             return strSql.ToString();
         }
 

@@ -626,7 +626,7 @@ namespace DbSql
                 " yhid='" + EscapeSql(yhid) + "' and (dm='jjjc_yj_excepnumber' or dm='jjjc_zj_excepnumber' or " +
                 " dm='xyjc_gy_excepnumber' or dm='xyjc_dy_excepnumber' or dm='twjc_excepnumber' or dm='aqdt_excepnumber' or dm='syph_excepnumber' ) order by sjid").Tables[0];
             dt.Dispose();
-            Dictionary<string, double> model = new Dictionary<string, double>();
+            Dictionary<string, double> dic = new Dictionary<string, double>();
             if (dt.Rows.Count > 0)
             {
                 string _dm = string.Empty;
@@ -653,12 +653,12 @@ namespace DbSql
                     }
                     if (!string.IsNullOrEmpty(_dm) && (_val) != 0)
                     {
-                        model.Add(_dm, _val);
+                        dic.Add(_dm, _val);
                     }
                 }
             }
            
-            return model;
+            return dic;
         }
         /// <summary>
         /// 其他参数
@@ -670,7 +670,7 @@ namespace DbSql
             System.Data.DataTable dt = DbHelper.Query("select yhid,sjid,yycx,dm,mc,ty,xs,lx,dqz from " + DbHelper._DataBaseWhgj + ".dbo.dm_xtsz where ty=0 and zt = 0 and " +
                 " yhid='" + EscapeSql(yhid) + "' and (dm='pub_sendmsg_grlr') order by sjid").Tables[0];
             dt.Dispose();
-            Dictionary<string, string> model = new Dictionary<string, string>();
+            Dictionary<string, string> dic = new Dictionary<string, string>();
             if (dt.Rows.Count > 0)
             {
                 string _dm = string.Empty;
@@ -689,11 +689,11 @@ namespace DbSql
                     }
                     if (!string.IsNullOrEmpty(_dm) && !string.IsNullOrEmpty(_val))
                     {
-                        model.Add(_dm, _val);
+                        dic.Add(_dm, _val);
                     }
                 }
             }
-            return model;
+            return dic;
         }
         #endregion
         /// <summary>
